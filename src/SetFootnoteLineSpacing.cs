@@ -1,0 +1,14 @@
+using System.Windows.Forms;
+using static Garvirel.SharpArrays;
+using static Garvirel.PSB;
+namespace Garvirel { public partial class SharpPlot {
+   private void SetFootnoteLineSpacing(double value) {
+      // A missing value or NaN falls back to a spacing of 1.1.
+      if (value == ch_missingvalue || double.IsNaN(value)) {
+         ch_footnotelinespacing = 1.1;
+      }
+      else {
+         ch_footnotelinespacing = value;
+      }
+   }
+}}

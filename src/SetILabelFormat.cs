@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+using static Garvirel.SharpArrays;
+using static Garvirel.PSB;
+namespace Garvirel { public partial class SharpPlot {
+   /// <summary>
+   /// The string is stored as given.
+   /// </summary>
+   private void SetILabelFormat(string value) {
+      ch_iformat = value;
+   }
+}}

@@ -1,0 +1,656 @@
+using System;
+using System.Linq;
+using System.Drawing;
+using Garvirel;
+using System.Data;
+
+namespace Garvirel
+{
+    public partial class SharpPlot
+    {
+        #region private fields
+        double ch_axesnib;
+        double[] ch_baseline;
+        double ch_baredgenib;
+        double[] ch_barwidth;
+        double ch_captionlinespacing;
+        int ch_xcaptionfontdecor;
+        Color ch_xcaptionfontcolour;
+        double ch_xcaptionfontsize;
+        int ch_xcaptionfontid;
+        string ch_xcaptionformat;
+        Color ch_datumcolour;
+        int ch_datumline;
+        double ch_datumnib;
+        Color ch_datumfontcolour;
+        double ch_datumfontsize;
+        int ch_datumfontid;
+        string[][] ch_datumtags;
+        bool ch_serieskey;
+        double ch_marginleft;
+        double ch_missingvalue;
+        int ch_xbarstyle;
+        double ch_valuefontsize;
+        int ch_valuestyle;
+        int[] ch_window;
+        string ch_xcaption;
+        double[] ch_xdatum;
+        double[] ch_xintercept;
+        int ch_xstyle;
+        double[] ch_xticklen;
+        double[] ch_xtickcalc;
+        double ch_xlabeldepth;
+        double[] ch_ytickcalc;
+        string ch_xtrackformat;
+
+        string ch_Name;
+        double[] ch_Area;
+        double ch_State;
+        double ch_Xscl;
+        double ch_Yscl;
+        int ch_DOffset;
+        KeyDefinition[] ch_Kdef;
+        Color[] ch_Colours;
+        int[] ch_Effects;
+        int[] ch_Patterns;
+        psb PSB;
+        #endregion
+
+        #region ch_xcaption
+        /// <summary>
+        /// x-axis caption (defaults to none)
+        /// </summary>
+        public string XCaption { get; set; }
+        #endregion
+
+        #region private methods
+        /// <summary>
+        /// Service function that chains the segments of each series into continuous walks.
+        /// </summary>
+        /// <param name="zxyxy">Segment rows: series in column 1, start x and y in columns 2 and 3, end x and y
+        /// in columns 4 and 5</param>
+        /// <param name="cv">Series to analyse</param>
+        /// <param name="xy">Preferred start x and y values</param>
+        /// <returns>One row per point: walk number, plot x, plot y and series.</returns>
+        double[,] CH_WALK(double[,] zxyxy, double[] cv, int[] xy)
+        {
+            bool merged;
+            bool[] startMatches, joinMatches, tailMatches;
+            int row, walkNo, pos;
+            int[] seriesRows, allRows, walkRows;
+            double walkId;
+            double[] tail;
+            double[,] work, chain, walks;
+            double series;
+            // Each walks row holds walk number, x, y and series; an empty 0-by-4 start lets the
+            // first chain be joined on without a special shape case.
+            walks = SharpArrays.Reshape(new int[] { 0, 4 }, 0d);
+            // make a modifiable copy
+            work = (double[,])zxyxy.Clone();
+            // Only series that actually occur in column 1 of the segments are walked, so a
+            // requested series with no segments yields no rows.
+            cv = SharpArrays.Compress(SharpArrays.MemberOf(cv, SharpArrays.Index(work, null, 1)), cv);
+            allRows = SharpArrays.Range(SharpArrays.Rows(work));
+            walkNo = 1;
+            foreach (double id in cv)
+            {
+                series = id;
+                // Repeats until every segment of this series has been consumed; each pass builds
+                // one chain and either merges it into an existing walk or starts a new one.
+                do
+                {
+                    // get head of a new walk
+                    seriesRows = SharpArrays.Compress(SharpArrays.EQ(series, SharpArrays.Index(work, null, (1))), allRows);
+                    // A segment whose start x equals the preferred x, or whose start y equals the
+                    // preferred y, is chosen as the head so walks tend to begin at the preferred
+                    // point.
+                    if (SharpArrays.OrReduce(startMatches = SharpArrays.Or(SharpArrays.MemberOf(SharpArrays.Index(work, seriesRows, 2), SharpArrays.Join(1, xy[0])), SharpArrays.OrReduce(SharpArrays.MemberOf(SharpArrays.Index(work, seriesRows, 3), SharpArrays.Join(1, xy[1]))))))
+                    {
+                        // IndexOf is 1-based, hence the minus one when picking into seriesRows.
+                        row = seriesRows[SharpArrays.IndexOf(startMatches, true) - 1];
+                        chain = SharpArrays.Reshape(new int[] { 1, 3 }, SharpArrays.Index(work, row, new int[] { 2, 3, 1 }));
+                        tail = SharpArrays.Index(work, row, new int[] { 4, 5 });
+                    }
+                    else
+                    {
+                        // With no preferred start among the segments, the first remaining segment
+                        // of the series becomes the head.
+                        row = SharpArrays.First(seriesRows);
+                        chain = SharpArrays.Reshape(new int[] { 1, 3 }, SharpArrays.Index(work, row, new int[] { 2, 3, 1 }));
+                        tail = SharpArrays.Index(work, row, new int[] { 4, 5 });
+                    }
+                    // Overwriting the whole row with -32768 removes the segment from later
+                    // matching, including the series test in the loop condition, so it can never
+                    // be joined twice.
+                    MatrixAmendAcross(work, row, null, -32768);
+                    while (true)
+                    {
+                        // A remaining segment whose start equals the current tail extends the
+                        // chain forwards; its own end becomes the new tail.
+                        if (SharpArrays.OrReduce(joinMatches = SharpArrays.AndEQ(SharpArrays.Index(work, seriesRows, new int[] { 2, 3 }), tail)))
+                        {
+                            row = seriesRows[SharpArrays.IndexOf(joinMatches, true) - 1];
+                            chain = SharpArrays.JoinFirst(chain, SharpArrays.Index(work, row, new int[] { 2, 3, 1 }));
+                            tail = SharpArrays.Index(work, row, new int[] { 4, 5 });
+                            MatrixAmendAcross(work, row, null, -32768);
+                        }
+                        else
+                        {
+                            // No segment starts or ends at the tail, so this chain is complete.
+                            if (!SharpArrays.OrReduce(joinMatches = SharpArrays.AndEQ(SharpArrays.Index(work, seriesRows, new int[] { 4, 5 }), tail)))
+                            {
+                                break;
+                            }
+                            row = seriesRows[SharpArrays.IndexOf(joinMatches, true) - 1];
+                            // matched by its end: join it reversed
+                            chain = SharpArrays.JoinFirst(chain, SharpArrays.Index(work, row, new int[] { 4, 5, 1 }));
+                            tail = SharpArrays.Index(work, row, new int[] { 2, 3 });
+                            MatrixAmendAcross(work, row, null, -32768);
+                        }
+                    }
+                    // The final tail point closes the chain; a chain of n segments therefore holds
+                    // n+1 points.
+                    chain = SharpArrays.JoinFirst(chain, SharpArrays.Join(tail, series));
+                    merged = false;
+                    if (!SharpArrays.IsEmpty(walks))
+                    {
+                        // Only rows of walks numbered below walkNo are searched, which covers
+                        // every walk written so far.
+                        walkRows = SharpArrays.IndexOf(SharpArrays.Index(walks, null, 1), SharpArrays.Range(walkNo - 1));
+                        // If this chain's last point equals a stored point of an earlier walk, the
+                        // chain minus that duplicate point is spliced in just before that point
+                        // under the earlier walk's number.
+                        tailMatches = SharpArrays.AndEQ(SharpArrays.Index(walks, walkRows, new int[] { 2, 3, 4 }), SharpArrays.Ravel(SharpArrays.Take(-1, chain, 1)));
+                        if (SharpArrays.OrReduce(tailMatches))
+                        {
+                            pos = -1 + SharpArrays.First(SharpArrays.Compress(tailMatches, walkRows));
+                            // pos is 0-based here, so pos+1-1 reads the matched row itself.
+                            walkId = walks[pos + 1 - 1, 0];
+                            walks = SharpArrays.JoinFirst(SharpArrays.Take(pos, walks, 1), SharpArrays.JoinFirst(SharpArrays.Join(walkId, SharpArrays.Drop(-1, chain, 1)), SharpArrays.Drop(pos, walks, 1)));
+                            merged = true;
+                        }
+                        else
+                        {
+                            // Otherwise the chain's first point is tried; the chain is reversed
+                            // before splicing so it still runs into the matched point.
+                            tailMatches = SharpArrays.AndEQ(SharpArrays.Index(walks, walkRows, new int[] { 2, 3, 4 }), SharpArrays.Ravel(SharpArrays.Take(1, chain, 1)));
+                            if (SharpArrays.OrReduce(tailMatches))
+                            {
+                                pos = -1 + SharpArrays.First(SharpArrays.Compress(tailMatches, walkRows));
+                                walkId = walks[pos + 1 - 1, 0];
+                                walks = SharpArrays.JoinFirst(SharpArrays.Take(pos, walks, 1), SharpArrays.JoinFirst(SharpArrays.Join(walkId, SharpArrays.Drop(-1, SharpArrays.ReverseFirst(chain), 1)), SharpArrays.Drop(pos, walks, 1)));
+                                merged = true;
+                            }
+                        }
+                        // A chain touching no earlier walk starts a new walk number.
+                        if (!merged)
+                        {
+                            walks = SharpArrays.JoinFirst(walks, SharpArrays.Join(walkNo, chain));
+                            walkNo = walkNo + 1;
+                        }
+                    }
+                    else
+                    {
+                        walks = SharpArrays.JoinFirst(walks, SharpArrays.Join(walkNo, chain));
+                        walkNo = walkNo + 1;
+                    }
+                }
+                while (SharpArrays.MemberOf(series, SharpArrays.Index(work, null, 1)));
+            }
+            return walks;
+        }
+        /// <summary>
+        /// Sets every column of one 1-based row to data; the elided argument is ignored.
+        /// </summary>
+        static int MatrixAmendAcross(double[,] target, int rows, int[] elided, int data)
+        {
+            for (int x = 0; x < SharpArrays.Cols(target); x++)
+            {
+                target[rows - 1, x] = data;
+            }
+            return data;
+        }
+        /// <summary>
+        /// Service function that sets the data rows outside the window to the missing value.
+        /// </summary>
+        /// <param name="flg">number of leading columns left untouched</param>
+        /// <param name="data">data to process</param>
+        /// <returns>double[,]</returns>
+        double[,] CH_WINDOW(int flg, int[,] data)
+        {
+            return CH_WINDOW(flg, SharpArrays.Promote(data));
+        }
+        /// <summary>
+        /// Service function that sets the data rows outside the window to the missing value.
+        /// </summary>
+        /// <param name="flg">number of leading columns left untouched</param>
+        /// <param name="data">data to process</param>
+        /// <returns>double[,]</returns>
+        double[,] CH_WINDOW(int flg, double[,] data)
+        {
+            // With every window entry zero or below, no window is set and data is returned
+            // unchanged and uncopied.
+            if (SharpArrays.AndReduce(SharpArrays.GE(0, ch_window)))
+            {
+                return data;
+            }
+            int[] bounds;
+            int[] shape = SharpArrays.Shape(data);
+            int[] rows, cols;
+            // The last two window entries are the first and last rows kept, each raised to at
+            // least 1; for example a window of 0 5 keeps from row 1 to row 5.
+            bounds = SharpArrays.Max(new int[] { 1 }, SharpArrays.Take(-2, ch_window));
+            // A last row of zero means the window runs to the final row.
+            if (bounds[1] == 0)
+            {
+                bounds[1] = shape[0];
+            }
+            // The first bound is compared with the column count, not the row count; when it
+            // exceeds it, when the bounds are reversed, or when no columns lie beyond flg, data is
+            // returned as given.
+            if (bounds[0] > shape[1] || bounds[0] > bounds[1] || flg >= shape[1])
+            {
+                return data;
+            }
+            rows = SharpArrays.Range(shape[0]);
+            // Removes rows bounds[0] to bounds[1] from the list; for bounds 3 and 5 the kept rows
+            // are 3, 4 and 5 and all others get blanked.
+            rows = SharpArrays.Without(rows, SharpArrays.Plus(bounds[0] - 1, SharpArrays.Range(1 + SharpArrays.MinusReduce(SharpArrays.Reverse(bounds)))));
+            cols = SharpArrays.Drop(flg, SharpArrays.Range(shape[1]));
+            // Amends data in place, so the caller's array is altered as well as returned.
+            MatrixAmend(data, rows, cols, ch_missingvalue);
+            return data;
+        }
+        /// <summary>
+        /// Writes data at every 1-based row and column pairing given by the two vectors.
+        /// </summary>
+        static double MatrixAmend(double[,] target, int[] rowvec, int[] colvec, double data)
+        {
+            for (int i = 0; i < rowvec.Length; i++)
+            {
+                for (int j = 0; j < colvec.Length; j++)
+                {
+                    target[rowvec[i] - 1, colvec[j] - 1] = data;
+                }
+            }
+            return data;
+        }
+        /// <summary>
+        /// Service function that keeps the rows whose columns 3 and 2 differ, restricted to the given columns.
+        /// </summary>
+        /// <param name="cols">columns to return</param>
+        /// <param name="xyy">graph data</param>
+        /// <returns>double[,]</returns>
+        double[,] CH_WSK(int[] cols, double[,] xyy)
+        {
+            // Rows whose column 3 equals column 2 would have zero extent and are dropped.
+            bool[] keep = SharpArrays.NE(SharpArrays.Index(xyy, null, 3), SharpArrays.Index(xyy, null, 2));
+            return SharpArrays.CompressFirst(keep, SharpArrays.Index(xyy, null, cols));
+        }
+        /// <summary>
+        /// Service function that draws the bars of each series and their value labels.
+        /// </summary>
+        /// <param name="DATA">x values in column 1 followed by one column per series</param>
+        /// <returns>the bar output and the value label output</returns>
+        psb[] CH_XBAR(double[,] DATA)
+        {
+            bool lastSeries, showValues;
+            bool[] fits;
+            int cols, rows, pattern;
+            int[] effects, flipped;
+            double baseline;
+            // Bars rise from the set baseline, or from the first y tick value when none is set.
+            if (SharpArrays.IsEmpty(ch_baseline))
+            {
+                baseline = ch_ytickcalc[0];
+            }
+            else
+            {
+                baseline = ch_baseline[0];
+            }
+            double valueOffset;
+            double[] values, widths;
+            // With every bar width zero, bars default to twice the value font size in plot units;
+            // otherwise widths are scaled from data units by the x scale.
+            if (SharpArrays.AndEQ(0, ch_barwidth))
+            {
+                widths = SharpArrays.Ravel(2 * ch_valuefontsize);
+            }
+            else
+            {
+                widths = SharpArrays.Times(ch_Xscl, ch_barwidth);
+            }
+            double[] bases;
+            double[,] bars, yData, anchors;
+            string[][] tags;
+            psb barOut = new psb();
+            psb valueOut = new psb();
+            barOut.note("XBars ... ");
+            // Unless style bit 16 is set, a baseline column is inserted after x so each series
+            // column has a base to pair with; with bit 16 the data itself supplies the bases.
+            if (SharpArrays.Not(has(ch_xbarstyle, 16)))
+            {
+                DATA = SharpArrays.Join(SharpArrays.Index(DATA, null, 1), SharpArrays.Join(baseline, SharpArrays.Drop(1, DATA, 2)));
+            }
+            yData = SharpArrays.Drop(1, DATA, 2);
+            rows = SharpArrays.Rows(DATA);
+            cols = SharpArrays.First(SharpArrays.Drop(1, SharpArrays.Shape(DATA)));
+            // Widths cycle to one per row, so a single width applies to every bar.
+            widths = SharpArrays.Reshape(rows, widths);
+            showValues = has(ch_valuestyle, 1);
+            int tagCount = new int();
+            System.Drawing.Color colour;
+            KeyDefinition key;
+            string[][] blankTags;
+            blankTags = new string[][] { new string[] { "" } };
+            tags = SharpArrays.Reshape(tagCount, blankTags);
+            foreach (int _col in SharpArrays.Drop(1, SharpArrays.Range(cols - 1)))
+            {
+                int col = _col;
+                // Each bar row is x, base, x, top before shifting, giving the corners once the
+                // width offsets are added.
+                bars = SharpArrays.Index(DATA, null, SharpArrays.Join(1, SharpArrays.Join(col, SharpArrays.Join(1, 1 + col))));
+                values = SharpArrays.Index(yData, null, col);
+                // Converting to plot space subtracts the axis origin then scales; the four columns
+                // alternate x and y adjustments.
+                bars = SharpArrays.Minus(bars, SharpArrays.Reshape(4, SharpArrays.Join(ch_xtickcalc[0], ch_ytickcalc[0])), 2);
+                bars = SharpArrays.Times(bars, SharpArrays.Reshape(4, SharpArrays.Join(ch_Xscl, ch_Yscl)), 2);
+                // Half a width is taken off the left x and added to the right x, centring each bar
+                // on its x value.
+                bars = SharpArrays.Plus(bars, OuterTimes(widths, new double[] { -0.5, 0, 0.5, 0 }));
+                // bars drawn downwards have their ends swapped
+                flipped = SharpArrays.Where(SharpArrays.GT(SharpArrays.Index(bars, null, 2), SharpArrays.Index(bars, null, 4)), rows);
+                // Ensures column 2 is the lower y and column 4 the upper, so downward bars still
+                // draw with positive height.
+                MatrixAmend(bars, flipped, new int[] { 2, 4 }, SharpArrays.Index(bars, flipped, new int[] { 4, 2 }));
+                // Each series takes the head of the colour, pattern and effect lists; the lists
+                // are rotated afterwards so the next series gets the next entry.
+                colour = ch_Colours[0];
+                pattern = ch_Patterns[0];
+                if (SharpArrays.IsEmpty(ch_Effects))
+                {
+                    effects = new int[] { };
+                }
+                else
+                {
+                    effects = SharpArrays.Take(1, ch_Effects);
+                }
+                CH_SERIES(barOut, 2, 0, 1, SharpArrays.Rows(bars));
+                barOut.pB(bars, colour, pattern, ch_baredgenib, effects);
+                // Value labels are drawn for every series when the value style bit is set, and
+                // otherwise still passed through for the last series.
+                if (showValues || col == -1 + cols)
+                {
+                    if (showValues)
+                    {
+                        valueOffset = 1.6 * ch_valuefontsize;
+                        // The zero factor makes this test bar height above zero, the same as the
+                        // other branch; only valueOffset differs.
+                        fits = SharpArrays.LT(0 * (1.4 * ch_valuefontsize), SharpArrays.MinusReduce(SharpArrays.Index(bars, null, new int[] { 4, 2 })));
+                    }
+                    else
+                    {
+                        valueOffset = 0;
+                        fits = SharpArrays.LT(0, SharpArrays.MinusReduce(SharpArrays.Index(bars, null, new int[] { 4, 2 })));
+                    }
+                    // Labels anchor at the bar's horizontal centre, pulled down from the top by
+                    // the value offset.
+                    anchors = SharpArrays.Join(SharpArrays.Times(0.5, SharpArrays.PlusReduce(SharpArrays.Index(bars, null, new int[] { 1, 3 }))), SharpArrays.Minus(SharpArrays.Index(bars, null, new int[] { 4 }), valueOffset));
+                    bases = SharpArrays.Index(bars, null, 2);
+                    lastSeries = col == cols - 1;
+                    valueOut.Chain(CH_VALUES(values, tags, anchors, 0.5, fits, SharpArrays.Reshape(values.Length, SharpArrays.Promote(valueOffset)), 0, bases, lastSeries, colour, has(ch_xbarstyle, 4096)));
+                }
+                if (ch_serieskey)
+                {
+                    key = new KeyDefinition(2, colour, pattern);
+                    key.Edged = ch_baredgenib > 0;
+                    // One key entry per series is appended, marked edged only when bars have a
+                    // visible edge.
+                    ch_Kdef = inlineJoin(ch_Kdef, key);
+                }
+                ch_Colours = (System.Drawing.Color[])SharpArrays.Rotate(1, ch_Colours);
+                ch_Patterns = SharpArrays.Rotate(1, ch_Patterns);
+                ch_Effects = SharpArrays.Rotate(1, ch_Effects);
+                CH_NEXTSERIES(barOut);
+            }
+            return new psb[] { barOut, valueOut };
+        }
+        void CH_XCAP(bool bDissected)
+        {
+            bool sideCaption, atTop;
+            bool[] sides;
+            int decor, lineCount;
+            double xPos, lineSpacing, width, height, align, fontSize, yOrigin, standOff, wrapWidth;
+            double[] lineYs, extent, dims, hotspot;
+            double[,] positions;
+            string[] lines;
+            // The x tracking format is registered before the caption test, so it applies even
+            // without a caption.
+            if (!SharpArrays.IsEmpty(ch_xtrackformat))
+            {
+                PSB.understone(ch_Name, "XTrack:" + ch_xtrackformat, 106, new double[4]);
+            }
+            if (SharpArrays.IsEmpty(ch_xcaption))
+            {
+                return;
+            }
+            PSB.note("X-Caption: text and effects");
+            PSB.settext(ch_xcaptionfontcolour, ch_xcaptionfontsize, ch_xcaptionfontid);
+            CH_EFFECTS(PSB, "XCaption");
+            dims = getAvailableArea();
+            width = dims[0];
+            height = dims[1];
+            lineSpacing = CH_LINESPACING(ch_captionlinespacing, ch_xcaptionfontsize);
+            sideCaption = has(ch_xstyle, 4096);
+            atTop = has(ch_xstyle, 262144);
+            // The caption goes on the bottom or the top per bit 262144; bit 524288 draws it on
+            // both.
+            sides = SharpArrays.Or(has(ch_xstyle, 524288), SharpArrays.Join(!atTop, atTop));
+            yOrigin = 0;
+            standOff = 0;
+            // When the x axis crosses inside the chart, the caption follows that intercept;
+            // otherwise it stands off the axis unless bit 1048576 suppresses that.
+            if (CH_AXISINT(2, !has(ch_xstyle, 16777216)))
+            {
+                yOrigin = CH_INTOFS(2, true, 0);
+            }
+            else
+            {
+                if (!has(ch_xstyle, 1048576))
+                {
+                    standOff = CH_ASD(ch_axesnib, bDissected);
+                }
+            }
+            decor = ch_xcaptionfontdecor;
+            fontSize = ch_xcaptionfontsize;
+            if (sideCaption)
+            {
+                align = 0;
+                // A side caption sits past the right end of the axis, with further room when style
+                // bit 8 is set, and wraps within what is left of the area.
+                xPos = 0.8 * ch_xcaptionfontsize + width;
+                if (has(ch_xstyle, 8))
+                {
+                    xPos += ch_axesnib * 8;
+                }
+                wrapWidth = ch_Area[2] - (ch_Area[0] + ch_marginleft);
+                // Wrap width never goes negative when the caption would start beyond the area.
+                wrapWidth = SharpArrays.Max(0, wrapWidth - (xPos + ch_xcaptionfontsize * 0.5));
+            }
+            else
+            {
+                if (has(ch_xstyle, 2048))
+                {
+                    align = 0.5;
+                }
+                else
+                {
+                    align = 1;
+                }
+                xPos = align * width;
+                wrapWidth = width;
+            }
+            lines = SharpArrays.Ravel(xfmtsplit(ch_xcaptionformat, ch_xcaption, ch_xcaptionfontid, ch_xcaptionfontsize, wrapWidth));
+            lineCount = lines.Length;
+            dims = CH_METRIC(lines, ch_xcaptionfontsize, ch_xcaptionfontid, lineSpacing, PSB);
+            // Hotspot extent is full text width by 0.8 of its height, offset from the origin.
+            extent = SharpArrays.Join(new int[] { 0, 0 }, SharpArrays.Times(dims, new double[] { 1, 0.8 }));
+            if (sides[0])
+            {
+                // Successive lines step downward by the line spacing from the origin.
+                lineYs = SharpArrays.Minus(yOrigin, SharpArrays.Join(0, SharpArrays.Times(lineSpacing, SharpArrays.Range(lineCount - 1))));
+                if (sideCaption)
+                {
+                    // A side caption is centred vertically on the axis; for three lines at spacing
+                    // 12 and font 10 the first line moves up 12 - 2.5 = 9.5.
+                    lineYs = SharpArrays.Plus(lineYs, 0.5 * (lineSpacing * (lineCount - 1)) - 0.25 * ch_xcaptionfontsize);
+                }
+                else
+                {
+                    // A bottom caption drops below the tick labels or the longest tick, whichever
+                    // is deeper.
+                    lineYs = SharpArrays.Minus(lineYs, 1.4 * ch_xcaptionfontsize + SharpArrays.Max(ch_xlabeldepth, tallestTick()));
+                }
+                positions = SharpArrays.Laminate(1.5, xPos, SharpArrays.Minus(lineYs, standOff));
+                hotspot = SharpArrays.Join(xPos - align * extent[2], SharpArrays.Join(SharpArrays.Take(-1, lineYs), SharpArrays.Join(xPos + (extent[2] - align * extent[2]), SharpArrays.Plus(SharpArrays.Take(-1, lineYs), extent[3]))));
+                CH_HOTSPOT(PSB, hotspot, "XCaption");
+                PSB.ptxt(lines, positions, align, decor, fontSize);
+            }
+            if (sides[1])
+            {
+                // The top caption measures from the chart height, not the intercept.
+                yOrigin = height;
+                lineYs = SharpArrays.Minus(yOrigin, SharpArrays.Join(0, SharpArrays.Times(lineSpacing, SharpArrays.Range(lineCount - 1))));
+                if (sideCaption)
+                {
+                    lineYs = SharpArrays.Plus(lineYs, 0.5 * (lineSpacing * (lineCount - 1)) - 0.25 * ch_xcaptionfontsize);
+                }
+                else
+                {
+                    lineYs = SharpArrays.Plus(lineYs, 0.6 * ch_xcaptionfontsize + ch_xlabeldepth);
+                    // Lifting by the extra lines keeps a multi-line top caption's last line clear
+                    // of the axis.
+                    lineYs = SharpArrays.Plus(lineYs, 1.1 * (ch_xcaptionfontsize * (lineCount - 1)));
+                }
+                positions = SharpArrays.Laminate(1.5, xPos, SharpArrays.Plus(lineYs, standOff));
+                hotspot = SharpArrays.Plus(extent, SharpArrays.Reshape(4, SharpArrays.Join(xPos - dims[0], SharpArrays.Minus(SharpArrays.Take(-1, lineYs), 0.2 * ch_xcaptionfontsize))));
+                CH_HOTSPOT(PSB, hotspot, "XCaption");
+                PSB.ptxt(lines, positions, align, decor, fontSize);
+            }
+        }
+        /// <summary>
+        /// Service function draws any X datum line(s) and their tags. The datums are the set ones plus, unless
+        /// in advanced mode, the long ticks.
+        /// </summary>
+        /// <param name="bFramed">whether the chart is framed</param>
+        void CH_XDTM(bool bFramed)
+        {
+            bool lineFlag;
+            bool[] visible, longTicks;
+            double width, height, yStart, threshold, fontSize, tagOffset, shift, pitch;
+            double[] xPos, area;
+            double[] datums = (double[])ch_xdatum.Clone();
+            threshold = CreateDatumThreshold(1);
+            // Below state 2, ticks at least as long as the datum threshold also become datum
+            // lines.
+            if (ch_State < 2)
+            {
+                longTicks = SharpArrays.GE(SharpArrays.Reshape(ch_xtickcalc.Length, ch_xticklen), threshold);
+                if (SharpArrays.OrReduce(longTicks))
+                {
+                    double[] tickDatums = SharpArrays.Compress(longTicks, ch_xtickcalc);
+                    if (!SharpArrays.IsEmpty(ch_xintercept))
+                    {
+                        // A tick at the intercept, or at the first tick when none is set, is
+                        // skipped since the axis already draws there.
+                        tickDatums = SharpArrays.Without(tickDatums, ch_xintercept);
+                    }
+                    else
+                    {
+                        tickDatums = SharpArrays.Without(tickDatums, SharpArrays.First(ch_xtickcalc));
+                    }
+                    datums = SharpArrays.Join(datums, tickDatums);
+                }
+            }
+            if (!SharpArrays.IsEmpty(datums))
+            {
+                area = getAvailableArea();
+                width = area[0];
+                height = area[1];
+                xPos = SharpArrays.Times(ch_Xscl, SharpArrays.Minus(datums, ch_xtickcalc[0]));
+                lineFlag = true;
+                // With style bit 16 only datums inside the plot width are drawn; visible records
+                // which ones so tags can be matched.
+                if (has(ch_xstyle, 16))
+                {
+                    visible = SharpArrays.And(SharpArrays.GE(xPos, 0), SharpArrays.LE(xPos, width));
+                    xPos = SharpArrays.Compress(visible, xPos);
+                }
+                else
+                {
+                    visible = SharpArrays.Reshape(xPos.Length, true);
+                }
+                if (!SharpArrays.IsEmpty(xPos))
+                {
+                    yStart = CH_INTOFS(2, bFramed, 0);
+                    // Each line row is x, start y, x, top, running the full height.
+                    double[,] lines = SharpArrays.Join(xPos, SharpArrays.Join(yStart, SharpArrays.Laminate(1.5, xPos, height)));
+                    // start end
+                    PSB.note("X Datum line(s) ....");
+                    PSB.seteffect(new int[] { });
+                    PSB.pT(lines, ch_datumcolour, ch_datumline, ch_datumnib, lineFlag);
+                    PSB.stroke();
+                    if (!SharpArrays.IsEmpty(ch_datumtags))
+                    {
+                        PSB.note("X Datum tag(s) ....");
+                        PSB.settext(ch_datumfontcolour, ch_datumfontsize, ch_datumfontid);
+                        string[] tagLines;
+                        // Tags cycle to one per datum and are filtered by the same visible mask as
+                        // the positions.
+                        string[][] tags = SharpArrays.Compress(visible, SharpArrays.Reshape(visible.Length, ch_datumtags));
+                        ch_DOffset += SharpArrays.Rows(visible);
+                        fontSize = ch_datumfontsize;
+                        // Tags are moved further from the edge when the chart is framed or drawn
+                        // on both sides: 0.5 of the font size rather than 0.2.
+                        tagOffset = fontSize * (0.2 + SharpArrays.Times(0.3, bFramed || has(ch_xstyle, 524288)));
+                        pitch = 1.3 * fontSize;
+                        // tag line pitch
+                        if (has(ch_xstyle, 262144))
+                        {
+                            for (int i = 1; i <= xPos.Length; i++)
+                            {
+                                tagLines = tags[i - 1];
+                                shift = 0;
+                                for (int j = 1; j <= tagLines.Length; j++)
+                                {
+                                    // Multi-line tags are set vertically beside the line, each
+                                    // line shifted right by 1.3 font sizes.
+                                    PSB.M(SharpArrays.Join(shift + (xPos[i - 1] - 0.3 * fontSize), tagOffset));
+                                    PSB.vshow(tagLines[j - 1], 0, 0, fontSize);
+                                    shift += pitch;
+                                }
+                            }
+                        }
+                        else
+                        {
+                            for (int i = 1; i <= xPos.Length; i++)
+                            {
+                                tagLines = tags[i - 1];
+                                shift = 0;
+                                for (int j = 1; j <= tagLines.Length; j++)
+                                {
+                                    PSB.M(SharpArrays.Join(shift + (xPos[i - 1] - 0.3 * fontSize), height - tagOffset));
+                                    PSB.vshow(tagLines[j - 1], 1, 0, fontSize);
+                                    shift += pitch;
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+        }
+        #endregion
+}
+    
+    
+}

@@ -1,0 +1,1176 @@
+using System;
+
+namespace Garvirel
+{
+  /// <summary>
+  /// Provide <c>SharpPlot</c> graph-drawing methods.
+  /// </summary>
+  public partial class SharpPlot
+  {
+    /// <summary>
+    /// The value -32768 marks a position as absent. The four-argument overload strips it out, so
+    /// passing it for both coordinates leaves the key placement to CH_KEY.
+    /// </summary>
+    public void DrawKey (KeyDefinition keydef)
+	{
+            double absent = -32768;
+	    DrawKey (absent, absent, keydef);
+        }
+    public void DrawKey (double keyPositionX, double keyPositionY, KeyDefinition keydef)
+	{
+            DrawKey (keyPositionX, keyPositionY, new KeyDefinition [] {keydef});
+        }
+
+    public void DrawKey (double keyPositionX, double keyPositionY)
+	{
+	    DrawKey (keyPositionX, keyPositionY, ch_Kdef);
+	    }
+
+
+    /// <summary>
+    /// Draws the legend for the current chart. Keys are drawn only after a chart has started
+    /// (ch_State not zero); before that the call does nothing.
+    /// </summary>
+    public void DrawKey (double keyPositionX, double keyPositionY, KeyDefinition[] keyDefinition)
+            {
+            if (0 == ch_State)
+                        return;
+
+            // The array is cloned so that later changes to the caller's array do not alter the
+            // stored key definitions.
+            ch_Kdef = (KeyDefinition[])keyDefinition.Clone ();
+            // Any coordinate equal to -32768 is removed, so xypos holds 0, 1 or 2 values, and it
+            // is empty when neither position was given.
+            double[] xypos = SharpArrays.Without (SharpArrays.Join (keyPositionX, keyPositionY), -32768);
+                                // empty if unused
+
+            if (SharpArrays.IsEmpty (ch_keys))
+		ch_keys
+		    = RavelEach (EncloseEach (JoinEach (new string [] {"Series-"},
+								FormatEach
+								(SharpArrays.Range (SharpArrays.Take (1, ch_Kdef.Length))))));
+
+            CH_KEY (xypos);
+            // If CH_KEY selected no series, the key state is cleared. Otherwise the key is marked
+            // as drawn.
+            if (SharpArrays.IsEmpty (ch_keyindices))
+                        ClearKey (false);
+            else
+                ch_keydone = true;
+    	    SignalRedraw ();
+            }
+
+    /// <summary>
+    /// Applies SharpArrays.Ravel to each element, keeping the outer length.
+    /// </summary>
+    private string[][] RavelEach (string[][] myrarg)
+	{
+	    string[][] result = new string[myrarg.Length][];
+	    for (int index = 0; index < myrarg.Length; index++) {
+		result[index] = SharpArrays.Ravel (myrarg[index]);
+	    }
+	    return result;
+	}
+    public void DrawLineGraph (double[][] data, int[] xValues)
+	{
+	    DrawLineGraph (data, SharpArrays.Promote (xValues));
+	}
+
+    public void DrawLineGraph (double[][] data)
+	{
+	    DrawLineGraph (data, new double [0]);
+	}
+
+    public void DrawLineGraph (double[] data, double[] xValues)
+	{
+	    double[][] omega = new double[1][];
+	    omega[0] = data;
+	    DrawLineGraph (omega, xValues);
+	}
+
+    public void DrawLineGraph (double[] data, int[] xValues)
+	{
+	    double[][] omega = new double[1][];
+	    omega[0] = data;
+	    DrawLineGraph (omega, SharpArrays.Promote (xValues));
+	}
+
+    public void DrawLineGraph (double[] data)
+	{
+	    double[][] omega = new double[1][];
+	    omega[0] = data;
+	    DrawLineGraph (omega, new double [0]);
+	}
+
+    public void DrawLineGraph (int[][] data, double[] xValues)
+	{
+	    DrawLineGraph (SharpArrays.Promote (data), xValues);
+	}
+
+    public void DrawLineGraph (int[][] data, int[] xValues)
+	{
+	    DrawLineGraph (SharpArrays.Promote (data), SharpArrays.Promote (xValues));
+	}
+
+    public void DrawLineGraph (int[][] data)
+	{
+	    DrawLineGraph (SharpArrays.Promote (data), new double [0]);
+	}
+
+    public void DrawLineGraph (int[] data, double[] xValues)
+	{
+	    double[][] omega = new double[1][];
+	    omega[0] = SharpArrays.Promote (data);
+	    DrawLineGraph (omega, xValues);
+	}
+
+    public void DrawLineGraph (int[] data, int[] xValues)
+	{
+	    double[][] omega = new double[1][];
+	    omega[0] = SharpArrays.Promote (data);
+	    DrawLineGraph (omega, SharpArrays.Promote (xValues));
+	}
+
+    public void DrawLineGraph (int[] data)
+	{
+	    double[][] omega = new double[1][];
+	    omega[0] = SharpArrays.Promote (data);
+	    DrawLineGraph (omega, new double [0]);
+	}
+
+/**
+   <summary>Draw a line graph.</summary>
+   <param name='data'>One or more datasets, each containing an identical number of values.</param>
+   <param name='xValues'>A shared set of values for the horizontal dimension. If empty and the plot
+     style asks for independent x-values, the first dataset supplies them.</param>
+   <family>drawing</family>
+
+   <remarks>
+   The method draws a line for each dataset. The first value in each dataset
+   is associated with the first x-value, etc.
+   </remarks>
+ */
+    public void DrawLineGraph (double[][] data, double[] xValues)
+	{
+	    // When plot style bit 1 is set and no x-values are passed, the first dataset is used as
+	    // the x-values and is not drawn as a line. For example, three datasets give two lines
+	    // plotted against the first.
+	    double[][] omega;
+	    if (has(ch_plotstyle, 1) && SharpArrays.IsEmpty (xValues)) {
+		xValues = SharpArrays.First (data);
+		omega = SharpArrays.Drop (1, data);
+	    } else {
+		// The outer array is cloned so that Plot never works on the caller's array of datasets.
+		omega = (double [][])data.Clone ();
+	    }
+	    Plot (omega, xValues, "linegraph");
+	}
+
+/**
+   <summary>
+   Draw a minmax chart.
+   </summary>
+   <family>drawing</family>
+   <param name='maxValues'>A vector of maximum values for each horizontal position.</param>
+   <param name='minValues'>A vector of minimum values for each horizontal position.</param>
+   <param name='axisValues'>The horizontal position associated with each set of
+   maximum and minimum values.</param>
+   <description><para>
+   The method draws a minimum-maximum chart, plotting minimum and maximum
+   values of some variable against a horizontal scale. If only maximum values are
+   supplied, the minimum values are taken as zero.
+   </para>
+   <para>
+   The vectors must have the same length; otherwise an <c>ArgumentException</c> is thrown.</para>
+   </description>
+  */
+
+    public void DrawMinMaxChart (double[] maxValues, double[] minValues, int[] axisValues)
+	{
+	    DrawMinMaxChart (maxValues, minValues, SharpArrays.Promote(axisValues));
+	}
+    public void DrawMinMaxChart (double[] maxValues, double[] minValues)
+	{
+	    DrawMinMaxChart (maxValues, minValues, new double [0]);
+	}
+
+    public void DrawMinMaxChart (double[] maxValues)
+	{
+	    DrawMinMaxChart (maxValues, new double [0], new double [0]);
+	}
+
+    public void DrawMinMaxChart (int[] maxValues, int[] minValues, int[] axisValues)
+	{
+	    DrawMinMaxChart (SharpArrays.Promote (maxValues), SharpArrays.Promote (minValues),
+			     SharpArrays.Promote (axisValues));
+	}
+
+    public void DrawMinMaxChart (int[] maxValues, int[] minValues)
+	{
+	    DrawMinMaxChart (SharpArrays.Promote (maxValues), SharpArrays.Promote (minValues),
+			     new double [0]);
+	}
+
+    public void DrawMinMaxChart (int[] maxValues)
+	{
+	    DrawMinMaxChart (SharpArrays.Promote (maxValues), new double [0],
+			     new double [0]);
+	}
+
+ /// <summary>
+ /// Accepts four argument shapes: max only (min taken as 0), max with min, or max with min and
+ /// axis, all of equal length, or all three empty. Any other combination throws ArgumentException.
+ /// </summary>
+ public void DrawMinMaxChart(double[] maxValues,double[] minValues,double[] axisValues)
+        {
+        int maxcount = maxValues.Length;
+        int mincount = minValues.Length;
+        int axiscount = axisValues.Length;
+        double[][] arrays;
+        int fix;
+
+        if (! (maxcount == 0 && mincount == 0 && axiscount == 0)) {
+            if (maxcount > 0 && mincount == 0 && axiscount == 0) {
+                // Only maxima were given, so a zero-filled minimum row of the same length is
+                // added.
+                arrays = SharpArrays.Join(new double[][] {maxValues}, new double[][] {SharpArrays.Reshape(maxcount,0.0)});
+                // fix=1 appears in the two cases that have no axis row, and fix=0 in the two cases
+                // where the axis values lead the arrays.
+                fix = 1;
+            } else {
+                if (axiscount == 0 && (maxcount > 0 && mincount > 0)) {
+                        if (maxcount == mincount) {
+                            arrays = SharpArrays.Join(new double[][] {maxValues}, new double[][] {minValues});
+                            fix = 1;
+                        } else
+                           throw new ArgumentException("Different numbers of maximum (" + maxcount + ") and minimum (" + mincount + ") values found.");
+                } else {
+                    if (maxcount > 0 && mincount > 0 && axiscount > 0) {
+                        if (maxcount == mincount && maxcount == axiscount) {
+                            arrays = SharpArrays.Join(new double[][] {axisValues}, new double[][] {maxValues, minValues});
+                            fix = 0;
+                        } else
+                           throw new ArgumentException("Different numbers of X/Y-axis (" + axiscount + "), maximum (" +
+                               maxcount + ") and minimum (" + mincount + ") values found.");
+                    } else {
+                        // Reached when, for example, maxima and axis values are given without
+                        // minima, or minima are given without maxima.
+                        throw new ArgumentException("Indeterminate argument list to MinMax; array lengths: " +
+                           SharpArrays.Format(SharpArrays.Join(maxcount, SharpArrays.Join(mincount,axiscount))));
+                    }
+                }
+            }
+        } else {
+            // With all three arrays empty, they are passed on unchanged, and CH_CHK decides
+            // whether anything is drawn.
+            arrays = new double[][] {axisValues, maxValues, minValues};
+            fix = 0;
+        }
+        if (! CH_CHK(arrays)) return;
+
+        // Bit 131072 of the minmax style is passed to CH_FIX and also swaps the roles of the axes
+        // below.
+        double[,] Table = CH_FIX(fix, arrays, false, has(ch_minmaxstyle, 2), has(ch_minmaxstyle, 131072), false, false);
+        bool autoblue      = has(ch_minmaxstyle, 16384);
+        bool autodots      = has(ch_minmaxstyle, 8192);
+        bool autotextcolor = has(ch_minmaxstyle, 4096);
+        bool autotextscale = has(ch_minmaxstyle, 32768);
+        bool liney         = has(ch_minmaxstyle, 2048);
+
+        psb axes = new psb(), cmaxmoveto = new psb(), cminmoveto = new psb();
+        // Borders, scaling, labels and axes are set up only on the first chart of a frame
+        // (ch_State becomes 2). Later overlays reuse the existing scales, and axes, cmaxmoveto and
+        // cminmoveto stay empty.
+        if (ch_State != 2.0)
+        {
+	    bool doRev = has(ch_minmaxstyle, 131072);
+
+            CH_BORDER ();
+
+            // Column 1 of Table holds the positions and the remaining columns hold the max and min
+            // values. With the reversed style the positions scale axis 2 and the values scale axis
+            // 1.
+            if (doRev) {
+              CH_AUTO(2, SharpArrays.Index(Table, null, 1));
+              CH_AUTO(1, addLowPoint(autotextcolor, SharpArrays.Ravel(SharpArrays.Drop(1, Table, 2)))); }
+            else {
+              CH_AUTO(1, SharpArrays.Index(Table, null, 1));
+              CH_AUTO(2, addLowPoint(autotextcolor, SharpArrays.Ravel(SharpArrays.Drop(1, Table, 2)))); }
+
+            CH_REGION(autodots);
+            ch_State = 2.0;
+    
+            CH_XLAB(1, autotextcolor);
+            CH_XCAP(autotextcolor);
+            cmaxmoveto = CH_XTIC(autodots, autotextcolor, autotextscale);
+            CH_YLAB(autotextcolor);
+            CH_YCAP(autotextcolor);
+            cminmoveto = CH_YTIC(autodots, autotextcolor, autotextscale);
+            axes = CH_AXES(autodots, autotextcolor, liney, false);
+            CH_HEAD();
+        }
+
+        CH_XDTM(autodots);
+        CH_YDTM(autodots);
+        psb[] result = CH_MINMAX(Table);
+        bool sma = has(ch_minmaxstyle, 65536);
+        RunElements(result, axes, cmaxmoveto, cminmoveto, sma,autodots,autoblue,true);
+        // Per-chart settings are cleared only after RunElements has used them.
+        ClearUsed();
+        }
+
+    public void DrawMultiple (ChartType chartType, double[][] data)
+	{
+	    DrawMultiple (chartType, data, new double [0]);
+	}
+
+    public void DrawMultiple (ChartType chartType, int[][] data, int[] xValues)
+	{
+	    DrawMultiple (chartType, SharpArrays.Promote (data), SharpArrays.Promote (xValues));
+	}
+
+    public void DrawMultiple (ChartType chartType, int[][] data, double[] xValues)
+	{
+	    DrawMultiple (chartType, SharpArrays.Promote (data), xValues);
+	}
+
+    public void DrawMultiple (ChartType chartType, int[][] data)
+	{
+	    DrawMultiple (chartType, SharpArrays.Promote (data), new double [0]);
+	}
+
+    public void DrawMultiple (ChartType chartType, double[] data)
+	{
+	    // A single vector is first split into several datasets by outerSplit according to the
+	    // chart type.
+	    DrawMultiple (chartType, outerSplit (chartType, data), new double [0]);
+	}
+
+    public void DrawMultiple (ChartType chartType, int[] data)
+	{
+	    DrawMultiple (chartType, outerSplit (chartType, SharpArrays.Promote (data)), new double [0]);
+	}
+
+/**
+   <summary>Draw one chart of the given type for each dataset, each in its own trellis cell or page.</summary>
+   <param name='chartType'>One of <c>BarChart</c>, <c>DialChart</c>, <c>Histogram</c>, <c>LineGraph</c>, <c>PieChart</c>,
+   <c>PolarChart</c>, <c>ScatterPlot</c>, <c>VennDiagram</c> or <c>XBarChart</c>; any other type draws an empty frame.</param>
+   <param name='data'>An array of datasets; each dataset is drawn as a separate chart.</param>
+   <param name='xValues'>Values for the horizontal axis, shared by every chart.</param>
+   <family>drawing</family>
+ */
+    public void DrawMultiple (ChartType chartType, double[][] data, double[] xValues)
+        {
+        // Trellis style bit 8 puts each dataset on its own page; otherwise each dataset goes into
+        // the next trellis cell. SetTrellis is sized to the number of datasets.
+        bool trellisPages = has(ch_trellisstyle, 8);
+        int pages = SharpArrays.Rows(data);
+        SetTrellis(pages);
+
+        string[] pagelabels;
+        if (! SharpArrays.IsEmpty(ch_pagelabels))
+                    pagelabels = SharpArrays.Reshape(pages, ch_pagelabels);
+            else
+                    pagelabels = SharpArrays.Reshape(pages, new string[] {""});
+
+        double[] scanndough = SharpArrays.Without(SharpArrays.Enlist(data), ch_missingvalue);
+
+        // The split indices and split labels are copied before the loop so that each page can be
+        // given its own slice and a fresh copy. This matters because the draw calls below may
+        // change the fields.
+        int[][] splitter = (int[][])ch_splitindex.Clone();
+        string[][] splitterlabels = (string[][])ch_splitlabels.Clone();
+  
+        for (int index = 1; index <= pages; ++index)
+        {
+        // Each chart sees only the label for its own page.
+        ch_pagelabels = new string[] {pagelabels[index - 1]};
+        if (trellisPages)
+            NewPage(has(ch_trellisstyle, 4));
+        else
+            NewCell();
+
+        scanndough = data[index - 1];
+        if (! SharpArrays.IsEmpty(splitter))
+                ch_splitindex = new int[][] {splitter[index - 1]};
+        ch_splitlabels = (string[][])splitterlabels.Clone();
+
+	switch (chartType) {
+		case ChartType.BarChart: {
+			DrawBarChart (scanndough);
+			break;
+			}
+		case ChartType.DialChart: {
+			DrawDialChart (scanndough);
+			break;
+			}
+                case ChartType.Histogram: {
+                        DrawHistogram (scanndough);
+                        break;
+			}
+                case ChartType.LineGraph: {
+                        DrawLineGraph (scanndough, xValues);
+                        break;
+			}
+                case ChartType.PieChart: {
+                        DrawPieChart (scanndough);
+                        break;
+                        }
+		case ChartType.PolarChart: {
+			DrawPolarChart (scanndough, xValues);
+			break;
+			}
+		case ChartType.ScatterPlot: {
+			DrawScatterPlot (scanndough, xValues);
+			break;
+			}
+
+                case ChartType.VennDiagram: {
+                        // Venn diagrams take the values rounded down.
+                        DrawVennDiagram (SharpArrays.Floor(scanndough));
+                        break;
+			}
+                case ChartType.XBarChart: {
+                        DrawXBarChart (scanndough, xValues);
+                        break;
+			}
+                default:
+                        DrawFrame();
+                        break;
+        }
+        // A key is redrawn for every page or cell when key texts exist.
+        if (! SharpArrays.IsEmpty(ch_keys))
+                DrawKey ();
+
+	}
+        }
+
+
+/**
+   <summary>Draw a note over the data frame of a chart.</summary>
+   <param name='content'>The content of the note.</param>
+   <param name='xPosition'>horizontal placement</param>
+   <param name='yPosition'>vertical placement</param>
+   <param name='angleFromHorizontal'>rotation</param>
+   <param name='width'>The wrapping width.</param>
+   <family>drawing</family>
+  */
+    public void DrawNote (string content, double xPosition, double yPosition, double angleFromHorizontal)
+	{
+	    DrawNote (content, xPosition, yPosition, angleFromHorizontal, 0);
+	}
+
+    public void DrawNote (string content, double xPosition, double yPosition)
+	{
+	    DrawNote (content, xPosition, yPosition, 0, 0);
+
+	}
+    /// <summary>
+    /// The note is clipped to the crop area from FindCrop, and clipping is switched off again
+    /// afterwards so that later drawing is not cut.
+    /// </summary>
+    public void DrawNote(string content,double xPosition,double yPosition, double angleFromHorizontal,double width)
+    {
+      PSB.cliprect (FindCrop(false));
+      CH_NOTE(content,xPosition,yPosition, angleFromHorizontal,width);
+      PSB.clipoff ();
+      SignalRedraw();
+    }
+
+    /// <summary>
+    /// Paints the paper background at most once. Once ch_paintedpaper is set, later calls do
+    /// nothing, and this flag is also set when the pattern is 0 and nothing was painted.
+    /// </summary>
+    private void DrawPaper ()
+    {
+    int patsel = ch_paperpattern;
+    double nib = ch_papernib;
+    if (!ch_paintedpaper)
+    {
+        if (patsel > 0)
+        {
+        PSB.note("Paint the paper");
+            PSB.setbackground (patsel, ch_papercolour);
+            // This builds a 1x4 rectangle, 0 0 width height, covering the whole paper.
+            double[,] Table = SharpArrays.Reshape(new int[] {1,4}, SharpArrays.Join(new int [] {0,0}, SharpArrays.Promote(ch_papersize)));
+            PSB.pB(Table,ch_papercolour,patsel,nib, new int[0]);
+        }
+	ch_paintedpaper = true;
+    }
+  }
+
+    public void DrawPieChart (double[] data)
+    {
+        DrawPieChart (data, new int [0]);
+    }
+
+    public void DrawPieChart (int[] data, int[] explode)
+    {
+        DrawPieChart (SharpArrays.Promote (data), explode);
+    }
+
+    public void DrawPieChart (int[] data)
+    {
+        DrawPieChart (SharpArrays.Promote (data), new int [0]);
+    }
+
+    public void DrawPieChart (double[] data, int[] explode)
+    {
+    if (! CH_CHK(data))
+        return;
+
+    double[,] Table;
+    double[][] arrays = new double[1][];
+    arrays[0] = data;
+    Table = CH_FIX(0, arrays, false, false, false, false, false);
+
+    // The border, name and heading are drawn only for the first chart in the frame.
+    if (ch_State != 2.0)
+    {
+    CH_BORDER();
+    CH_NAME();
+    CH_HEAD();
+    ch_State = 2.0;
+    }
+
+    CH_PIE(explode, SharpArrays.Ravel(Table));
+    SignalRedraw();
+    }
+
+    public void DrawPolarChart (double[][] data, int[] xValues)
+	{
+	    DrawPolarChart (data, SharpArrays.Promote (xValues));
+	}
+
+    public void DrawPolarChart (double[][] data)
+	{
+	    DrawPolarChart (data, new double [0]);
+	}
+
+    public void DrawPolarChart (double[] data, double[] xValues)
+	{
+	    double[][] omega = new double[1][];
+	    omega[0] = data;
+	    DrawPolarChart (omega, xValues);
+	}
+
+    public void DrawPolarChart (double[] data, int[] xValues)
+	{
+	    double[][] omega = new double[1][];
+	    omega[0] = data;
+	    DrawPolarChart (omega, SharpArrays.Promote (xValues));
+	}
+
+    public void DrawPolarChart (double[] data)
+	{
+	    double[][] omega = new double[1][];
+	    omega[0] = data;
+	    DrawPolarChart (omega, new double [0]);
+	}
+
+    public void DrawPolarChart (int[][] data, double[] xValues)
+	{
+	    DrawPolarChart (SharpArrays.Promote (data), xValues);
+	}
+
+    public void DrawPolarChart (int[][] data, int[] xValues)
+	{
+	    DrawPolarChart (SharpArrays.Promote (data), SharpArrays.Promote (xValues));
+	}
+
+    public void DrawPolarChart (int[][] data)
+	{
+	    DrawPolarChart (SharpArrays.Promote (data), new double [0]);
+	}
+
+    public void DrawPolarChart (int[] data, double[] xValues)
+	{
+	    double[][] omega = new double[1][];
+	    omega[0] = SharpArrays.Promote (data);
+	    DrawPolarChart (omega, xValues);
+	}
+
+    public void DrawPolarChart (int[] data, int[] xValues)
+	{
+	    double[][] omega = new double[1][];
+	    omega[0] = SharpArrays.Promote (data);
+	    DrawPolarChart (omega, SharpArrays.Promote (xValues));
+	}
+
+    public void DrawPolarChart (int[] data)
+	{
+	    double[][] omega = new double[1][];
+	    omega[0] = SharpArrays.Promote (data);
+	    DrawPolarChart (omega, new double [0]);
+	}
+
+    public void DrawPolarChart (double[][] data, double[] xValues)
+      {
+      if (! CH_CHK(data))
+            return;
+
+      bool useXasY;
+      // Polar style bit 1 takes the angles from the first dataset, which is not drawn itself.
+      if (has(ch_polarstyle, 1)) {
+          xValues = SharpArrays.First(data);
+          data = SharpArrays.Drop(1, data);
+          useXasY = true;
+      } else if (SharpArrays.IsEmpty (xValues)) {
+          int n = data[0].Length;
+          useXasY = false;
+          // Without given angles, style 4 repeats 1..24 and style 8 repeats 1..360 up to n points.
+          // Otherwise the angles are spread evenly, each point (i-1)*360/n. For example, n=4 gives
+          // 0, 90, 180 and 270.
+          if (has(ch_polarstyle, 4))
+                  xValues = SharpArrays.Promote(SharpArrays.Reshape(n, SharpArrays.Range(24)));
+          else if (has(ch_polarstyle, 8))
+                xValues = SharpArrays.Promote(SharpArrays.Reshape(n, SharpArrays.Range(360)));
+          else
+             xValues = SharpArrays.Times(SharpArrays.Join(0,SharpArrays.Range(n-1)), SharpArrays.Divide(360,n));
+      } else {
+          // Given angles scale axis 1 only if the scales have not yet been set.
+          if (ch_State < 1.5)
+            CH_AUTO(1, xValues);
+          useXasY = true;
+      }
+
+      // The angles become the first row, so in Table column 1 is the angle and the other columns
+      // are the radii.
+      data = SharpArrays.Join(new double[][] {xValues}, data);
+      double[,] Table = CH_FIX(0, data, false, has(ch_polarstyle, 2), false, false, false);
+      Table = CH_CLEAN(1, Table,  has(ch_polarstyle, 16),
+		       has(ch_polarstyle, 32));
+
+      // Data style bit 1 keeps the angle column and replaces the radii by running sums across the
+      // series, so each series is drawn on top of the ones before it.
+      if (has(ch_datastyle, 1)) {
+          double[,] first = Table;
+          Table = SharpArrays.Join(SharpArrays.Index (first, null, new int[] {1}), SharpArrays.SumScan(SharpArrays.Drop(1, Table, 2)));
+      }
+
+      if (ch_State < 1.5) {
+        CH_BORDER();
+        CH_NAME();
+        CH_HEAD();
+        // The top margin is raised by half the available height only while the radial scale is
+        // computed, and then restored. This keeps the final margin as the caller set it.
+        double trueMT = ch_margintop;
+        double y = getAvailableArea()[1];
+        ch_margintop += 0.5 * y;
+        CH_AUTO(2, SharpArrays.Ravel(SharpArrays.Drop (1, Table, 2)));
+        ch_margintop = trueMT;
+        ch_State = 2.0;
+      } else if (ch_State < 2.0) {
+        double trueMT = ch_margintop;
+        double y = getAvailableArea()[1];
+        ch_margintop += 0.5 * y;
+        CH_AUTO(2, SharpArrays.Ravel(SharpArrays.Drop(1, Table, 2)));
+        ch_margintop = trueMT;
+        ch_State = 2.0;
+      }
+
+      CH_POLAR(useXasY, Table);
+      ClearUsed();
+      SignalRedraw();
+      }
+
+/**
+   <summary>Draw a 3D, contour, heat or response diagram.</summary>
+   <param name='zValues'>The z-values of data field.</param>
+   <param name='yValues'>Optional values for the rows of data; if empty, the row positions are used.</param>
+   <param name='xValues'>Optional values for the columns of data; if empty, the column positions are used.</param>
+   <family>drawing</family>
+   <description><para>The method draws a response plot using the data in
+   the argument, depicting elevation across two-dimensional space in 3-D.
+   </para>
+   </description>
+ */
+    public void DrawResponsePlot (int[][] zValues, int[] xValues, int[] yValues)
+	{
+	    DrawResponsePlot (SharpArrays.Promote (zValues), SharpArrays.Promote (xValues), SharpArrays.Promote (yValues));
+	}
+
+    public void  DrawResponsePlot (double[][] zValues, double[] xValues)
+	{
+	    DrawResponsePlot (zValues, xValues, new double [0]);
+	}
+
+    public void DrawResponsePlot (double[][] zValues)
+	{
+	    DrawResponsePlot (zValues, new double [0], new double [0]);
+	}
+
+    public void  DrawResponsePlot (int[][] zValues)
+	{
+	    DrawResponsePlot (SharpArrays.Promote (zValues),new double [0], new double [0]);
+	}
+
+    public void  DrawResponsePlot (double[][] zValues, double[] xValues, double[] yValues)
+    {
+    if (! CH_CHK(zValues))
+        return;
+
+    bool ScanAltitude;
+    double[,] zArray = CH_FIX (0, zValues, false, false, false, false, false);
+
+    // Dim holds the reversed shape of zArray. Dim[1] counts the x positions and Dim[0] the y
+    // positions, and empty x or y values default to those positions.
+    int[] Dim = SharpArrays.Reverse (SharpArrays.Shape (zArray));
+    if (SharpArrays.IsEmpty(xValues))
+        xValues = SharpArrays.Promote(SharpArrays.Range(Dim[1]));
+    if (SharpArrays.IsEmpty(yValues))
+        yValues = SharpArrays.Promote(SharpArrays.Range(Dim[0]));
+
+    // ch_State 3 means a 3-D frame is already drawn, so only the stored scale and offset in ch_3D
+    // are applied again. The grestore further down undoes this gsave.
+    if (ch_State != 3.0)
+    {
+        CH_BORDER();
+        CH_NAME();
+        CH_AUTO(1, xValues);
+        CH_AUTO(2, yValues);
+        CH_AUTO(3, SharpArrays.Ravel(zArray));
+        CH_HEAD();
+        // Response style bit 4096 turns off the altitude scan and its 3-D labels.
+        ScanAltitude = !has(ch_responsestyle, 4096);
+        bool uax = has(ch_responsestyle, 8192);
+
+	bool Base     = has(ch_responsestyle, 1);
+        bool Cols     = has(ch_responsestyle, 2);
+        CH_GRID3D (1,ScanAltitude,  Base, Cols, false);
+        if (ScanAltitude)
+            CH_LAB3D (uax, 1);
+    }
+    else
+    {
+    PSB.note ("Re-apply 3D transform");
+    PSB.gsave ();
+    PSB.scale (ch_3D[0], ch_3D[0]);
+    PSB.translate (ch_3D[1], ch_3D[2]);
+    }
+    ch_State = 3.0;
+
+    bool autotextcolor = has(ch_responsestyle, 256);
+    bool autotextscale = has(ch_responsestyle, 512);
+    int  useXY = 1;
+    bool liney = has(ch_responsestyle, 16);
+    bool sma   = has(ch_responsestyle, 128);
+            PSB.Chain(CH_RESP(xValues, yValues, zArray, autotextcolor, autotextscale, sma,
+    		   liney, useXY, has(ch_responsestyle, 1024)));
+    PSB.note ("Back out 3D shift (resp)");
+    PSB.grestore ();
+    // The contour bar is added after grestore, so it is drawn outside the 3-D transform.
+    if (has(ch_responsestyle, 2048))
+        AddContourbar(PSB, ch_altitudecalc);
+
+    SignalRedraw();
+
+    }
+
+    public void DrawScatterPlot (double[][] yValues, int[] xValues)
+    {
+        DrawScatterPlot (yValues, SharpArrays.Promote(xValues));
+    }
+
+    public void DrawScatterPlot (int[][] yValues, double[] xValues)
+    {
+        DrawScatterPlot (SharpArrays.Promote(yValues), xValues);
+    }
+
+    public void DrawScatterPlot (int[][] yValues, int[] xValues)
+    {
+        DrawScatterPlot (SharpArrays.Promote(yValues), SharpArrays.Promote (xValues));
+    }
+
+    public void DrawScatterPlot (double[] yValues, double[] xValues)
+    {
+        double[][] omega = new double[1][];
+        omega[0] = yValues;
+        DrawScatterPlot (omega, xValues);
+    }
+
+    public void DrawScatterPlot (double[] yValues, int[] xValues)
+    {
+        double[][] omega = new double[1][];
+        omega[0] = yValues;
+        DrawScatterPlot (omega, SharpArrays.Promote (xValues));
+    }
+    public void DrawScatterPlot (double[] yValues, string[] xCategories)
+    {
+        double [][] omega = new double [1][];
+	omega[0] = yValues;
+	DrawScatterPlot (omega, ch_cat2value (1, xCategories));
+    }
+
+    public void DrawScatterPlot (double[] yValues)
+    {
+        double[][] omega = new double[1][];
+        omega[0] = yValues;
+        DrawScatterPlot (omega, new double [0]);
+    }
+
+    public void DrawScatterPlot (int[] yValues, double[] xValues)
+    {
+        double[][] omega = new double[1][];
+        omega[0] = SharpArrays.Promote (yValues);
+        DrawScatterPlot (omega, xValues);
+    }
+
+    public void DrawScatterPlot (int[] yValues, int[] xValues)
+    {
+        double[][] omega = new double[1][];
+        omega[0] = SharpArrays.Promote (yValues);
+        DrawScatterPlot (omega, SharpArrays.Promote (xValues));
+    }
+    public void DrawScatterPlot (int[] yValues, string[] xCategories)
+    {
+        double [][] omega = new double [1][];
+	omega[0] = SharpArrays.Promote (yValues);
+	DrawScatterPlot (omega, ch_cat2value (1, xCategories));
+    }
+
+    public void DrawScatterPlot (int[] yValues)
+    {
+        double[][] omega = new double[1][];
+        omega[0] = SharpArrays.Promote (yValues);
+        DrawScatterPlot (omega, new double [0]);
+    }
+
+    public void DrawScatterPlot (double[][] yValues, double[] xValues)
+    {
+        Plot(yValues, xValues, "scatter");
+    }
+
+/**
+   <summary>Draw a step chart.</summary>
+   <param name='data'>The source of the step chart.</param>
+   <param name='stepStartValues'>The horizontal start values of each step in the step chart.</param>
+   <family>drawing</family>
+ */
+    public void DrawStepChart (double[] data, int[] stepStartValues)
+	{
+	    DrawStepChart (data, SharpArrays.Promote(stepStartValues));
+	}
+
+    public void DrawStepChart (double[] data)
+	{
+	    DrawStepChart (data, new double [0]);
+	}
+    public void DrawStepChart (int[] data, double[] stepStartValues)
+	{
+	    DrawStepChart (SharpArrays.Promote (data), stepStartValues);
+	}
+
+    public void DrawStepChart (int[] data, int[] stepStartValues)
+	{
+	    DrawStepChart (SharpArrays.Promote (data), SharpArrays.Promote (stepStartValues));
+	}
+
+    public void DrawStepChart (int[] data)
+	{
+	    DrawStepChart (SharpArrays.Promote (data), new double [0]);
+	}
+
+    public void DrawStepChart (double[] data, double[] stepStartValues)
+    {
+        if (! CH_CHK(data))
+                return;
+
+        int dataActualSize = data.Length;
+        int dataStretchSize = dataActualSize;
+        // When grouping applies, the data are first aggregated, so the length checks below use the
+        // aggregated count.
+        bool albeta = CH_GROUPBYSET(-1,dataStretchSize);
+        if(albeta) {
+            double[,] DataSet = SharpArrays.Laminate(1.5,data);
+            data = SharpArrays.Ravel(CH_AGGR(DataSet, false));
+            dataActualSize = data.Length;
+            }
+        CH_CLEARGROUPS();
+        // Value tags must be absent or have exactly one tag per data value.
+        dataStretchSize = ch_valuetags.Length;
+	if (! SharpArrays.MemberOf (dataStretchSize, SharpArrays.Join(0, dataActualSize))) {
+	    throw new ArgumentException("Step data and associated value tags have different lengths: " +
+		      dataActualSize + " and " + dataStretchSize + ".");
+	}
+	int dataxActualSize = stepStartValues.Length;
+
+	// The start values may be absent, one per value, or one more than the values. For example, 3
+	// values allow 0, 3 or 4 start values.
+	if (! SharpArrays.MemberOf (dataxActualSize, SharpArrays.Join (0, SharpArrays.Plus (dataActualSize, new int [] {0, 1})))) {
+	    throw new ArgumentException("Step data and associated X-value vector have incompatible lengths: " +
+		      dataActualSize + " and " + dataxActualSize + ".");
+	}
+        bool toApply = true;
+        double[][] AAA;
+	if (0 < dataxActualSize) {
+	    // With one extra start value, the last data value is repeated so that the final step runs
+	    // to the extra x, giving 3 values and 4 x-values -> 4 pairs. toApply then tells the step
+	    // builders that the data were padded.
+	    if (dataActualSize < dataxActualSize) {
+                data = SharpArrays.Join(data, SharpArrays.First(SharpArrays.Reverse(data)));
+                toApply = false;
+            }
+            stepStartValues = SharpArrays.Take(SharpArrays.Max(dataxActualSize, dataActualSize), stepStartValues);
+            AAA = SharpArrays.Join(new double[][] {stepStartValues}, new double[][] {data});
+        } else {
+            // Without start values, the steps sit at positions 1..n.
+            stepStartValues = SharpArrays.Promote(SharpArrays.Range(dataActualSize));
+            AAA = SharpArrays.Join(new double[][] {stepStartValues}, new double[][] {data});
+        }
+        double[,] Table = CH_FIX(0, AAA, false, has(ch_stepstyle, 2), false, false, false);
+        // OK flags the positions whose column holds no missing value. These are passed to the step
+        // builders.
+        bool[] OK = SharpArrays.AndReduce(SharpArrays.Not(SharpArrays.MemberOf(Table, ch_missingvalue)));
+        bool autoblue = has(ch_stepstyle, 512);
+        bool liney    = has(ch_stepstyle, 1024);
+        bool autocol  = has(ch_stepstyle, 256);
+        bool autotextscale = has(ch_stepstyle, 128);
+        bool autodots = has(ch_stepstyle, 64);
+        psb axes = new psb(), xxx = new psb(), yyy = new psb();
+        // Unlike DrawMinMaxChart, the axes are set up while the state is below 2, so a partly
+        // scaled frame is also completed here.
+        if (ch_State < 2.0)
+        {
+        CH_BORDER();
+        // Step style bit 1 draws horizontal steps, with positions on axis 2 and values on axis 1.
+        if (has(ch_stepstyle, 1))
+        {
+            CH_AUTO(2, SharpArrays.Index (Table, null, 1));
+            CH_AUTO(1, SharpArrays.Ravel(SharpArrays.Drop(1, Table, 2)));
+        }
+        else
+        {
+            CH_AUTO(1, SharpArrays.Index (Table, null, 1));
+            CH_AUTO(2, SharpArrays.Ravel(SharpArrays.Drop(1, Table, 2)));
+        }
+
+        CH_REGION(autocol);
+        ch_State = 2.0;
+        CH_HEAD();
+        axes = CH_AXES(autocol, autotextscale, autodots, false);
+        CH_XLAB(1, autotextscale);
+        CH_XCAP(autotextscale);
+        xxx = CH_XTIC(autocol, autotextscale,liney);
+        CH_YLAB(autotextscale);
+        CH_YCAP(autotextscale);
+        yyy = CH_YTIC(autocol,autotextscale, liney);
+    	}
+
+        bool capping = has(ch_stepstyle, 8);
+        bool autocolval = has(ch_stepstyle, 16);
+        bool autofonttest = has(ch_stepstyle, 32);
+        bool saturating = has(ch_stepstyle, 4);
+        psb[] result;
+
+        if (has(ch_stepstyle, 1))
+        {
+           result = CH_HSTEP(Table, OK, capping, autocolval, autofonttest,
+                   saturating, toApply);
+        }
+         else
+         {
+            result = CH_STEP(Table, OK, capping, autocolval, autofonttest,
+                   saturating, toApply);
+         }
+
+         bool capsexp = has(ch_stepstyle, 2048);
+         RunElements(result, axes, xxx, yyy, capsexp, autocol, autoblue,
+            true);
+         ClearUsed();
+    }
+
+/**
+   <summary>Construct a table.</summary>
+   <param name='data'>The table to draw.</param>
+   <family>drawing</family>
+   <description><para>
+   The method renders a data table as a two-dimensional display of values
+   organised into rows and columns, with optional column headings and optional
+   row labels.
+   </para>
+   </description>
+ */
+
+    public void DrawTable (string[] data)
+	{
+	    string[][] omega = new string[1][];
+	    omega[0] = data;
+	    DrawTable (omega);
+	}
+
+    /**
+   <summary>Construct a table.</summary>
+   <param name='data'>The table to draw.</param>
+   <family>drawing</family>
+   <description><para>
+   The method renders a data table as a two-dimensional display of values
+   organised into rows and columns, with optional column headings and optional
+   row labels.
+   </para>
+   </description>
+ */
+    public void DrawTable (double[][] data)
+    {
+    MakeTable(data);
+    }
+
+    /**
+   <summary>Construct a table.</summary>
+   <param name='data'>The table to draw.</param>
+   <family>drawing</family>
+   <description><para>
+   The method renders a data table as a two-dimensional display of values
+   organised into rows and columns, with optional column headings and optional
+   row labels.
+   </para>
+   </description>
+ */
+    public void DrawTable (double[] data)
+	{
+	    double[][] omega = new double[1][];
+	    omega[0] = data;
+	    MakeTable (omega);
+	}
+
+    /**
+   <summary>Construct a table.</summary>
+   <param name='data'>The table to draw.</param>
+   <family>drawing</family>
+   <description><para>
+   The method renders a data table as a two-dimensional display of values
+   organised into rows and columns, with optional column headings and optional
+   row labels.
+   </para>
+   </description>
+ */
+    public void DrawTable (int[][] data)
+	{
+	    MakeTable (SharpArrays.Promote (data));
+	}
+
+    /**
+   <summary>Construct a table.</summary>
+   <param name='data'>The table to draw.</param>
+   <family>drawing</family>
+   <description><para>
+   The method renders a data table as a two-dimensional display of values
+   organised into rows and columns, with optional column headings and optional
+   row labels.
+   </para>
+   </description>
+ */
+    public void DrawTable (int[] data)
+    {
+        double[][] temp = new double [1][];
+        temp[0] = SharpArrays.Promote (data);
+        MakeTable (temp);
+    }
+
+/**
+   <summary>Construct a table.</summary>
+   <param name='tabledata'>The table to draw.</param>
+   <family>drawing</family>
+   <description><para>
+   The method renders a data table as a two-dimensional display of values
+   organised into rows and columns, with optional column headings and optional
+   row labels.
+   </para>
+   </description>
+ */
+    public void DrawTable (string[][] tabledata)
+    {
+
+    int columns, rows;
+    string[,] newarr;
+    string[] filler = new string[] {ch_notapplicable};
+    // Data style bit 2 treats each inner array as a column; otherwise each is a row. The lists may
+    // be of different lengths, and the gaps are filled with ch_notapplicable.
+    if (has(ch_datastyle, 2))
+    {
+    /* Columns */
+                columns = SharpArrays.Rows(tabledata);
+                rows = SharpArrays.MaxReduce(DrawTable_d1Each(tabledata));
+                newarr = SharpArrays.Reshape(new int[] {columns,rows}, filler);
+
+        for (int i = 1; i <= columns; ++i) {
+                    string[] thisrow = tabledata[i - 1];
+            MatrixAmend(newarr, i, SharpArrays.Range(thisrow.Length), (string[])thisrow.Clone());
+        }
+    }
+    else
+    {
+    /* Rows */
+
+                rows = SharpArrays.Rows(tabledata);
+                columns = SharpArrays.MaxReduce(DrawTable_d4Each(tabledata));
+                newarr = SharpArrays.Reshape(new int[] {columns,rows}, filler);
+
+        for (int i = 1; i <= rows; ++i)
+	    {
+                    string[] thiscolumn = tabledata[i - 1];
+	    MatrixAmend (newarr, SharpArrays.Range(thiscolumn.Length), i,(string[])thiscolumn.Clone());
+	    }
+            }
+    tabledata = splitEach(SharpArrays.Ravel(newarr));
+    CH_TABLE (tabledata, columns, rows);
+    SignalRedraw();
+    }
+
+
+    private int DrawTable_d1 (string[] omega)
+    {
+        return SharpArrays.Rows(omega);
+    }
+    private int[] DrawTable_d1Each (string[][] myrarg)
+    {
+        int[] myra = new int[myrarg.Length];
+        for (int i = 0; i < myrarg.Length; ++i) {
+            myra[i] = DrawTable_d1(myrarg[i]);
+        }
+        return myra;
+    }
+    /// <summary>
+    /// row and the entries of colvec are 1-based, so each is lowered by one before indexing. data
+    /// must be at least as long as colvec.
+    /// </summary>
+    private static string[] MatrixAmend (string[,] target, int row, int[] colvec, string[] data)
+    {
+        for (int i = 0; i < colvec.Length; ++i)
+	    target[row - 1, colvec[i] - 1] = data[i];
+
+	return data;
+    }
+    private int DrawTable_d4 (string[] omega)
+    {
+        return SharpArrays.Rows(omega);
+    }
+    private int[] DrawTable_d4Each (string[][] myrarg)
+    {
+        int[] myra = new int[myrarg.Length];
+        for (int i = 0; i < myrarg.Length; ++i) {
+            myra[i] = DrawTable_d4(myrarg[i]);
+        }
+        return myra;
+    }
+    /// <summary>
+    /// Same as the overload above, but it fills one column at the given 1-based rows.
+    /// </summary>
+    private static string[] MatrixAmend (string[,] target, int[] rowvec, int col, string[] data)
+    {
+        for (int i = 0; i < rowvec.Length; ++i)
+		target[rowvec[i] - 1, col - 1] = data[i];
+	return data;
+    }
+
+/**
+   <summary>Draw a tower chart.</summary>
+   <param name='zData'>The data to draw.</param>
+   <family>drawing</family>
+ */
+    public void DrawTowerChart (int[][] zData)
+	{
+	    DrawTowerChart (SharpArrays.Promote (zData));
+	}
+    }
+}

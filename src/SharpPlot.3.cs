@@ -1,0 +1,424 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Garvirel
+{
+    public partial class SharpPlot
+    {
+        private bool CH_GROUPBYSET(int ncrit, int nrows, bool[] bMask)
+        {
+            bool result = false;
+            // With no criteria or no rows, any earlier grouping is cleared and false is returned.
+            if ((ncrit == 0) || (nrows == 0))
+            {
+                ch_groupby = new int[0];
+                ch_groupinto = SharpArrays.Reshape(0, new string[][] {SharpArrays.Reshape(0, new string[] {""})});
+                ch_groupfunction = GroupByFunction.Sum;
+                return result;
+            }
+            // No criteria have been registered, so the current grouping state is left untouched.
+            if (ch_groupindex.Length == 0)
+            {
+                return result;
+            }
+            // A negative count means "use every registered criterion". A larger count is cut down
+            // to the number registered.
+            if (0 > ncrit)
+            {
+                ncrit = ch_groupindex.Length;
+            }
+            else
+            {
+                ncrit = SharpArrays.Min(ncrit, ch_groupindex.Length);
+            }
+            int[] groupbyflat = SharpArrays.Enlist(SharpArrays.Reshape(ncrit, ch_groupindex));
+            // every criterion must have one entry per row
+            if (1 == ncrit)
+            {
+                // groupbyflat has only the first criterion here, so its length is the row count of
+                // that criterion.
+                if (nrows != groupbyflat.Length)
+                {
+                    string gMsg = "ERROR. Expecting GroupBy criterion to be length " + nrows.ToString();
+                    gMsg = gMsg + ". Found length of: " + ch_groupindex[0].Length.ToString();
+                    throw new System.ArgumentException(gMsg);
+                }
+            }
+            else
+            {
+                int[] glsizes = new int[0];
+                for (int x = 1; x <= ncrit; x++)
+                {
+                    glsizes = SharpArrays.Join(glsizes, ch_groupindex[x - 1].Length);
+                }
+                if (SharpArrays.OrNE(nrows, glsizes))
+                {
+                    string gMsg = "ERROR. Expecting " + ncrit.ToString();
+                    gMsg = gMsg + " GroupBy criteria to be length " + nrows.ToString();
+                    gMsg = gMsg + ". Found lengths of: " + SharpArrays.Format(glsizes);
+                    throw new System.ArgumentException(gMsg);
+                }
+            }
+            // If no row passes the mask, nothing can be grouped, so the state is reset as for
+            // empty input.
+            if (false == SharpArrays.OrReduce(bMask))
+            {
+                result = false;
+                ch_groupby = new int[0];
+                ch_groupinto = SharpArrays.Reshape(0, new string[][] { SharpArrays.Reshape(0, new string[] { "" }) });
+                ch_groupfunction = GroupByFunction.Sum;
+                return result;
+            }
+            else if (1 == ncrit)
+            {
+                // populate unique labels from first set of labels
+                ch_groupby = (int[])groupbyflat.Clone();
+                ch_groupinto = SharpArrays.Reshape(0, new string[][] { SharpArrays.Reshape(0, new string[] { "" }) });
+                string[] ugroups = ch_grouplabels[0];
+                ch_groupinto = SharpArrays.Join(ch_groupinto, EncloseEach(ugroups));
+                ch_groupfunction = (GroupByFunction)(ch_groupfnlist[0]);
+            }
+            else
+            {
+                // this builds ch_groupby by converting several group specifiers
+                // into one cross-product lookup of the combinations that occur
+                int nTest = 1 + SharpArrays.MaxReduce(groupbyflat);
+                // This lays the group indices out as one row per criterion and one column per data
+                // row. An index of 0 means the row's value matched no label for that criterion.
+                int[,] groupbytake = SharpArrays.Reshape(SharpArrays.Join(ncrit, nrows), groupbyflat);
+                int[] todo = SharpArrays.Promote(SharpArrays.AndReduceFirst(SharpArrays.GT(groupbytake, 0)));
+                // Decode turns each row's indices into one number in base nTest. For example, with
+                // nTest 4 and indices 2 and 3, the code is 2×4+3=11. nTest is one more than the
+                // largest index, so different combinations can never give the same code.
+                int[] groupbycolumns = SharpArrays.Times(todo, SharpArrays.Decode(nTest, groupbytake));
+                // Zero codes come from unmatched rows. They are removed so they never become a
+                // group.
+                int[] groupbyunique = SharpArrays.Nub(SharpArrays.Without(groupbycolumns, 0));
+                // Sorting the codes orders the groups by the first criterion, then the second, and
+                // so on, rather than by where they first appear.
+                groupbyunique = SharpArrays.Index(groupbyunique, SharpArrays.GradeUp(groupbyunique));
+                ch_groupby = SharpArrays.Times(todo, SharpArrays.IndexOf(groupbyunique, groupbycolumns));
+                ch_groupinto = SharpArrays.Reshape(0, new string[][] { SharpArrays.Reshape(0, new string[] { "" }) });
+                // For each combination, the first row that produces it is found. That row's
+                // per-criterion indices give the combined label.
+                foreach (int i in SharpArrays.IndexOf(groupbycolumns, groupbyunique))
+                {
+                    string[] gs = SharpArrays.Reshape(0, new string[] { "" });
+                    for (int j = 1; j <= ncrit; j++)
+                    {
+                        int gIndex = ch_groupindex[j - 1][i - 1];
+                        string gLabel = ch_grouplabels[j - 1][gIndex - 1];
+                        gs = SharpArrays.Join(gs, new string[] { gLabel });
+                    }
+                    ch_groupinto = SharpArrays.Join(ch_groupinto, new string[][] { SharpArrays.Ravel(gs) });
+                }
+                // When there are several criteria, the grouping function is taken from the last
+                // one used.
+                ch_groupfunction = (GroupByFunction)(ch_groupfnlist[ncrit - 1]);
+            }
+            // An all-true mask skips the compression. A shorter mask is recycled to nrows by
+            // Reshape.
+            if (false == SharpArrays.AndReduce(bMask))
+            {
+                // if only some true in mask, delete rows accordingly
+                bMask = SharpArrays.Reshape(nrows, bMask);
+                ch_groupby = SharpArrays.Compress(bMask, ch_groupby);
+                int[] ugs = SharpArrays.Range(ch_groupinto.Length);
+                bool[] bUsed;
+                bUsed = SharpArrays.MemberOf(ugs, ch_groupby);
+                if (false == SharpArrays.AndReduce(bUsed))
+                {
+                    // Labels for groups that no remaining row uses are dropped. The group numbers
+                    // below are then shifted down so they stay aligned with the labels.
+                    ch_groupinto = SharpArrays.Compress(bUsed, ch_groupinto);
+                    // locate next highest value down into any missing value, eg  1 3 5 => 1 2 3
+                    int[] abUnused = SharpArrays.Compress(SharpArrays.Not(bUsed), ugs);
+                    foreach (int u in abUnused)
+                    {
+                        ch_groupby = SharpArrays.Minus(ch_groupby, SharpArrays.Promote(SharpArrays.GT(ch_groupby, u)));
+                    }
+                }
+            }
+            result = true;
+            return result;
+        }
+
+        private string[][] EncloseEach(string[] myrarg)
+        {
+            string[][] result = new string[myrarg.Length][];
+            for (int i = 0; i < myrarg.Length; i++)
+            {
+                result[i] = new string[] { myrarg[i] };
+            }
+            return result;
+        }
+
+        private void CH_GROUPBYSTR(string[] category, string[] unique, GroupByFunction grpfn)
+        {
+            int gResult = category.Length;
+            // If the check fails, no criterion is added and the existing criteria stay as they
+            // were.
+            if (!CH_GROUPBYCHK(gResult, grpfn))
+            {
+                return;
+            }
+            if (SharpArrays.IsEmpty(unique))
+            {
+                // With no unique list given, the labels are the distinct categories in order of
+                // first appearance.
+                unique = SharpArrays.Nub(category);
+            }
+            // Each category gets its 1-based position in unique. Categories not in unique get 0,
+            // which the grouping later treats as unmatched.
+            int[] gIndex = SharpArrays.Times(SharpArrays.IndexOf(unique, category), SharpArrays.Promote(SharpArrays.MemberOf(category, unique)));
+            string[] gLabels = (string[])unique.Clone();
+            ch_groupindex = SharpArrays.Join(ch_groupindex, new int[][] { gIndex });
+            ch_grouplabels = SharpArrays.Join(ch_grouplabels, new string[][] { gLabels });
+        }
+
+        private SharpPlot.psb[] CH_HBAR(double[,] DATA, bool[,] NZ)
+        {
+            bool bDelta;
+            bool bAnyLabel = has(ch_valuestyle, 2048) || has(ch_valuestyle, 8192) || has(ch_valuestyle, 1);
+            bool bBelowLabel = has(ch_valuestyle, 2);
+            bool bGroupTotalLabel;
+            double bBaseLabel;
+            bool bAllowZeroByWidth = has(ch_barstyle, 16);
+            // The baseline is the point bars grow from. A given baseline or intercept is raised to
+            // at least the first x tick. Otherwise zero is used, held within the tick range.
+            if (!SharpArrays.IsEmpty(ch_baseline))
+            {
+                bBaseLabel = SharpArrays.Max(SharpArrays.First(ch_baseline), SharpArrays.First(ch_xtickcalc));
+            }
+            else if (!SharpArrays.IsEmpty(ch_xintercept))
+            {
+                bBaseLabel = SharpArrays.Max(SharpArrays.First(ch_xintercept), SharpArrays.First(ch_xtickcalc));
+            }
+            else if (has(ch_ystyle, 8192))
+            {
+                bBaseLabel = SharpArrays.First(SharpArrays.Reverse(ch_xtickcalc));
+            }
+            else
+            {
+                bBaseLabel = SharpArrays.Min(SharpArrays.First(SharpArrays.Reverse(ch_xtickcalc)), SharpArrays.Max(0, ch_xtickcalc[0]));
+            }
+            // Missing values are replaced by the baseline, so they draw as zero-length bars.
+            bool[,] bMask = SharpArrays.MemberOf(DATA, ch_missingvalue);
+            DATA = SharpArrays.Plus(SharpArrays.Times(DATA, SharpArrays.Not(bMask)), SharpArrays.Times(bMask, bBaseLabel));
+            bDelta = has(ch_barstyle, 8) || bAllowZeroByWidth;
+            bool bRawValues = has(ch_valuestyle, 512);
+            double[,] gSetAcc = (double[,])DATA.Clone();
+            if (bDelta)
+            {
+                // In delta mode, only the first column is measured from the baseline. Later
+                // columns stay as increments stacked on the running total.
+                MatrixAmendDown(DATA, null, 1, SharpArrays.Minus(SharpArrays.Index(DATA, null, 1), bBaseLabel));
+                if (false == bRawValues)
+                {
+                    // Labels show running totals unless raw values were requested.
+                    gSetAcc = SharpArrays.SumScan(gSetAcc);
+                }
+            }
+            else
+            {
+                DATA = SharpArrays.Minus(DATA, bBaseLabel);
+            }
+            // turn data into set of coordinates before setting plot accessors
+            ch_Yscl = 1;
+            double HasArea = getAvailableArea()[1];
+            double dCustomGroupGapAmt;
+            double dPerGroupGapAmt;
+            int[] gShape = SharpArrays.Shape(DATA);
+            var numcats = gShape[0];
+            var nummems = gShape[1];
+            // Width between a gap is taken as a ratio of box width
+            if (1 == numcats)
+            {
+                // A single category whose member count equals the y label count gets a tick per
+                // bar instead of a tick per group.
+                bGroupTotalLabel = nummems == ch_ylabels.Length;
+            }
+            else
+            {
+                bGroupTotalLabel = false;
+            }
+            if (bDelta)
+            {
+                dCustomGroupGapAmt = -1;
+                dPerGroupGapAmt = ch_gap;
+            }
+            else if (nummems > 1 && numcats == 1)
+            {
+                dCustomGroupGapAmt = SharpArrays.Max(0, ch_gap);
+                dPerGroupGapAmt = SharpArrays.Max(0.5, dCustomGroupGapAmt);
+            }
+            else if (nummems > 1)
+            {
+                dCustomGroupGapAmt = ch_gap;
+                dPerGroupGapAmt = ch_groupgap;
+            }
+            else
+            {
+                dCustomGroupGapAmt = ch_gap;
+                dPerGroupGapAmt = ch_gap;
+            }
+            // Each group takes the group gap, plus nummems bars, plus nummems−1 inner gaps, all in
+            // box widths. For example, with an area of 300, 2 categories, 3 members, a gap of 0.5
+            // and a group gap of 1, each group is 1+3+1 = 5 boxes. That gives 10 boxes in total,
+            // so each box is 30 wide.
+            double dBoxWid = SharpArrays.Divide(HasArea, numcats * (dPerGroupGapAmt + (nummems + dCustomGroupGapAmt * (nummems - 1))));
+            // Half the group gap comes before the first group. The other half follows the last
+            // group.
+            double dStart = 0.5 * (dPerGroupGapAmt * dBoxWid);
+            double dChainStart = dBoxWid * (dPerGroupGapAmt + (nummems + dCustomGroupGapAmt * (nummems - 1)));
+            double[] tickPositions;
+            double firstTick;
+            double dFinalBoxSize;
+            if (bGroupTotalLabel && nummems > 1 && numcats == 1 && false == bDelta)
+            {
+                dFinalBoxSize = dBoxWid * (1 + dCustomGroupGapAmt);
+                tickPositions = SharpArrays.Join(0, SharpArrays.Plus(dStart, SharpArrays.Times(dFinalBoxSize, SharpArrays.Join(0, SharpArrays.Range(nummems - 1)))));
+                firstTick = 1 - SharpArrays.Divide(dStart + SharpArrays.Divide(dBoxWid, 2), dFinalBoxSize);
+            }
+            else
+            {
+                tickPositions = SharpArrays.Join(0, SharpArrays.Plus(dStart + 0.5 * (dBoxWid * (nummems + dCustomGroupGapAmt * (nummems - 1))), SharpArrays.Times(dChainStart, SharpArrays.Join(0, SharpArrays.Range(numcats - 1)))));
+                firstTick = SharpArrays.Divide(tickPositions[1], dChainStart);
+                dFinalBoxSize = dChainStart;
+            }
+            // calculate each positioning
+            string[][] sTextValue;
+            SharpPlot.psb oBarSeries = new SharpPlot.psb();
+            SharpPlot.psb oLabelSeries = new SharpPlot.psb();
+            bool[] bVTrue = SharpArrays.Reshape(1, true);
+            double dBarAngle = 1;
+            Color oBarColour = Color.Black;
+            Color oValueColour = Color.Black;
+            sTextValue = SharpArrays.Reshape(0, new string[][] { SharpArrays.Reshape(0, new string[] { "" }) });
+            bool reverse_rectangle = has(ch_barstyle, 4096);
+            // Row 1 accumulates the negative extent of each category and row 2 the positive
+            // extent. Both start at the baseline.
+            double[,] coordinates_padding = SharpArrays.Reshape(SharpArrays.Join(2, numcats), bBaseLabel);
+            for (int b = 1; b <= nummems; b++)
+            {
+                double[] dValuesBAR = SharpArrays.Index(DATA, null, b);
+                // A non-negative bar starts at the positive accumulator and a negative bar at the
+                // negative one. Outside delta mode, both stay at the baseline.
+                double[] shifts = SharpArrays.Index(SharpArrays.RotateFirst(SharpArrays.Promote(SharpArrays.GE(dValuesBAR, 0)), coordinates_padding), 1, null);
+                double[,] dCoordsV = SharpArrays.Laminate(1.5, shifts, SharpArrays.Plus(dStart, SharpArrays.Times(dChainStart, SharpArrays.Join(0, SharpArrays.Range(numcats - 1)))));
+                // masks of negative and non-negative values
+                bool[] hiding_negatives = SharpArrays.LT(dValuesBAR, 0);
+                bool[] unhiding_others = SharpArrays.GE(dValuesBAR, 0);
+                if (true == bRawValues)
+                {
+                    // With raw values, labels are also limited to cells flagged in NZ.
+                    hiding_negatives = SharpArrays.And(hiding_negatives, SharpArrays.Index(NZ, null, b));
+                    unhiding_others = SharpArrays.And(unhiding_others, SharpArrays.Index(NZ, null, b));
+                }
+                // The columns become x0, y0, x1, y1. x1 is then moved by the value, and y1 by the
+                // box width.
+                dCoordsV = SharpArrays.Index(dCoordsV, null, new int[] { 1, 2, 1, 2 });
+                MatrixAmendDown(dCoordsV, null, 3, SharpArrays.Plus(SharpArrays.Index(dCoordsV, null, 3), dValuesBAR));
+                MatrixAmendDown(dCoordsV, null, 4, SharpArrays.Plus(SharpArrays.Index(dCoordsV, null, 4), dBoxWid));
+                if (bDelta)
+                {
+                    MatrixAmendAcross(coordinates_padding, 1, null, SharpArrays.Plus(SharpArrays.Index(coordinates_padding, 1, null), SharpArrays.Min(0, dValuesBAR)));
+                    MatrixAmendAcross(coordinates_padding, 2, null, SharpArrays.Plus(SharpArrays.Index(coordinates_padding, 2, null), SharpArrays.Max(0, dValuesBAR)));
+                }
+                // With style 16, the first member only sets the base for the deltas and is not
+                // drawn. It also takes no colour and no gap.
+                if (!bAllowZeroByWidth || b != 1)
+                {
+                    // Values are converted to plot units measured from the first x tick.
+                    MatrixAmendDown(dCoordsV, null, new int[]{1, 3}, SharpArrays.Times(ch_Xscl, SharpArrays.Minus(SharpArrays.Index(dCoordsV, null, new int[]{1, 3}), ch_xtickcalc[0])));
+                    int[] flippedIndices = SharpArrays.Where(SharpArrays.GT(SharpArrays.Index(dCoordsV, null, 1), SharpArrays.Index(dCoordsV, null, 3)), numcats);
+                    // Rectangles are swapped so that x0 ≤ x1 for negative bars.
+                    MatrixAmend(dCoordsV, flippedIndices, new int[] { 1, 3 }, SharpArrays.Index(dCoordsV, flippedIndices, new int[] { 3, 1 }));
+                    oBarColour = ch_Colours[0];
+                    int bPatternID = ch_Patterns[0];
+                    int[] effectid;
+                    if (SharpArrays.IsEmpty(ch_Effects))
+                    {
+                        effectid = new int[0];
+                    }
+                    else
+                    {
+                        effectid = SharpArrays.Take(1, ch_Effects);
+                    }
+                    CH_SERIES(oBarSeries, 2, 0, 1, SharpArrays.Rows( dCoordsV));
+                    oBarSeries.pB(dCoordsV, oBarColour, bPatternID, ch_baredgenib, effectid);
+                    // bar value labels
+                    if (!(false == bAnyLabel && false == bBelowLabel && bDelta && b != nummems))
+                    {
+                        int manualOffset = 0;
+                        double manualFraction = 0.5;
+                        double[,] ManualPos = dCoordsV;
+                        int line = 1;
+                        double gZeroPos;
+                        double[,] ofsB;
+                        double[] dLabelAt;
+                        double[] dLabelFlags;
+                        gZeroPos = SharpArrays.Max(manualOffset, manualFraction * SharpArrays.MinusReduce(SharpArrays.Index(ManualPos, line, new int[]{4, 2})) - 0.4 * ch_valuefontsize);
+                        // Labels are marked as the last one only for the final member of a delta
+                        // chain. Otherwise every bar counts as last.
+                        bool bBoolLast = b == nummems || false == bDelta;
+                        double[] dAccumulatedAll = SharpArrays.Index(gSetAcc, null, b);
+                        if (true == bBelowLabel)
+                        {
+                            gZeroPos = gZeroPos - 0.4 * ch_valuefontsize;
+                            // label on bar midline
+                            double[] dMidline = SharpArrays.SumTimes(SharpArrays.Index(dCoordsV, null, new int[]{3, 1}), 0.5);
+                            ofsB = SharpArrays.Join(dMidline, SharpArrays.Plus(gZeroPos, SharpArrays.Index(dCoordsV, null, new int[]{2})));
+                            dLabelAt = SharpArrays.Index(dCoordsV, null, 1);
+                            dLabelFlags = SharpArrays.Reshape(dLabelAt.Length, 1.0);
+                            oLabelSeries.Chain(CH_VALUES(dAccumulatedAll, sTextValue, ofsB, 0.5, bVTrue, dLabelFlags, dBarAngle, dLabelAt, false, oValueColour, reverse_rectangle));
+                        }
+                        else if (true == bAnyLabel)
+                        {
+                            // label at 1-range above
+                            ofsB = SharpArrays.Join(SharpArrays.Plus(4, SharpArrays.Index(dCoordsV, null, new int[]{1})), SharpArrays.Plus(gZeroPos, SharpArrays.Index(dCoordsV, null, new int[]{2})));
+                            dLabelAt = SharpArrays.Index(dCoordsV, null, 3);
+                            dLabelFlags = SharpArrays.Reshape(dLabelAt.Length, 1.0);
+                            oLabelSeries.Chain(CH_VALUES(dAccumulatedAll, sTextValue, ofsB, 0, hiding_negatives, dLabelFlags, dBarAngle, dLabelAt, bBoolLast, oBarColour, reverse_rectangle));
+                            // label at 0-point below 1-range
+                            ofsB = SharpArrays.Join(SharpArrays.Plus(-4, SharpArrays.Index(dCoordsV, null, new int[]{3})), SharpArrays.Plus(gZeroPos, SharpArrays.Index(dCoordsV, null, new int[]{2})));
+                            dLabelAt = SharpArrays.Index(dCoordsV, null, 1);
+                            oLabelSeries.Chain(CH_VALUES(dAccumulatedAll, sTextValue, ofsB, 1, unhiding_others, dLabelFlags, dBarAngle, dLabelAt, bBoolLast, oBarColour, reverse_rectangle));
+                        }
+                        else
+                        {
+                            // label at 1-range below
+                            ofsB = SharpArrays.Join(SharpArrays.Plus(-3, SharpArrays.Index(dCoordsV, null, new int[]{1})), SharpArrays.Plus(gZeroPos, SharpArrays.Index(dCoordsV, null, new int[]{2})));
+                            dLabelAt = SharpArrays.Index(dCoordsV, null, 3);
+                            dLabelFlags = SharpArrays.Reshape(dLabelAt.Length, 0.0);
+                            oLabelSeries.Chain(CH_VALUES(dAccumulatedAll, sTextValue, ofsB, 1, hiding_negatives, dLabelFlags, dBarAngle, dLabelAt, bBoolLast, oBarColour, reverse_rectangle));
+                            // label at 0-point above 1-range
+                            ofsB = SharpArrays.Join(SharpArrays.Plus(3, SharpArrays.Index(dCoordsV, null, new int[]{3})), SharpArrays.Plus(gZeroPos, SharpArrays.Index(dCoordsV, null, new int[]{2})));
+                            dLabelAt = SharpArrays.Index(dCoordsV, null, 1);
+                            oLabelSeries.Chain(CH_VALUES(dAccumulatedAll, sTextValue, ofsB, 0, unhiding_others, dLabelFlags, dBarAngle, dLabelAt, bBoolLast, oBarColour, reverse_rectangle));
+                        }
+                    }
+                    // The next member starts one box plus one inner gap further along.
+                    dStart = dStart + (dBoxWid * (1 + dCustomGroupGapAmt));
+                    if (ch_serieskey)
+                    {
+                        KeyDefinition kBarEntry = new KeyDefinition(2, oBarColour, bPatternID);
+                        ch_Kdef = inlineJoin(ch_Kdef, kBarEntry);
+                    }
+                    // rotate colours, patterns and effects for the next bar
+                    ch_Colours = (Color[])SharpArrays.Rotate(1, ch_Colours);
+                    ch_Patterns = SharpArrays.Rotate(1, ch_Patterns);
+                    ch_Effects = SharpArrays.Rotate(1, ch_Effects);
+                    CH_NEXTSERIES(oBarSeries);
+                }
+            }
+            // axis scaling for the bar positions
+            ch_Yscl = dFinalBoxSize;
+            ch_ytickcalc = SharpArrays.Join(firstTick, SharpArrays.Ceiling(SharpArrays.Drop(1, SharpArrays.Divide(tickPositions, ch_Yscl))));
+            return new SharpPlot.psb[] { oBarSeries, oLabelSeries };
+        }
+
+    }
+
+}
