@@ -5,6 +5,7 @@ using System.Drawing;
 
 using System.Drawing.Imaging;
 using System.Text;
+using ICSharpCode.SharpZipLib.Zip.Compression.Streams;
 
 
 namespace Garvirel

@@ -682,6 +682,10 @@ namespace Garvirel {
             return temp;
         }
         /// <summary>
+        /// Picks the whole one-based row row.
+        /// </summary>
+        public static double[] Index(double[,] data, int row) { return Index(data, row, (int[])null); }
+        /// <summary>
         /// Returns the rows-by-cols submatrix, with all entries validated before copying.
         /// </summary>
         public static double[,] Index(double[,] data, int[] rows, int[] cols) {

@@ -1536,6 +1536,161 @@ namespace Garvirel
                     throw new Exception("axis must be 1 or 2");
             }
         }
+        public static double[,] Power(bool[,] a, double b) //Power Boolean Matrix by Double Element
+        {
+            int aRows;
+            int aCols;
+            GetMatBounds(a, out aRows, out aCols);
+            double[,] result = new double[aRows, aCols];
+            for (int aRow = 0; aRow < aRows; aRow++)
+            {
+                for (int aCol = 0; aCol < aCols; aCol++)
+                {
+                    result[aRow, aCol] = Garvirel.SharpArrays.Power(a[aRow, aCol], b);
+                }
+            }
+            return result;
+        }
+        /// <summary>
+        /// Each double exponent in b applies across its whole row. Its length must equal the row
+        /// count or be 1.
+        /// </summary>
+        static double[,] PowerFirstAxis(bool[,] a, double[] b) //Power Boolean Matrix by Double Vector along First Axis
+        {
+            int aRows;
+            int aCols;
+            GetMatBounds(a, out aRows, out aCols);
+            if (aRows != b.Length)
+            {
+                if (b.Length == 1)
+                {
+                    return Power(a, b[0]);
+                }
+                throw new Exception("b.Length does not equal the number of rows in a.");
+            }
+            double[,] result = new double[aRows, aCols];
+            for (int aRow = 0; aRow < aRows; aRow++)
+            {
+                for (int aCol = 0; aCol < aCols; aCol++)
+                {
+                    result[aRow, aCol] = Garvirel.SharpArrays.Power(a[aRow, aCol], b[aRow]);
+                }
+            }
+            return result;
+        }
+        /// <summary>
+        /// Each double exponent in b applies down its whole column. Its length must equal the
+        /// column count or be 1.
+        /// </summary>
+        static double[,] PowerSecondAxis(bool[,] a, double[] b) //Power Boolean Matrix by Double Vector along Second Axis
+        {
+            int aRows;
+            int aCols;
+            GetMatBounds(a, out aRows, out aCols);
+            if (aCols != b.Length)
+            {
+                if (b.Length == 1)
+                {
+                    return Power(a, b[0]);
+                }
+                throw new Exception("b.Length does not match the number of columns in a.");
+            }
+            double[,] result = new double[aRows, aCols];
+            for (int aRow = 0; aRow < aRows; aRow++)
+            {
+                for (int aCol = 0; aCol < aCols; aCol++)
+                {
+                    result[aRow, aCol] = Garvirel.SharpArrays.Power(a[aRow, aCol], b[aCol]);
+                }
+            }
+            return result;
+        }
         #endregion //Boolean To Double Conversion Power
+
+        #region Numeric Power
+        /// <summary>
+        /// Math.Pow on the converted values, with no guard, as in the Boolean forms: a negative
+        /// base to a fractional exponent gives NaN. A bool exponent counts as 1 or 0. The vector
+        /// forms apply the scalar rule to each element of the vector side.
+        /// </summary>
+        public static double Power(int a, int b) //Power Int by Int
+        {
+            return Math.Pow(a, b);
+        }
+        public static double Power(int a, bool b) //Power Int by Bool
+        {
+            return Math.Pow(a, ToAplBool(b));
+        }
+        public static double Power(int a, double b) //Power Int by Double
+        {
+            return Math.Pow(a, b);
+        }
+        public static double[] Power(int a, int[] b) //Power Int by Int Vector
+        {
+            double[] result = new double[b.Length];
+            for (int interim = 0; interim < result.Length; interim++)
+            {
+                result[interim] = Garvirel.SharpArrays.Power(a, b[interim]);
+            }
+            return result;
+        }
+        public static double[] Power(int a, double[] b) //Power Int by Double Vector
+        {
+            double[] result = new double[b.Length];
+            for (int interim = 0; interim < result.Length; interim++)
+            {
+                result[interim] = Garvirel.SharpArrays.Power(a, b[interim]);
+            }
+            return result;
+        }
+        public static double[] Power(int[] a, double b) //Power Int Vector by Double
+        {
+            double[] result = new double[a.Length];
+            for (int interim = 0; interim < result.Length; interim++)
+            {
+                result[interim] = Garvirel.SharpArrays.Power(a[interim], b);
+            }
+            return result;
+        }
+        public static double Power(double a, int b) //Power Double by Int
+        {
+            return Math.Pow(a, b);
+        }
+        public static double Power(double a, bool b) //Power Double by Bool
+        {
+            return Math.Pow(a, ToAplBool(b));
+        }
+        public static double Power(double a, double b) //Power Double by Double
+        {
+            return Math.Pow(a, b);
+        }
+        public static double[] Power(double a, int[] b) //Power Double by Int Vector
+        {
+            double[] result = new double[b.Length];
+            for (int interim = 0; interim < result.Length; interim++)
+            {
+                result[interim] = Garvirel.SharpArrays.Power(a, b[interim]);
+            }
+            return result;
+        }
+        public static double[] Power(double[] a, int b) //Power Double Vector by Int
+        {
+            double[] result = new double[a.Length];
+            for (int interim = 0; interim < result.Length; interim++)
+            {
+                result[interim] = Garvirel.SharpArrays.Power(a[interim], b);
+            }
+            return result;
+        }
+        public static double[] Power(double[] a, double b) //Power Double Vector by Double
+        {
+            double[] result = new double[a.Length];
+            for (int interim = 0; interim < result.Length; interim++)
+            {
+                result[interim] = Garvirel.SharpArrays.Power(a[interim], b);
+            }
+            return result;
+        }
+        #endregion //Numeric Power
     }
 }

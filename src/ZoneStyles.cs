@@ -9,6 +9,10 @@ namespace Garvirel
     public enum ZoneStyles
     {
         /// <summary>
+        /// No zone style set
+        /// </summary>
+        None = 0,
+        /// <summary>
         /// Span the chart zone to the axes, and not to the chart frame
         /// </summary>
         SpanAxes = 0x01,

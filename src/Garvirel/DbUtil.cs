@@ -1,4 +1,4 @@
-namespace Garvirel.Garvirel
+namespace Garvirel
 {
 	using System;
 	using System.Data;
