@@ -25,4 +25,13 @@ namespace Garvirel { public partial class SharpPlot {
       // The cycle and the working list are separate copies.
       ch_Patterns = (int[])ch_patterncycle.Clone();
    }
+   /// <summary>
+   /// The fill style's id: a texture fill (type 64) is registered as a tile, any other type is its
+   /// own id.
+   /// </summary>
+   private int DefineTile(FillStyle fillStyle) {
+      if (64 == fillStyle.filltype)
+         return PSB.DefineTile(0, fillStyle.texture, fillStyle.definition);
+      return fillStyle.filltype;
+   }
 }}

@@ -1,7 +1,5 @@
 using System.Drawing;
-using static Garvirel.Chart;
 using static Garvirel.SharpArrays;
-using static Garvirel.SharpBridge;
 
 namespace Garvirel
 {

@@ -28,7 +28,7 @@ namespace Garvirel {
                 int[] tempArray0 = new int[2];
                 tempArray0[0] = 2;
                 tempArray0[1] = 3;
-                this.MatrixAmendDown(iso, ((int[])(null)), tempArray0, this.CH_R0(angle, r0s));
+                MatrixAmendDown(iso, ((int[])(null)), tempArray0, this.CH_R0(angle, r0s));
                 angle = this.ch_viewpoint[2];
                 int[] tempArray1 = new int[2];
                 tempArray1[0] = 1;
@@ -39,7 +39,7 @@ namespace Garvirel {
                 int[] tempArray2 = new int[2];
                 tempArray2[0] = 1;
                 tempArray2[1] = 2;
-                this.MatrixAmendDown(iso, ((int[])(null)), tempArray2, this.CH_R0(angle, r0s));
+                MatrixAmendDown(iso, ((int[])(null)), tempArray2, this.CH_R0(angle, r0s));
                 int[] tempArray3 = new int[2];
                 tempArray3[0] = 2;
                 tempArray3[1] = 3;
@@ -58,7 +58,7 @@ namespace Garvirel {
             int[] tempArray5 = new int[2];
             tempArray5[0] = 2;
             tempArray5[1] = 3;
-            this.MatrixAmendDown(units, ((int[])(null)), tempArray5, this.CH_R0(angle, r0s));
+            MatrixAmendDown(units, ((int[])(null)), tempArray5, this.CH_R0(angle, r0s));
             // The middle angle is negated, which sets the turning sense of the (x, z) rotation
             // against the other two.
             angle = SharpArrays.Negate(this.ch_viewpoint[1]);
@@ -69,7 +69,7 @@ namespace Garvirel {
             int[] tempArray7 = new int[2];
             tempArray7[0] = 1;
             tempArray7[1] = 3;
-            this.MatrixAmendDown(units, ((int[])(null)), tempArray7, this.CH_R0(angle, r0s));
+            MatrixAmendDown(units, ((int[])(null)), tempArray7, this.CH_R0(angle, r0s));
             angle = this.ch_viewpoint[2];
             int[] tempArray8 = new int[2];
             tempArray8[0] = 1;
@@ -78,7 +78,7 @@ namespace Garvirel {
             int[] tempArray9 = new int[2];
             tempArray9[0] = 1;
             tempArray9[1] = 2;
-            this.MatrixAmendDown(units, ((int[])(null)), tempArray9, this.CH_R0(angle, r0s));
+            MatrixAmendDown(units, ((int[])(null)), tempArray9, this.CH_R0(angle, r0s));
             // A zero or negative perspective means a parallel projection, and depth is simply
             // dropped.
             if ((0d < this.ch_perspective)) {
@@ -197,8 +197,8 @@ namespace Garvirel {
             else {
                 xzonesAndMessage = false;
             }
-            forX = this.has(this.ch_xstyle, 32);
-            forY = this.has(this.ch_ystyle, 64);
+            forX = has(this.ch_xstyle, 32);
+            forY = has(this.ch_ystyle, 64);
             // Intersection mode needs both lists non-empty; otherwise it falls through to separate
             // bands.
             if ((xzonesAndMessage
@@ -246,7 +246,7 @@ namespace Garvirel {
                     zStyle = aZone.RegionStyle;
                     // Style bit 2 stretches the band across the whole available frame (elements 2
                     // and 4), not just from the plot face to the frame height.
-                    if (this.has(zStyle, 2)) {
+                    if (has(zStyle, 2)) {
                         blim = this.getAvailableFrame();
                         int[] tempArray7 = new int[2];
                         tempArray7[0] = 2;
@@ -280,7 +280,7 @@ namespace Garvirel {
                     zStyle = aZone.RegionStyle;
                     // For Y bands, bit 2 takes the horizontal extent from frame elements 1 and 3;
                     // otherwise the band runs from 0 to the available width.
-                    if (this.has(zStyle, 2)) {
+                    if (has(zStyle, 2)) {
                         blim = this.getAvailableFrame();
                         tempArray = new int[2];
                         tempArray[0] = 1;
@@ -484,12 +484,12 @@ namespace Garvirel {
             double[] y = SharpArrays.Times(this.ch_Yscl, SharpArrays.Minus(yValuesRaw, this.ch_ytickcalc[0]));
             // Altitude colouring always implies tiles.
             doTiles = (doTiles ? true : doAltitude);
-            bool monochrome = !(this.has(this.ch_responsestyle, 8));
+            bool monochrome = !(has(this.ch_responsestyle, 8));
             // Monochrome, meaning outlined tiles in the first pen colour, needs the colour bit off
             // and a positive first nib.
             monochrome = (monochrome && (0d < this.ch_Nibs[0]));
-            bool isRiser = this.has(this.ch_responsestyle, 64);
-            bool isHidden = this.has(this.ch_responsestyle, 32);
+            bool isRiser = has(this.ch_responsestyle, 64);
+            bool isHidden = has(this.ch_responsestyle, 32);
             if (doTiles) {
                 int rows, cols, max;
                 // One tile per grid cell, so a grid of r×c points gives (r−1)×(c−1) tiles.
@@ -720,7 +720,7 @@ namespace Garvirel {
                 double[,] vqw = SharpArrays.Join(rdsupport, comp);
                 System.Drawing.Color c = this.ch_Colours[0];
                 int s = this.ch_Markers[0];
-                bool s1 = this.has(this.ch_responsestyle, 16384);
+                bool s1 = has(this.ch_responsestyle, 16384);
                 double weight = this.ch_Nibs[0];
                 bool stat = false;
                 int[] effects;
@@ -765,6 +765,10 @@ namespace Garvirel {
                 result[(loopCounter + lhsLen)] = myrarg[loopCounter];
             }
             return result;
+        }
+
+        private static System.Drawing.Color[] inlineJoin(System.Drawing.Color[] mylarg, System.Drawing.Color myrarg) {
+            return inlineJoin(mylarg, new System.Drawing.Color[] { myrarg });
         }
         
         /// <summary>
@@ -861,6 +865,10 @@ namespace Garvirel {
                 }
             }
             return result;
+        }
+        private double[] CH_ZLIMITS(double[] tickcalc, double scale, Zone zone, bool forX)
+        {
+            throw new NotImplementedException("issue 6");
         }
     }
 }

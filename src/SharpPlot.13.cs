@@ -6,7 +6,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Garvirel;
 
-using ScriptTarget=Garvirel.SharpPlot.ScriptTarget;
+using ScriptTarget=Garvirel.ScriptTarget;
 namespace Garvirel {
   public partial class SharpPlot {
 
@@ -805,5 +805,13 @@ namespace Garvirel {
     }
 
 #endregion
+        public void AddTips(string[] tips)
+        {
+            throw new NotImplementedException("issue 14");
+        }
+        public void AddTips(string[] tips, string seriesName)
+        {
+            throw new NotImplementedException("issue 14");
+        }
   }
 }

@@ -297,6 +297,12 @@ namespace Garvirel
 		  for ( int counter = 0 ; counter<myrarg.Length ; counter++ ) myreturn[counter] = SharpArrays.Format(myrarg[counter]);
 		  return myreturn;
 		}
+	  ///<summary>Each element of "rarg" is converted to a string.</summary>
+	  string[] FormatEach(int[] myrarg)
+		{ string[] myreturn = new string[myrarg.Length];
+		  for ( int counter = 0 ; counter<myrarg.Length ; counter++ ) myreturn[counter] = SharpArrays.Format(myrarg[counter]);
+		  return myreturn;
+		}
 	  ///<summary>"alpha" is joined alongside "alpha" offset by "omega".</summary>
 	  double[,] CH_TRIPLOT_d5 ( double[,] alpha, double[] omega )
 		{ return SharpArrays.Join(alpha,SharpArrays.Plus(alpha,omega,2)) ;
@@ -384,5 +390,17 @@ namespace Garvirel
 	  bool OrDotGT ( int[] larg, int rarg )
 		{ return SharpArrays.OrReduce(SharpArrays.GT(larg,rarg)) ;
 		}
+        private void CH_TOWER(double[,] data)
+        {
+            throw new NotImplementedException("issue 9");
+        }
+        private void CH_GRID3D(int p1, bool p2, bool p3, bool p4, bool p5)
+        {
+            throw new NotImplementedException("issue 9");
+        }
+        private string CH_FMT3D(double[] values)
+        {
+            throw new NotImplementedException("issue 9");
+        }
 	}
 }

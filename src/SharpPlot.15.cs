@@ -3,6 +3,7 @@ using System.Linq;
 using System.Drawing;
 using Garvirel;
 using System.Data;
+using System.Collections;
 
 namespace Garvirel
 {
@@ -54,13 +55,332 @@ namespace Garvirel
         int[] ch_Effects;
         int[] ch_Patterns;
         psb PSB;
+        double[] ch_3D;
+        Color[] ch_altitude;
+        Color[] ch_altitudecalc;
+        double ch_arrowangle;
+        int ch_arrowpattern;
+        double ch_arrowsize;
+        Color ch_axescolour;
+        int ch_axesline;
+        int ch_barlimit;
+        int ch_barstyle;
+        Color ch_blcolour;
+        int ch_blline;
+        double ch_blnib;
+        int ch_boxplotstyle;
+        int ch_bubblestyle;
+        Color ch_captionfontcolour;
+        int ch_captionfontdecor;
+        int ch_captionfontid;
+        double ch_captionfontsize;
+        int ch_captionstyle;
+        ChartChangedDelegate ch_ccd;
+        Color[] ch_cellcolours;
+        int[] ch_cellpatterns;
+        int[,] ch_cellrc;
+        double[] ch_cellsize;
+        double ch_classinterval;
+        int ch_cloudstyle;
+        double[] ch_coefficients;
+        Color[] ch_colourcycle;
+        Color ch_contourcolour;
+        Color ch_contourfontcolour;
+        int ch_contourfontdecor;
+        int ch_contourfontid;
+        double ch_contourfontsize;
+        int ch_contourline;
+        double ch_contournib;
+        int ch_contourstyle;
+        int ch_datastyle;
+        int ch_datumfontdecor;
+        string ch_datumtagformat;
+        string ch_demo;
+        int ch_dialstyle;
+        Color ch_edgecolour;
+        int ch_edgeline;
+        double ch_edgenib;
+        int[] ch_effectcycle;
+        int[] ch_effectids;
+        string[] ch_effectqueue;
+        string ch_equation;
+        string ch_equationformat;
+        int ch_equationindex;
+        int ch_equationstyle;
+        string ch_expired;
+        int ch_feet;
+        double[] ch_fittedvalues;
+        double ch_flexibility;
+        string ch_footnote;
+        Color ch_footnotefontcolour;
+        int ch_footnotefontdecor;
+        int ch_footnotefontid;
+        double ch_footnotefontsize;
+        double ch_footnotelinespacing;
+        int ch_footnotestyle;
+        Color ch_framecolour;
+        double ch_framenib;
+        int ch_framepattern;
+        int ch_framestyle;
+        double ch_Fscl;
+        int ch_ganttstyle;
+        double ch_gap;
+        Color ch_gridcolour;
+        int ch_gridline;
+        double ch_gridnib;
+        int[] ch_groupby;
+        int[] ch_groupfnlist;
+        GroupByFunction ch_groupfunction;
+        double ch_groupgap;
+        int[][] ch_groupindex;
+        string[][] ch_groupinto;
+        string[][] ch_grouplabels;
+        double ch_gutter;
+        int ch_gutterdflt;
+        string ch_heading;
+        Color ch_headingfontcolour;
+        int ch_headingfontdecor;
+        int ch_headingfontid;
+        double ch_headingfontsize;
+        double ch_headinglinespacing;
+        double[] ch_headingnudge;
+        int ch_headingstyle;
+        double ch_HFS;
+        int ch_histogramstyle;
+        double ch_iallowance;
+        int ch_ID;
+        double[] ch_idatarange;
+        string ch_iformat;
+        double[] ch_iintercept;
+        Color ch_ilabelfontcolour;
+        int ch_ilabelfontdecor;
+        int ch_ilabelfontid;
+        double ch_ilabelfontsize;
+        string[] ch_ilabels;
+        int ch_inches;
+        double ch_indexorigin;
+        double[] ch_irange;
+        double ch_Iscl;
+        int ch_istyle;
+        double[] ch_itick;
+        double[] ch_itickcalc;
+        int ch_itickstyle;
+        Zone[] ch_izones;
+        Color ch_keycolour;
+        bool ch_keydone;
+        Color ch_keyfontcolour;
+        int ch_keyfontdecor;
+        int ch_keyfontid;
+        double ch_keyfontsize;
+        string ch_keyformat;
+        double[] ch_keyframe;
+        double ch_keygap;
+        int[] ch_keyindices;
+        int ch_keylimit;
+        double ch_keylinespacing;
+        double ch_keynib;
+        double[] ch_keynudge;
+        int ch_keypattern;
+        string[][] ch_keys;
+        int ch_keystyle;
+        Color ch_labelfontcolour;
+        int ch_labelfontdecor;
+        int ch_labelfontid;
+        double ch_labelfontsize;
+        double ch_labellinespacing;
+        bool[] ch_labelmask;
+        int ch_labelstyle;
+        int[] ch_linecycle;
+        int[] ch_Lines;
+        double ch_marginbottom;
+        double ch_marginright;
+        double ch_margintop;
+        int[] ch_markercycle;
+        int[] ch_Markers;
+        double[] ch_markerscales;
+        double ch_meshdensity;
+        int ch_minmaxstyle;
+        Color[] ch_mkrclr;
+        bool ch_modelfitkey;
+        double[] ch_modelspan;
+        double[] ch_nibcycle;
+        double[] ch_Nibs;
+        string ch_notapplicable;
+        double ch_notebaseline;
+        Color ch_notebkgdcolour;
+        double ch_notebkgdnib;
+        int ch_notebkgdpattern;
+        Color ch_notefontcolour;
+        int ch_notefontdecor;
+        int ch_notefontid;
+        double ch_notefontsize;
+        double ch_notelinespacing;
+        double[] ch_notenudge;
+        int ch_notestyle;
+        double ch_Nscl;
+        double[] ch_OFS;
+        int[] ch_orderoffit;
+        string[] ch_pagelabels;
+        bool ch_paintedpaper;
+        Color ch_papercolour;
+        double ch_papernib;
+        int ch_paperpattern;
+        double[] ch_papersize;
+        Color ch_paritycolour;
+        double ch_paritylimit;
+        Color ch_paritylimitcolour;
+        int ch_paritylimitline;
+        double ch_paritylimitnib;
+        int ch_parityline;
+        double ch_paritynib;
+        int ch_paritystyle;
+        Color ch_parityzonecolour;
+        double ch_parityzonenib;
+        int ch_parityzonepattern;
+        int[] ch_patterncycle;
+        double ch_perspective;
+        double[] ch_piecentre;
+        int ch_pieradius;
+        double ch_piestartangle;
+        int ch_piestyle;
+        Color ch_plotbkgdcolour;
+        double ch_plotbkgdnib;
+        int ch_plotbkgdpattern;
+        int ch_plotstyle;
+        int ch_polarstyle;
+        int ch_resetoptions;
+        double[] ch_residuals;
+        int ch_responsestyle;
+        int ch_save3Dinfo;
+        int ch_scatterstyle;
+        string[] ch_Series;
+        int ch_SID;
+        char ch_softhyphen;
+        int[] ch_splitby;
+        int[][] ch_splitindex;
+        string[][] ch_splitinto;
+        string[][] ch_splitlabels;
+        int ch_stepstyle;
+        string ch_subhead;
+        Color ch_subheadfontcolour;
+        int ch_subheadfontdecor;
+        int ch_subheadfontid;
+        double ch_subheadfontsize;
+        double[] ch_tableposition;
+        int ch_tablestyle;
+        double ch_tease;
+        double ch_tickwidth;
+        string ch_titlebar;
+        double ch_toweraspect;
+        int ch_towerlimit;
+        int[] ch_towerpatterns;
+        int ch_towerstyle;
+        int ch_tracestyle;
+        double[,] ch_trellisbbx;
+        int ch_trellispointer;
+        int ch_trellisstyle;
+        bool ch_trendlinekey;
+        int ch_trianglestyle;
+        double ch_valueangle;
+        Color ch_valuefontcolour;
+        int ch_valuefontdecor;
+        int ch_valuefontid;
+        double ch_valuelinespacing;
+        double[] ch_valuenudge;
+        string ch_valuetagformat;
+        string[][] ch_valuetags;
+        int ch_vectorstyle;
+        int ch_vennstyle;
+        string ch_version;
+        double[] ch_viewpoint;
+        int[] ch_wallpatterns;
+        double[] ch_weights;
+        bool[] ch_where;
+        double ch_xangle;
+        double[] ch_xdatarange;
+        string ch_xdateformat;
+        string ch_xdateformatdflt;
+        double ch_xdatumthreshold;
+        double ch_xfactor;
+        double[] ch_xgrid;
+        double ch_xgridthreshold;
+        Color ch_xlabelfontcolour;
+        int ch_xlabelfontdecor;
+        int ch_xlabelfontid;
+        double ch_xlabelfontsize;
+        string ch_xlabelformat;
+        double[] ch_xlabelnudge;
+        string[][] ch_xlabels;
+        int ch_xminorticks;
+        double[] ch_xrange;
+        double[] ch_xtick;
+        bool ch_xtickpreset;
+        int ch_xtickstyle;
+        string ch_xtimeformat;
+        Zone[] ch_xzones;
+        int ch_yards;
+        string ch_ycaption;
+        Color ch_ycaptionfontcolour;
+        int ch_ycaptionfontdecor;
+        int ch_ycaptionfontid;
+        double ch_ycaptionfontsize;
+        string ch_ycaptionformat;
+        double[] ch_ydatarange;
+        string ch_ydateformat;
+        double[] ch_ydatum;
+        double ch_ydatumthreshold;
+        double ch_yfactor;
+        double[] ch_ygrid;
+        double ch_ygridthreshold;
+        double[] ch_yintercept;
+        Color ch_ylabelfontcolour;
+        int ch_ylabelfontdecor;
+        int ch_ylabelfontid;
+        double ch_ylabelfontsize;
+        string ch_ylabelformat;
+        double[] ch_ylabelnudge;
+        string[][] ch_ylabels;
+        double ch_ylabelwidthleft;
+        double ch_ylabelwidthright;
+        int ch_yminorticks;
+        double[] ch_yrange;
+        int ch_ystyle;
+        double[] ch_ytick;
+        double[] ch_yticklen;
+        bool ch_ytickpreset;
+        int ch_ytickstyle;
+        string ch_ytimeformat;
+        string ch_ytrackformat;
+        Zone[] ch_yzones;
+        string ch_zcaption;
+        Color ch_zcaptionfontcolour;
+        int ch_zcaptionfontdecor;
+        int ch_zcaptionfontid;
+        double ch_zcaptionfontsize;
+        string ch_zcaptionformat;
+        double[] ch_zdatarange;
+        double[] ch_zdatum;
+        double ch_zfactor;
+        string ch_zformat;
+        double[] ch_zintercept;
+        Color ch_zlabelfontcolour;
+        int ch_zlabelfontdecor;
+        int ch_zlabelfontid;
+        double ch_zlabelfontsize;
+        string[] ch_zlabels;
+        double[] ch_zrange;
+        double ch_Zscl;
+        int ch_zstyle;
+        double[] ch_ztick;
+        double[] ch_ztickcalc;
+        bool ch_ztickpreset;
+        int ch_ztickstyle;
+        double[] ch_zvalues;
+        Zone[] ch_zzones;
+        ArrayList PG;
         #endregion
 
         #region ch_xcaption
-        /// <summary>
-        /// x-axis caption (defaults to none)
-        /// </summary>
-        public string XCaption { get; set; }
         #endregion
 
         #region private methods
@@ -207,6 +527,17 @@ namespace Garvirel
             for (int x = 0; x < SharpArrays.Cols(target); x++)
             {
                 target[rows - 1, x] = data;
+            }
+            return data;
+        }
+        /// <summary>
+        /// Writes data[x] into each column x of the 1-based row rows of target.
+        /// </summary>
+        static double[] MatrixAmendAcross(double[,] target, int rows, int[] elided, double[] data)
+        {
+            for (int x = 0; x < SharpArrays.Cols(target); x++)
+            {
+                target[rows - 1, x] = data[x];
             }
             return data;
         }
@@ -650,6 +981,30 @@ namespace Garvirel
             }
         }
         #endregion
+
+
+
+
+        private void CH_YCAP(bool bDissected)
+        {
+            throw new NotImplementedException("issue 6");
+        }
+        private void CH_YDTM(bool bFramed)
+        {
+            throw new NotImplementedException("issue 6");
+        }
+        private double CH_ASD(double nib, bool bDissected)
+        {
+            throw new NotImplementedException("issue 6");
+        }
+        private bool CH_AXISINT(int axis, bool bCheck)
+        {
+            throw new NotImplementedException("issue 6");
+        }
+        private double CreateDatumThreshold(int axis)
+        {
+            throw new NotImplementedException("issue 6");
+        }
 }
     
     

@@ -502,5 +502,49 @@ rowcount=labels.Length;
         if(has(ch_xtickstyle,0x020)) { lengths=SharpArrays.Times(100,SharpArrays.Divide(lengths,4.0*CH_STIC(axw))); }
         return lengths;
         }
+
+
+
+
+
+
+
+
+        private void CH_YLAB(bool autotextcolor)
+        {
+            throw new NotImplementedException("issue 6");
+        }
+        private psb CH_XTIC(bool autodots, bool autotextcolor, bool autotextscale)
+        {
+            throw new NotImplementedException("issue 6");
+        }
+        private psb CH_YTIC(bool autodots, bool autotextcolor, bool autotextscale)
+        {
+            throw new NotImplementedException("issue 6");
+        }
+        private psb CH_AXES(bool autodots, bool autotextcolor, bool liney, bool linez)
+        {
+            throw new NotImplementedException("issue 6");
+        }
+        private object[] CH_SPANLEVEL(string[][] labels)
+        {
+            throw new NotImplementedException("issue 6");
+        }
+        private string[][] ReverseEach(string[][] labels)
+        {
+            throw new NotImplementedException("issue 6");
+        }
+        private double[,] CH_FIX(int fix, double[][] arrays, bool p3, bool p4, bool p5, bool p6, bool p7)
+        {
+            throw new NotImplementedException("issue 6");
+        }
+        private void CH_AUTO(int axis, double[] values)
+        {
+            throw new NotImplementedException("issue 6");
+        }
+        private void CH_AUTO(int axis, int[] values)
+        {
+            throw new NotImplementedException("issue 6");
+        }
     }
 }

@@ -26,6 +26,26 @@ namespace Garvirel
 	    DrawKey (keyPositionX, keyPositionY, ch_Kdef);
 	    }
 
+    /// <summary>
+    /// Draws the key of the series collected so far, placed by the key style.
+    /// </summary>
+    public void DrawKey ()
+	{
+            double absent = -32768;
+	    DrawKey (absent, absent);
+	}
+
+    /// <summary>
+    /// Marks the key as not drawn; with all, also forgets the series entries that the charts have
+    /// collected, so the next chart starts a new key.
+    /// </summary>
+    private void ClearKey (bool all)
+	{
+	    ch_keydone = false;
+	    if (all)
+		ch_Kdef = new KeyDefinition[0];
+	}
+
 
     /// <summary>
     /// Draws the legend for the current chart. Keys are drawn only after a chart has started
@@ -1172,5 +1192,13 @@ namespace Garvirel
 	{
 	    DrawTowerChart (SharpArrays.Promote (zData));
 	}
+        public void DrawFrame()
+        {
+            throw new NotImplementedException("issue 7");
+        }
+        public void DrawDialChart(double[] data)
+        {
+            throw new NotImplementedException("issue 11");
+        }
     }
 }

@@ -722,5 +722,25 @@ public partial class SharpPlot {
     xa[0] = data;
     return FindExtremes(xa, xValues);
   }
+        public void DrawBarChart(double[] data)
+        {
+            throw new NotImplementedException("issue 7");
+        }
+        public void DrawHistogram(double[] data)
+        {
+            throw new NotImplementedException("issue 7");
+        }
+        private void CH_PIE(int[] explode, double[] data)
+        {
+            throw new NotImplementedException("issue 7");
+        }
+        private string[][] CH_PIETAGS(int count, string[][] tags, bool values, bool wedges)
+        {
+            throw new NotImplementedException("issue 7");
+        }
+        private void CH_TRACE(double[,] xyzs, int[] splitby, bool fas)
+        {
+            throw new NotImplementedException("issue 8");
+        }
 } // class SharpPlot
 } // namespace Garvirel

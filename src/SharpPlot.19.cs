@@ -414,6 +414,17 @@ namespace Garvirel
 			NewPage(true);
 		}
 
+		/// <summary>
+		/// Restores the graphics states still saved on the page, so that it ends as it began.
+		/// </summary>
+		private void ClosePage()
+		{
+			while (0 < PSB.GetStackDepth())
+			{
+				PSB.grestore();
+			}
+		}
+
 		public void NewPage(bool reset)
 		{
 			int oldstyle;
@@ -1163,5 +1174,9 @@ namespace Garvirel
 		{
 			return RenderPdf(PdfMode.UserDefault, "", deflate);
 		}
+        private void CH_TRELLIS(double[,] data)
+        {
+            throw new NotImplementedException("issue 10");
+        }
 	}
 }

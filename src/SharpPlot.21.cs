@@ -125,6 +125,16 @@ namespace Garvirel {
 	}
 
 	/// <summary>
+	/// The line style's id: a custom style (dashtype 64) is registered with its pattern and pen, any
+	/// other keeps its own dashtype.
+	/// </summary>
+	private int DefineDash(LineStyle lineStyle) {
+		if(64==lineStyle.dashtype)
+			return PSB.DefineDash(0, lineStyle.pen, lineStyle.definition);
+		return lineStyle.dashtype;
+	}
+
+	/// <summary>
 	/// if value is missing or NaN then reset default
 	/// </summary>
 	private void SetMarginBottom(double value) {

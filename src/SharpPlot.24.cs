@@ -552,6 +552,15 @@ namespace Garvirel
 	{	for(int i = 0;i<mask.Length;++i) if(mask[i]) target[i] = data;
 		return data;
 	}
+
+	/// <summary>
+	/// target is changed in place: the positions covered by mask take the items of data in turn.
+	/// </summary>
+	private static double[ ] VectorMask(double[ ] target, bool[ ] mask, double[ ] data)
+	{	int j = 0;
+		for(int i = 0;i<mask.Length;++i) if(mask[i]) target[i] = data[j++];
+		return data;
+	}
 	
 
 

@@ -81,10 +81,10 @@ namespace Garvirel {
 
             switch (axis) {
                 case 1:
-                    a = ((this.has(style, 65536) || this.has(style, 8192)) || this.has(style, 16384));
+                    a = ((has(style, 65536) || has(style, 8192)) || has(style, 16384));
                     break;
                 case 2:
-                    a = this.has(style, 256);
+                    a = has(style, 256);
                     break;
                 default:
                     a = false;
@@ -97,7 +97,7 @@ namespace Garvirel {
                 // datefmt.
                 double[] n = SharpArrays.Promote(values);
                 int[] b = SharpArrays.Floor(this.sdate(this.ch_missingvalue, n));
-                string[] e = this.cal_disp(datefmt, b);
+                string[] e = cal_disp(datefmt, b);
                 // Each formatted date is split into its own row, so the date path returns the same
                 // shape as the numeric path.
                 c = this.splitEach(e);

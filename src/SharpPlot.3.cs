@@ -6,6 +6,10 @@ namespace Garvirel
 {
     public partial class SharpPlot
     {
+        private bool CH_GROUPBYSET(int ncrit, int nrows)
+        {
+            throw new NotImplementedException("issue 8");
+        }
         private bool CH_GROUPBYSET(int ncrit, int nrows, bool[] bMask)
         {
             bool result = false;
@@ -177,7 +181,7 @@ namespace Garvirel
             ch_grouplabels = SharpArrays.Join(ch_grouplabels, new string[][] { gLabels });
         }
 
-        private SharpPlot.psb[] CH_HBAR(double[,] DATA, bool[,] NZ)
+        private psb[] CH_HBAR(double[,] DATA, bool[,] NZ)
         {
             bool bDelta;
             bool bAnyLabel = has(ch_valuestyle, 2048) || has(ch_valuestyle, 8192) || has(ch_valuestyle, 1);
@@ -289,8 +293,8 @@ namespace Garvirel
             }
             // calculate each positioning
             string[][] sTextValue;
-            SharpPlot.psb oBarSeries = new SharpPlot.psb();
-            SharpPlot.psb oLabelSeries = new SharpPlot.psb();
+            psb oBarSeries = new psb();
+            psb oLabelSeries = new psb();
             bool[] bVTrue = SharpArrays.Reshape(1, true);
             double dBarAngle = 1;
             Color oBarColour = Color.Black;
@@ -416,9 +420,49 @@ namespace Garvirel
             // axis scaling for the bar positions
             ch_Yscl = dFinalBoxSize;
             ch_ytickcalc = SharpArrays.Join(firstTick, SharpArrays.Ceiling(SharpArrays.Drop(1, SharpArrays.Divide(tickPositions, ch_Yscl))));
-            return new SharpPlot.psb[] { oBarSeries, oLabelSeries };
+            return new psb[] { oBarSeries, oLabelSeries };
         }
 
+        private void CH_GROUPBYINT(int[] values, int[] categories, GroupByFunction groupingFunction)
+        {
+            throw new NotImplementedException("issue 8");
+        }
+        private void CH_GROUPBYINTSTR(int[] values, string[] categories, GroupByFunction groupingFunction)
+        {
+            throw new NotImplementedException("issue 8");
+        }
+        private bool CH_GROUPBYCHK(int result, GroupByFunction groupingFunction)
+        {
+            throw new NotImplementedException("issue 8");
+        }
+        private void CH_SPLITBYINT(int[] values, int[] categories)
+        {
+            throw new NotImplementedException("issue 8");
+        }
+        private void CH_SPLITBYINTSTR(int[] values, string[] categories)
+        {
+            throw new NotImplementedException("issue 8");
+        }
+        private void CH_SPLITBYSTR(string[] values, string[] categories)
+        {
+            throw new NotImplementedException("issue 8");
+        }
+        private void CH_SPLITBYBOOL(bool[] values, bool[] categories)
+        {
+            throw new NotImplementedException("issue 8");
+        }
+        private void CH_SPLITBYBOOLSTR(bool[] values, string[] categories)
+        {
+            throw new NotImplementedException("issue 8");
+        }
+        private void CH_SPLITBYSET(int ncrit, int nrows)
+        {
+            throw new NotImplementedException("issue 8");
+        }
+        private double[,] CH_AGGR(double[,] data, bool p2)
+        {
+            throw new NotImplementedException("issue 8");
+        }
     }
 
 }

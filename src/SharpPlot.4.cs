@@ -821,5 +821,17 @@ PSB.href(ch_Name,target,items,links);
             }
             return answer;
         }
+        private double[,] PlusPairwise(int window, double[,] data)
+        {
+            throw new NotImplementedException("issue 9");
+        }
+        public void AddHints(string[] hints)
+        {
+            throw new NotImplementedException("issue 14");
+        }
+        public void AddHints(string[] hints, string seriesName)
+        {
+            throw new NotImplementedException("issue 14");
+        }
     }
 }

@@ -1,7 +1,6 @@
 namespace Garvirel {
 	using System;
 	using System.Windows.Forms;
-	using SharpMath;
 
 	public partial class SharpPlot {
 
@@ -606,5 +605,17 @@ namespace Garvirel {
 		// 0.5) / 100 = 3.14, and precision -1 rounds to tens.
 		return SharpArrays.Times(SharpArrays.Reciprocal(a), SharpArrays.Floor (SharpArrays.Plus(0.5, SharpArrays.Times(values, a, 2))), 2);
 		}
+        private psb CH_CONTOUR(double[] xValues, double[] yValues, double[] levels, double[,] zValues, bool curves)
+        {
+            throw new NotImplementedException("issue 9");
+        }
+        private void AddContourbar(psb target, System.Drawing.Color[] colours)
+        {
+            throw new NotImplementedException("issue 9");
+        }
+        private psb CH_FLATCON(double[,] data)
+        {
+            throw new NotImplementedException("issue 9");
+        }
 	}
 }

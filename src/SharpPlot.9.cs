@@ -849,5 +849,21 @@ namespace Garvirel
 			}
 			return result;
 		}
+        private psb CH_TREND(double[] jitter, double[,] data)
+        {
+            throw new NotImplementedException("issue 10");
+        }
+        private KeyDefinition CH_TRENDKEY(bool fit)
+        {
+            throw new NotImplementedException("issue 10");
+        }
+        private double[,] CH_CLIP(double[] jitter, double[,] data, bool stacked)
+        {
+            throw new NotImplementedException("issue 10");
+        }
+        private void CH_SEGS(double[,] data, double[] jitter, psb target, bool[] stacked, Color colour, int line, double nib, int[] hatch, bool crisp)
+        {
+            throw new NotImplementedException("issue 10");
+        }
 	}
 }

@@ -283,6 +283,24 @@ for(int i=0;i<NROWS;i++){
 return data;
 }
 
+static private double MatrixAmendDown(double[,] target, int[] elided, int cols, double data)
+{
+int NROWS= Garvirel.SharpArrays.Rows(target);
+for(int i=0;i<NROWS;i++){
+  target[i,cols-1]=data;
+  }
+return data;
+}
+
+static private int[] MatrixAmendDown(int[,] target, int[] elided, int cols, int[] data)
+{
+int NROWS= Garvirel.SharpArrays.Rows(target);
+for(int i=0;i<NROWS;i++){
+  target[i,cols-1]=data[i];
+  }
+return data;
+}
+
 static private double[,] MatrixAmendDown(double[,] target, int[] elided, int[] cols, double[,] data)
 {
 int NROWS= Garvirel.SharpArrays.Rows(target);
@@ -669,6 +687,18 @@ if(Garvirel.SharpArrays.OrReduce(Garvirel.SharpArrays.GT(1,
 return HEREGOES;
 }
 /// <summary>
+/// Gives up the chart being drawn: the reason is recorded in the drawing and, when there is one,
+/// written in the middle of the chart area in the note font.
+/// </summary>
+private void CH_ABORT(string reason)
+{
+PSB.note("Chart abandoned "+reason);
+if(0==reason.Length) return;
+PSB.settext(ch_notefontcolour, ch_notefontsize, ch_notefontid);
+PSB.M(new double[] {0.5*(ch_Area[0]+ch_Area[2]), 0.5*(ch_Area[1]+ch_Area[3])});
+PSB.pshow(reason, 0.5, 0, ch_notefontsize);
+}
+/// <summary>
 /// Blanks values in each column after the first xcols. With run, values equal to both neighbours
 /// are blanked, keeping the ends of each run. Otherwise, with rpt, values equal to the one before
 /// are blanked. Missing cells are skipped, so neighbours are the nearest present values. run takes
@@ -741,5 +771,12 @@ private void CH_CLEARGROUPS() {
   ch_groupfnlist= new int[0];
   ch_groupindex= Garvirel.SharpArrays.Reshape(0, new int[][] {new int[0]});
   ch_grouplabels= Garvirel.SharpArrays.Reshape(0, new string[][] {Garvirel.SharpArrays.Reshape(0, new string[] {""})});}
+/// <summary>
+/// Clears the series split and the grouping that the chart just drawn has used, so that they do
+/// not carry over to the next chart.
+/// </summary>
+private void ClearUsed() {
+  ch_splitby= new int[0];
+  CH_CLEARGROUPS();}
 }
 }

@@ -601,6 +601,18 @@ namespace Garvirel
 			}
 			return result;
 		} // OuterPlus
+		int[,] OuterPlus(int[] larg, int[] rarg)
+		{
+			int[,] result = new int[larg.Length, rarg.Length];
+			for (int lx = 0; lx < larg.Length; lx++)
+			{
+				for (int rx = 0; rx < rarg.Length; rx++)
+				{
+					result[lx, rx] = larg[lx] + rarg[rx];
+				}
+			}
+			return result;
+		} // OuterPlus
 		void CH_MULTISPOT(psb psbptr, double[,] BBX, string tag)
 		{
 			// Empty boxes create no hotspot.
@@ -644,5 +656,57 @@ namespace Garvirel
 			}
 			mypsb.endseries();
 		} // CH_NEXTSERIES
+        private bool EQReduce(double[] values)
+        {
+            throw new NotImplementedException("issue 6");
+        }
+        private double[,] OuterPower(double[] values, int[] powers)
+        {
+            throw new NotImplementedException("issue 10");
+        }
+        private bool[,] OuterGT(double[] left, double[] right)
+        {
+            throw new NotImplementedException("issue 9");
+        }
+        private double[,] PlusPairwiseFirst(int window, double[,] data)
+        {
+            throw new NotImplementedException("issue 9");
+        }
+        private void CH_EFFECTS(psb target, string element)
+        {
+            throw new NotImplementedException("issue 6");
+        }
+        private int[] CH_FindEffects(string element)
+        {
+            throw new NotImplementedException("issue 6");
+        }
+        private void CH_SERIES(psb target, int type, int lineflag, int markerflag, int shape)
+        {
+            throw new NotImplementedException("issue 6");
+        }
+        private void CH_gradient(psb target)
+        {
+            throw new NotImplementedException("issue 6");
+        }
+        private void CH_CURVES(psb target, double tension, double[,] points, bool closed)
+        {
+            throw new NotImplementedException("issue 6");
+        }
+        private double[,] Arrowhead(bool prototype, bool found, double size, double angle, double[,] data)
+        {
+            throw new NotImplementedException("issue 6");
+        }
+        private string CH_FC(string format, double[] values)
+        {
+            throw new NotImplementedException("issue 6");
+        }
+        private double[] CH_SPAN(double[] xtmm, double[] span, double[] pspan)
+        {
+            throw new NotImplementedException("issue 10");
+        }
+        private double CH_CORR(double[] x, double[] y)
+        {
+            throw new NotImplementedException("issue 10");
+        }
 	} // SharpPlot
 }

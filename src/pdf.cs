@@ -3,7 +3,6 @@ using Microsoft.Win32;
 using System.Collections;
 using System.Drawing;
 using System.Text;
-using sharpPSB;
 
 
 namespace Garvirel {
