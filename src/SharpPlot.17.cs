@@ -557,6 +557,23 @@ namespace Garvirel
     SignalRedraw();
     }
 
+    /// <summary>
+    /// Draws the frame, the headings and the plot region alone, as each chart begins; a frame that
+    /// already holds a chart is left as it is.
+    /// </summary>
+    public void DrawFrame ()
+    {
+    if (ch_State != 2.0)
+    {
+    CH_BORDER();
+    CH_NAME();
+    CH_HEAD();
+    CH_REGION(false);
+    ch_State = 2.0;
+    }
+    SignalRedraw();
+    }
+
     public void DrawPolarChart (double[][] data, int[] xValues)
 	{
 	    DrawPolarChart (data, SharpArrays.Promote (xValues));
@@ -1192,10 +1209,6 @@ namespace Garvirel
 	{
 	    DrawTowerChart (SharpArrays.Promote (zData));
 	}
-        public void DrawFrame()
-        {
-            throw new NotImplementedException("issue 7");
-        }
         public void DrawDialChart(double[] data)
         {
             throw new NotImplementedException("issue 11");

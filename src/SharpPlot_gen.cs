@@ -672,13 +672,25 @@ namespace Garvirel
         {
             throw new NotImplementedException("issue 9");
         }
+        /// <summary>
+        /// Sets the effects queued for the named chart element on what follows in target; with none
+        /// queued, target is left as it is.
+        /// </summary>
         private void CH_EFFECTS(psb target, string element)
         {
-            throw new NotImplementedException("issue 6");
+            int[] effects = CH_FindEffects(element);
+            if (0 < effects.Length)
+                target.seteffect(effects);
         }
+        /// <summary>
+        /// The effect ids queued for the named chart element, in queue order.
+        /// </summary>
         private int[] CH_FindEffects(string element)
         {
-            throw new NotImplementedException("issue 6");
+            bool[] mine = new bool[ch_effectqueue.Length];
+            for (int i = 0; i < mine.Length; i++)
+                mine[i] = element == ch_effectqueue[i];
+            return SharpArrays.Compress(mine, ch_effectids);
         }
         private void CH_SERIES(psb target, int type, int lineflag, int markerflag, int shape)
         {

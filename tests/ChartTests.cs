@@ -1,0 +1,59 @@
+using System;
+using System.IO;
+using Garvirel;
+using Xunit;
+
+public class ChartTests
+{
+    static SharpPlot NotedChart()
+    {
+        SharpPlot chart = new SharpPlot(600, 400);
+        chart.Heading = "Quarterly sales";
+        chart.Subheading = "by region";
+        chart.Footnote = "Source: ledger";
+        chart.DrawFrame();
+        chart.DrawNote("Peak in March", 10, 50);
+        return chart;
+    }
+
+    [Fact]
+    public void VmlHoldsHeadingsAndNote()
+    {
+        SharpPlot chart = NotedChart();
+        string vml = chart.RenderVml();
+        Assert.Contains("<v:group", vml);
+        foreach (string text in new[] { "Quarterly sales", "by region", "Source: ledger", "Peak in March" })
+            Assert.Contains("string=\"" + text + "\"", vml);
+        // Rendering leaves the drawing as it was, so a second render is the same.
+        Assert.Equal(vml, chart.RenderVml());
+        // Saved at 96 dpi, the text becomes HTML paragraphs on the page.
+        string file = Path.Combine(Path.GetTempPath(), "garvirel-test.htm");
+        chart.SaveVml(file);
+        Assert.Contains(">Peak in March</p>", File.ReadAllText(file));
+    }
+
+    [Fact]
+    public void ChartLogListsTheDrawing()
+    {
+        string log = NotedChart().RenderChartLog(false);
+        Assert.Contains("Boundingbox = 0 0 600 400", log);
+        Assert.Contains("text = \"Quarterly sales\"", log);
+        Assert.Contains("text = \"Peak in March\"", log);
+        Assert.Contains(" showpage", log);
+        string file = Path.Combine(Path.GetTempPath(), "garvirel-test.log");
+        new SharpPlot().SaveChartLog(file);
+        Assert.Contains("Boundingbox = 0 0 432 324", File.ReadAllText(file));
+    }
+
+    [Fact]
+    public void ResetDropsTheDrawingAndResetPropertiesTheSettings()
+    {
+        SharpPlot chart = NotedChart();
+        chart.ResetProperties();
+        Assert.Equal("", chart.Heading);
+        Assert.Contains("Peak in March", chart.RenderChartLog(false));
+        chart.Reset();
+        Assert.DoesNotContain("Peak in March", chart.RenderChartLog(false));
+        Assert.Contains("Boundingbox = 0 0 600 400", chart.RenderChartLog(false));
+    }
+}
