@@ -692,25 +692,218 @@ namespace Garvirel
                 mine[i] = element == ch_effectqueue[i];
             return SharpArrays.Compress(mine, ch_effectids);
         }
+        /// <summary>
+        /// Starts a hotspot series in target: the shapes that follow, up to CH_NEXTSERIES, are
+        /// the items of the current series, keyed chart name~series name as the hint, link, tip
+        /// and script tables key it (the first of ch_Series, or "series" and ch_SID when the
+        /// series have no names). type is the HotspotType of the items (1 markers and lines, 2
+        /// bars, 3 wedges). lineflag is 1 when the series draws a line and markerflag 1 when it
+        /// draws markers or bars; with both, the line comes first as item 0, the whole series.
+        /// shape is the number of items.
+        /// </summary>
         private void CH_SERIES(psb target, int type, int lineflag, int markerflag, int shape)
         {
-            throw new NotImplementedException("issue 6");
+            string name;
+            if (SharpArrays.IsEmpty((ch_Series)))
+            {
+                name = "series" + (ch_SID.ToString());
+            }
+            else
+            {
+                name = SharpArrays.First(ch_Series);
+            }
+            target.setseries(ch_Name + "~" + name, type, shape, lineflag, markerflag);
         }
+        /// <summary>
+        /// Gives the next shade in target the plot region as its gradient box, so that a gradient
+        /// fill runs across the whole region and every filled area of the chart shares it, rather
+        /// than each area spanning its own extent. Back ends that draw gradients use the box for
+        /// the next shade only; other fills ignore it. The region is in the chart's drawing
+        /// units, with its origin at the bottom left corner of the plot region.
+        /// </summary>
         private void CH_gradient(psb target)
         {
-            throw new NotImplementedException("issue 6");
+            target.understone(ch_Name, "Gradient", (int)HotspotType.Gradient, getPlotRegion());
         }
-        private void CH_CURVES(psb target, double tension, double[,] points, bool closed)
+        /// <summary>
+        /// Adds a smooth curve through the rows {x,y} of points to target's path, one Bezier
+        /// segment (a curveto) from each point to the next. The two handles of a segment lie
+        /// along the tangents at its ends, each tension times the segment's length long, so
+        /// tension 0 gives straight lines. The tangent at a point bisects the directions of its
+        /// two segments; at an open end it follows the end segment. A curve whose last point
+        /// repeats its first closes smoothly. With join the curve continues target's current
+        /// path with a line to its first point, otherwise it starts a new subpath there. The
+        /// caller sets the pen and strokes, shades or closes the path.
+        /// </summary>
+        private void CH_CURVES(psb target, double tension, double[,] points, bool join)
         {
-            throw new NotImplementedException("issue 6");
+            int n = 0;
+            double[] x = new double[SharpArrays.Rows(points)];
+            double[] y = new double[x.Length];
+            // A point equal to the one before adds no segment and has no direction, so it is
+            // dropped.
+            for (int i = 0; i < x.Length; i++)
+            {
+                if (n == 0 || points[i, 0] != x[n - 1] || points[i, 1] != y[n - 1])
+                {
+                    x[n] = points[i, 0];
+                    y[n] = points[i, 1];
+                    n++;
+                }
+            }
+            if (n == 0)
+            {
+                return;
+            }
+            if (join)
+            {
+                target.L(SharpArrays.Join(x[0], y[0]));
+            }
+            else
+            {
+                target.M(SharpArrays.Join(x[0], y[0]));
+            }
+            // Segment i runs from point i to point i+1: its length and unit direction.
+            double[] len = new double[n - 1];
+            double[] ux = new double[n - 1];
+            double[] uy = new double[n - 1];
+            for (int i = 0; i < n - 1; i++)
+            {
+                len[i] = Math.Sqrt(Math.Pow(x[i + 1] - x[i], 2) + Math.Pow(y[i + 1] - y[i], 2));
+                ux[i] = (x[i + 1] - x[i]) / len[i];
+                uy[i] = (y[i + 1] - y[i]) / len[i];
+            }
+            // The unit tangent at each point. Where the curve doubles back on itself the two
+            // directions cancel, the tangent is 0 and the curve turns in a point.
+            bool loop = 2 < n && x[0] == x[n - 1] && y[0] == y[n - 1];
+            double[] tx = new double[n];
+            double[] ty = new double[n];
+            for (int i = 0; i < n; i++)
+            {
+                int before = i - 1, after = i;
+                if (i == 0)
+                {
+                    before = loop ? n - 2 : 0;
+                }
+                if (i == n - 1)
+                {
+                    after = loop ? 0 : n - 2;
+                }
+                tx[i] = ux[before] + ux[after];
+                ty[i] = uy[before] + uy[after];
+                double size = Math.Sqrt(tx[i] * tx[i] + ty[i] * ty[i]);
+                if (0 < size)
+                {
+                    tx[i] /= size;
+                    ty[i] /= size;
+                }
+            }
+            for (int i = 0; i < n - 1; i++)
+            {
+                double reach = tension * len[i];
+                target.curveto(new double[] {
+                    x[i] + reach * tx[i], y[i] + reach * ty[i],
+                    x[i + 1] - reach * tx[i + 1], y[i + 1] - reach * ty[i + 1],
+                    x[i + 1], y[i + 1] });
+            }
         }
+        /// <summary>
+        /// Arrowheads for the line segments in the rows {x1,y1,x2,y2} of data, one row {tip,
+        /// barb, base centre, barb} (x y pairs) each, for pTile to fill. With found each segment
+        /// gets a head at its end (x2,y2) pointing along it; with prototype also one at its start
+        /// (x1,y1) pointing back, so the segment has a head at both ends. A head's sides are
+        /// size long and make angle degrees with the segment. Segments of zero length get none.
+        /// The start heads come first.
+        /// </summary>
         private double[,] Arrowhead(bool prototype, bool found, double size, double angle, double[,] data)
         {
-            throw new NotImplementedException("issue 6");
+            double along = size * Math.Cos(angle * Math.PI / 180);
+            double across = size * Math.Sin(angle * Math.PI / 180);
+            int n = SharpArrays.Rows(data);
+            double[,] heads = new double[2 * n, 8];
+            int count = 0;
+            for (int end = 0; end < 2; end++)
+            {
+                if (end == 0 ? !prototype : !found)
+                {
+                    continue;
+                }
+                for (int i = 0; i < n; i++)
+                {
+                    // The tip and the unit direction the head points in: away from the other end.
+                    double tipx = data[i, 2 * end], tipy = data[i, 2 * end + 1];
+                    double dx = tipx - data[i, 2 - 2 * end], dy = tipy - data[i, 3 - 2 * end];
+                    double length = Math.Sqrt(dx * dx + dy * dy);
+                    if (length == 0 || double.IsNaN(length))
+                    {
+                        continue;
+                    }
+                    dx /= length;
+                    dy /= length;
+                    double basex = tipx - along * dx, basey = tipy - along * dy;
+                    double[] head = {
+                        tipx, tipy,
+                        basex - across * dy, basey + across * dx,
+                        basex, basey,
+                        basex + across * dy, basey - across * dx };
+                    for (int k = 0; k < 8; k++)
+                    {
+                        heads[count, k] = head[k];
+                    }
+                    count++;
+                }
+            }
+            return SharpArrays.Take(new int[] { count, 8 }, heads);
         }
+        /// <summary>
+        /// The equation text of a fitted model: format is a composite format string whose items
+        /// {k} or {k:numeric format} stand for coefficient k of values. values[0] is the constant
+        /// term, values[1] the coefficient of x (of the second variable's powers after the
+        /// first's, for a surface), and so on; for a growth model they are the start value and
+        /// the growth factor. An item beyond the coefficients given reads 0, a term the model
+        /// does not have. Numbers follow the current culture, as the other chart formats do.
+        /// Other text, such as the "R2" that CH_MODEL replaces, is kept. A format that is not a
+        /// valid composite format is returned as it stands.
+        /// </summary>
         private string CH_FC(string format, double[] values)
         {
-            throw new NotImplementedException("issue 6");
+            // The highest item number: a '{' followed by digits starts an item, and "{{" is a
+            // literal brace.
+            int count = values.Length;
+            for (int i = 0; i < format.Length; i++)
+            {
+                if (format[i] != '{')
+                {
+                    continue;
+                }
+                if (i + 1 < format.Length && format[i + 1] == '{')
+                {
+                    i++;
+                    continue;
+                }
+                int item = 0, j = i + 1;
+                while (j < format.Length && j < i + 4 && '0' <= format[j] && format[j] <= '9')
+                {
+                    item = 10 * item + (format[j++] - '0');
+                }
+                if (i + 1 < j)
+                {
+                    count = Math.Max(count, item + 1);
+                }
+            }
+            object[] items = new object[count];
+            for (int i = 0; i < count; i++)
+            {
+                items[i] = i < values.Length ? values[i] : 0.0;
+            }
+            try
+            {
+                return string.Format(System.Globalization.CultureInfo.CurrentCulture, format, items);
+            }
+            catch (FormatException)
+            {
+                return format;
+            }
         }
         private double[] CH_SPAN(double[] xtmm, double[] span, double[] pspan)
         {
