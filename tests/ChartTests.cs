@@ -1,5 +1,7 @@
 using System;
+using System.Drawing;
 using System.IO;
+using System.Xml;
 using Garvirel;
 using Xunit;
 
@@ -30,6 +32,27 @@ public class ChartTests
         string file = Path.Combine(Path.GetTempPath(), "garvirel-test.htm");
         chart.SaveVml(file);
         Assert.Contains(">Peak in March</p>", File.ReadAllText(file));
+    }
+
+    [Fact]
+    public void SvgIsWellFormedInEveryMode()
+    {
+        SharpPlot chart = NotedChart();
+        chart.SetKeyText(new[] { "North", "South" });
+        chart.DrawKey(-32768, -32768, new[] { new KeyDefinition(2, Color.Red, FillStyle.Solid), new KeyDefinition(1, Color.Blue, LineStyle.Dash, 1.5, Marker.Bullet) });
+        foreach (SvgMode mode in Enum.GetValues(typeof(SvgMode)))
+        {
+            string file = Path.Combine(Path.GetTempPath(), "garvirel-test-" + mode + ".svg");
+            chart.SaveSvg(file, mode, "made -- by the test");
+            XmlDocument doc = new XmlDocument();
+            doc.Load(file);
+            Assert.Equal("svg", doc.DocumentElement.LocalName);
+            foreach (string text in new[] { "Quarterly sales", "by region", "Source: ledger", "Peak in March", "North", "South" })
+                Assert.Contains(text, doc.DocumentElement.InnerText);
+            // Fixed sizes are in points; the scalable modes fill their container.
+            Assert.Equal(mode == SvgMode.FixedSize ? "600pt" : mode == SvgMode.Shadowed ? "610pt" : "100%", doc.DocumentElement.GetAttribute("width"));
+            Assert.Equal(File.ReadAllText(file), chart.RenderSvg(mode, "made -- by the test"));
+        }
     }
 
     [Fact]
