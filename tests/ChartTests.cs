@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Xml;
 using Garvirel;
 using Xunit;
 
@@ -55,5 +56,54 @@ public class ChartTests
         chart.Reset();
         Assert.DoesNotContain("Peak in March", chart.RenderChartLog(false));
         Assert.Contains("Boundingbox = 0 0 600 400", chart.RenderChartLog(false));
+    }
+
+    [Fact]
+    public void EpsHoldsOnePageWithItsBoundingBox()
+    {
+        string eps = NotedChart().RenderEps();
+        Assert.StartsWith("%!PS-Adobe-3.0 EPSF-3.0", eps);
+        Assert.Contains("%%BoundingBox: 0 0 600 400", eps);
+        Assert.Contains("%%Pages: 1", eps);
+        Assert.Contains("(Quarterly sales) show", eps);
+        Assert.Contains("(Peak in March) show", eps);
+        Assert.EndsWith("%%EOF\n", eps);
+        // Monochrome output sets greys, never RGB colours.
+        Assert.DoesNotContain(" K\n", NotedChart().RenderEps(true));
+        string file = Path.Combine(Path.GetTempPath(), "garvirel-test.eps");
+        NotedChart().SaveEps(file);
+        Assert.Contains("%%Creator: SharpPlot version", File.ReadAllText(file));
+    }
+
+    [Fact]
+    public void PostScriptHasAPagePerNewPage()
+    {
+        SharpPlot chart = NotedChart();
+        chart.NewPage();
+        chart.Heading = "Second page";
+        chart.DrawFrame();
+        string ps = chart.RenderPS();
+        Assert.StartsWith("%!PS-Adobe-3.0\n", ps);
+        Assert.Contains("%%Pages: 2", ps);
+        Assert.Contains("%%Page: 2 2", ps);
+        Assert.True(ps.IndexOf("(Quarterly sales) show") < ps.IndexOf("(Second page) show"));
+        // Asking for the media box sets each page's size.
+        Assert.Contains("<</PageSize[600 400]>>setpagedevice", chart.RenderPS(false, true));
+    }
+
+    [Fact]
+    public void XamlIsACanvasHoldingTheText()
+    {
+        string xaml = NotedChart().RenderXaml();
+        XmlDocument doc = new XmlDocument();
+        doc.LoadXml(xaml);
+        Assert.Equal("Canvas", doc.DocumentElement.Name);
+        // The default scale of 4/3 turns the 600 by 400 point page into 800 by 533.33 units.
+        Assert.Equal("800", doc.DocumentElement.GetAttribute("Width"));
+        foreach (string text in new[] { "Quarterly sales", "by region", "Source: ledger", "Peak in March" })
+            Assert.Contains("Text=\"" + text + "\"", xaml);
+        string file = Path.Combine(Path.GetTempPath(), "garvirel-test-xaml.htm");
+        NotedChart().SaveXaml(file);
+        Assert.Contains("<script type=\"text/xaml\" id=\"XM1\">", File.ReadAllText(file));
     }
 }
