@@ -142,7 +142,7 @@ namespace Garvirel
         /// <summary>An image placed in the box {x1,y1,x2,y2}; uri is used by the web back ends, photo asks for JPEG.</summary>
         public void bitmap(Bitmap image, string file, string uri, double[] xyxy, bool photo) { Emit("bitmap", image, file ?? "", uri ?? "", Copy(xyxy), photo); }
         /// <summary>Script lines for the back ends that write a page with scripts.</summary>
-        public void javaprologue(string[] lines) { Emit("javaprologue", Copy(lines)); }
+        public void javaprologue(string[] lines) { Emit("javaprologue", (object)Copy(lines)); }
         /// <summary>Starts measuring HTML text.</summary>
         public void HTMClear() { Emit("HTMClear"); }
         /// <summary>Adds the width of the text to the measure.</summary>
