@@ -13,7 +13,7 @@ static class Program
     {
         if (args.Length < 2)
         {
-            Console.Error.WriteLine("usage: example OUTPUT.(htm|log) NUMBER...");
+            Console.Error.WriteLine("usage: example OUTPUT.(htm|svg|log) NUMBER...");
             return 2;
         }
         string output = args[0];
@@ -31,6 +31,9 @@ static class Program
             case ".htm":
             case ".html":
                 chart.SaveVml(output);
+                break;
+            case ".svg":
+                chart.SaveSvg(output);
                 break;
             case ".log":
             case ".txt":
