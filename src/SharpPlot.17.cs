@@ -920,7 +920,9 @@ namespace Garvirel
         bool albeta = CH_GROUPBYSET(-1,dataStretchSize);
         if(albeta) {
             double[,] DataSet = SharpArrays.Laminate(1.5,data);
-            data = SharpArrays.Ravel(CH_AGGR(DataSet, false));
+            // The groups are the step positions, so their labels go on the position axis: y for
+            // horizontal steps (style bit 1), x otherwise.
+            data = SharpArrays.Ravel(CH_AGGR(DataSet, has(ch_stepstyle, 1)));
             dataActualSize = data.Length;
             }
         CH_CLEARGROUPS();

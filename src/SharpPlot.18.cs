@@ -153,6 +153,9 @@ public partial class SharpPlot {
     }
     CH_TRACE(xyzs, ch_splitby, fas);
     PSB.Chain(szz);
+    // The split is cleared only after CH_TRACE has used it.
+    ClearUsed();
+    SignalRedraw();
   } // DrawTraceChart
 // ENDSECTION
 // SECTION DrawTriangle
@@ -277,6 +280,8 @@ public partial class SharpPlot {
     psb[] gux = CH_VVEC(data);
     fms = has(ch_vectorstyle, 4);
     RunElements(gux, fdx, fex, fmx, fms, fgt, kos, true);
+    // The split is cleared only after RunElements has drawn the vectors.
+    ClearUsed();
   } // DrawVectors
 // ENDSECTION
 // Note that the algorithm for Three and Two Circle Venns differs in design slightly as they do not have hardcoded regions.
@@ -738,9 +743,204 @@ public partial class SharpPlot {
         {
             throw new NotImplementedException("issue 7");
         }
-        private void CH_TRACE(double[,] xyzs, int[] splitby, bool fas)
+        /// <summary>
+        /// Draws the trace chart into PSB. xyzs is the table from CH_FIX: x in column 1 and one
+        /// trace per further column. Trace k (counting from 1) runs in the band from k-1 to k of the
+        /// y axis, so trace 1 is at the bottom and the y ticks that DrawTraceChart puts at k-0.5 fall
+        /// on the band centres. All traces share one value scale, the value axis that CH_AUTO(4)
+        /// sets in ch_itickcalc, whose range fills one band; when that axis spans nothing the range
+        /// of the data, taken to include 0, is used. Each trace has a baseline at the value 0, held
+        /// inside that range.
+        /// splitby (ch_splitby from CH_SPLITBYSET) has one entry per trace and gives its series:
+        /// traces with the same entry share a colour, pattern, line style, pen width and key entry,
+        /// and the key texts come from ch_splitinto unless keys were set. A trace whose entry is 0 is
+        /// in no series and is not drawn. With splitby empty, every trace is a series of its own.
+        /// The trace chart style picks what is drawn. SurfaceShading (2) fills between each trace and
+        /// its baseline. KiteDiagram (4) draws each trace as a filled kite, mirrored about the band
+        /// centre, with the distance from the baseline value as its half-width. Lines (1) strokes the
+        /// trace, or a kite's outline; it is taken as set when neither fill is. CroppedAxes (128)
+        /// clips the traces to the frame and CrispEdges (512) draws them without anti-aliasing.
+        /// With exploded axes (ExplodeAxes, 32), no axis line runs along the data, so each trace
+        /// also gets a rule along its baseline in the baseline style (SetBaselineStyle).
+        /// A missing value, or a missing x, breaks a trace into separate runs.
+        /// </summary>
+        private void CH_TRACE(double[,] xyzs, int[] splitby, bool exploded)
         {
-            throw new NotImplementedException("issue 8");
+            int rows = SharpArrays.Rows(xyzs);
+            int traces = SharpArrays.Cols(xyzs) - 1;
+            if ((0 == rows) || (1 > traces))
+            {
+                return;
+            }
+            bool shaded = has(ch_tracestyle, 2);
+            bool kite = has(ch_tracestyle, 4);
+            bool lines = has(ch_tracestyle, 1) || !(shaded || kite);
+            bool cropped = has(ch_tracestyle, 128);
+            bool crisp = has(ch_tracestyle, 512);
+            double[] x = SharpArrays.Index(xyzs, null, 1);
+            bool[] xOK = SharpArrays.Not(SharpArrays.MemberOf(x, ch_missingvalue));
+            // x in plot units, measured from the first x tick
+            double[] xp = SharpArrays.Times(ch_Xscl, SharpArrays.Minus(x, ch_xtickcalc[0]));
+            // The value range: the value axis when it spans something, else the data with 0.
+            double vLow = SharpArrays.MinReduce(ch_itickcalc);
+            double vHigh = SharpArrays.MaxReduce(ch_itickcalc);
+            if (!(vLow < vHigh))
+            {
+                double[] present = SharpArrays.Without(SharpArrays.Ravel(SharpArrays.Drop(1, xyzs, 2)), ch_missingvalue);
+                vLow = SharpArrays.Min(0, SharpArrays.MinReduce(SharpArrays.Join(0.0, present)));
+                vHigh = SharpArrays.Max(0, SharpArrays.MaxReduce(SharpArrays.Join(0.0, present)));
+                if (!(vLow < vHigh))
+                {
+                    vHigh = vLow + 1;
+                }
+            }
+            double vSpan = vHigh - vLow;
+            double vBase = SharpArrays.Max(vLow, SharpArrays.Min(vHigh, 0.0));
+            // A kite is widest where the value is furthest from the baseline: half a band.
+            double kSpan = SharpArrays.Max(vHigh - vBase, vBase - vLow);
+            // The x extent of the baseline rules
+            double[] xKept = SharpArrays.Compress(xOK, xp);
+            double[] xEnds = new double[] { 0, 0 };
+            if (0 < xKept.Length)
+            {
+                xEnds = SharpArrays.Join(SharpArrays.MinReduce(xKept), SharpArrays.MaxReduce(xKept));
+            }
+            // Series of each trace
+            int[] series;
+            if (SharpArrays.IsEmpty(splitby))
+            {
+                series = SharpArrays.Range(traces);
+            }
+            else
+            {
+                series = SharpArrays.Reshape(traces, splitby);
+                if (SharpArrays.IsEmpty(ch_keys))
+                {
+                    // temporary keys from the split labels
+                    ch_keys = (string[][])ch_splitinto.Clone();
+                }
+            }
+            int[] ids = SharpArrays.Nub(SharpArrays.Without(series, 0));
+            ids = SharpArrays.Index(ids, SharpArrays.GradeUp(ids));
+            PSB.note("Trace chart follows ...");
+            if (cropped)
+            {
+                PSB.cliprect(FindCrop(has(ch_tracestyle, 64)));
+            }
+            foreach (int id in ids)
+            {
+                // Each series takes the head of the colour, pattern, line, nib and effect lists;
+                // they are rotated for the next series at the end of the pass.
+                Color colour = ch_Colours[0];
+                int pattern = ch_Patterns[0];
+                int line = ch_Lines[0];
+                double nib = ch_Nibs[0];
+                int[] effects;
+                if (SharpArrays.IsEmpty(ch_Effects))
+                {
+                    effects = new int[0];
+                }
+                else
+                {
+                    effects = SharpArrays.Take(1, ch_Effects);
+                }
+                int[] members = SharpArrays.Where(SharpArrays.EQ(id, series));
+                CH_SERIES(PSB, 1, SharpArrays.Promote(lines), 0, members.Length);
+                foreach (int k in members)
+                {
+                    double[] v = SharpArrays.Index(xyzs, null, 1 + k);
+                    bool[] ok = SharpArrays.And(xOK, SharpArrays.Not(SharpArrays.MemberOf(v, ch_missingvalue)));
+                    // Upper and lower edges of the trace, in bands: trace k fills k-1 to k.
+                    double[] upper, lower;
+                    double basePos;
+                    if (kite)
+                    {
+                        basePos = k - 0.5;
+                        double[] half = SharpArrays.Times(0.5 / kSpan, SharpArrays.Magnitude(SharpArrays.Minus(v, vBase)));
+                        upper = SharpArrays.Plus(basePos, half);
+                        lower = SharpArrays.Minus(basePos, half);
+                    }
+                    else
+                    {
+                        basePos = (k - 1) + ((vBase - vLow) / vSpan);
+                        upper = SharpArrays.Plus(k - 1, SharpArrays.Divide(SharpArrays.Minus(v, vLow), vSpan));
+                        lower = SharpArrays.Reshape(rows, basePos);
+                    }
+                    // y in plot units, measured from the first y tick
+                    upper = SharpArrays.Times(ch_Yscl, SharpArrays.Minus(upper, ch_ytickcalc[0]));
+                    lower = SharpArrays.Times(ch_Yscl, SharpArrays.Minus(lower, ch_ytickcalc[0]));
+                    if (exploded && (0 < xKept.Length))
+                    {
+                        double yBase = ch_Yscl * (basePos - ch_ytickcalc[0]);
+                        PSB.pT(SharpArrays.Reshape(new int[] { 1, 4 }, new double[] { xEnds[0], yBase, xEnds[1], yBase }), ch_blcolour, ch_blline, ch_blnib, crisp);
+                    }
+                    // Runs of consecutive present rows, as first and last row numbers. For
+                    // example, ok 1 1 0 1 1 1 gives the runs 1-2 and 4-6.
+                    int[] starts = SharpArrays.Where(SharpArrays.And(ok, SharpArrays.Not(SharpArrays.Join(false, SharpArrays.Drop(-1, ok)))));
+                    int[] ends = SharpArrays.Where(SharpArrays.And(ok, SharpArrays.Not(SharpArrays.Join(SharpArrays.Drop(1, ok), false))));
+                    if (shaded || kite)
+                    {
+                        for (int r = 0; r < starts.Length; r++)
+                        {
+                            if (ends[r] > starts[r])
+                            {
+                                int[] run = SharpArrays.Plus(starts[r] - 1, SharpArrays.Range(1 + ends[r] - starts[r]));
+                                int[] back = SharpArrays.Reverse(run);
+                                // Along the upper edge, then back along the lower edge. The
+                                // edge is solid, at the bar edge width, as for shaded steps.
+                                double[,] outline = SharpArrays.Laminate(1.5, SharpArrays.Join(SharpArrays.Index(xp, run), SharpArrays.Index(xp, back)), SharpArrays.Join(SharpArrays.Index(upper, run), SharpArrays.Index(lower, back)));
+                                PSB.newpath();
+                                PSB.pL(outline, colour, 1, ch_baredgenib, effects, crisp);
+                                PSB.closepath();
+                                PSB.setcolour(colour);
+                                PSB.setpattern(pattern);
+                                PSB.shade();
+                            }
+                        }
+                    }
+                    if (lines)
+                    {
+                        PSB.newpath();
+                        for (int r = 0; r < starts.Length; r++)
+                        {
+                            if (ends[r] > starts[r])
+                            {
+                                int[] run = SharpArrays.Plus(starts[r] - 1, SharpArrays.Range(1 + ends[r] - starts[r]));
+                                PSB.pL(SharpArrays.Laminate(1.5, SharpArrays.Index(xp, run), SharpArrays.Index(upper, run)), colour, line, nib, effects, crisp);
+                                if (kite)
+                                {
+                                    PSB.pL(SharpArrays.Laminate(1.5, SharpArrays.Index(xp, run), SharpArrays.Index(lower, run)), colour, line, nib, effects, crisp);
+                                }
+                            }
+                        }
+                        PSB.setsquare(false);
+                        PSB.stroke();
+                    }
+                }
+                if (ch_serieskey)
+                {
+                    KeyDefinition key;
+                    if (shaded || kite)
+                    {
+                        key = new KeyDefinition(2, colour, pattern);
+                    }
+                    else
+                    {
+                        key = new KeyDefinition(1, colour, 0, line, nib, 0, false, effects);
+                    }
+                    ch_Kdef = inlineJoin(ch_Kdef, key);
+                }
+                ch_Colours = (Color[])SharpArrays.Rotate(1, ch_Colours);
+                ch_Patterns = SharpArrays.Rotate(1, ch_Patterns);
+                ch_Lines = SharpArrays.Rotate(1, ch_Lines);
+                ch_Nibs = SharpArrays.Rotate(1, ch_Nibs);
+                ch_Effects = SharpArrays.Rotate(1, ch_Effects);
+                CH_NEXTSERIES(PSB);
+            }
+            if (cropped)
+            {
+                PSB.clipoff();
+            }
         }
 } // class SharpPlot
 } // namespace Garvirel

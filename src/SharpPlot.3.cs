@@ -6,9 +6,16 @@ namespace Garvirel
 {
     public partial class SharpPlot
     {
+        /// <summary>
+        /// Builds ch_groupby, ch_groupinto and ch_groupfunction from the registered GroupBy criteria
+        /// for a chart of nrows data rows, with every row taking part. This is the three-argument
+        /// form with an all-true mask: it returns true when grouping applies, false when no criteria
+        /// are registered or ncrit or nrows is 0, and throws ArgumentException when a criterion's
+        /// length is not nrows.
+        /// </summary>
         private bool CH_GROUPBYSET(int ncrit, int nrows)
         {
-            throw new NotImplementedException("issue 8");
+            return CH_GROUPBYSET(ncrit, nrows, SharpArrays.Reshape(1, true));
         }
         private bool CH_GROUPBYSET(int ncrit, int nrows, bool[] bMask)
         {
@@ -423,45 +430,382 @@ namespace Garvirel
             return new psb[] { oBarSeries, oLabelSeries };
         }
 
-        private void CH_GROUPBYINT(int[] values, int[] categories, GroupByFunction groupingFunction)
+        /// <summary>
+        /// Registers a GroupBy criterion of integer categories, one per data row: a row falls in the
+        /// group whose entry in unique equals its category. With unique empty, the groups are the
+        /// distinct categories in ascending order. A row whose category is not in unique belongs to no
+        /// group. The group labels are the integers written out.
+        /// </summary>
+        private void CH_GROUPBYINT(int[] category, int[] unique, GroupByFunction grpfn)
         {
-            throw new NotImplementedException("issue 8");
+            // If the check fails, no criterion is added and the existing criteria stay as they
+            // were.
+            if (!CH_GROUPBYCHK(category.Length, grpfn))
+            {
+                return;
+            }
+            if (SharpArrays.IsEmpty(unique))
+            {
+                unique = CH_SORTEDNUB(category);
+            }
+            int[] gIndex = CH_MATCHINDEX(unique, category);
+            ch_groupindex = SharpArrays.Join(ch_groupindex, new int[][] { gIndex });
+            ch_grouplabels = SharpArrays.Join(ch_grouplabels, new string[][] { FormatEach(unique) });
         }
-        private void CH_GROUPBYINTSTR(int[] values, string[] categories, GroupByFunction groupingFunction)
+
+        /// <summary>
+        /// Registers a GroupBy criterion of integer codes that number the names, one code per data
+        /// row. Codes count from the index origin (IndexOrigin, 1 by default), so with origin 1 code 1
+        /// is the first name. A code that numbers no name puts its row in no group. With names empty,
+        /// this is the same as CH_GROUPBYINT with no unique list.
+        /// </summary>
+        private void CH_GROUPBYINTSTR(int[] category, string[] names, GroupByFunction grpfn)
         {
-            throw new NotImplementedException("issue 8");
+            if (!CH_GROUPBYCHK(category.Length, grpfn))
+            {
+                return;
+            }
+            int[] gIndex;
+            string[] gLabels;
+            if (SharpArrays.IsEmpty(names))
+            {
+                int[] unique = CH_SORTEDNUB(category);
+                gIndex = CH_MATCHINDEX(unique, category);
+                gLabels = FormatEach(unique);
+            }
+            else
+            {
+                gIndex = CH_CODEINDEX(category, names.Length);
+                gLabels = (string[])names.Clone();
+            }
+            ch_groupindex = SharpArrays.Join(ch_groupindex, new int[][] { gIndex });
+            ch_grouplabels = SharpArrays.Join(ch_grouplabels, new string[][] { gLabels });
         }
-        private bool CH_GROUPBYCHK(int result, GroupByFunction groupingFunction)
+
+        /// <summary>
+        /// Checks a GroupBy criterion of count values before it is registered, and on success
+        /// records its grouping function in ch_groupfnlist, so the list keeps one function per
+        /// criterion. An empty criterion is ignored (false). An undefined function throws
+        /// ArgumentException. Lengths are checked against the data when the chart is drawn
+        /// (CH_GROUPBYSET).
+        /// </summary>
+        private bool CH_GROUPBYCHK(int count, GroupByFunction grpfn)
         {
-            throw new NotImplementedException("issue 8");
+            if (0 == count)
+            {
+                return false;
+            }
+            if (!Enum.IsDefined(typeof(GroupByFunction), grpfn))
+            {
+                throw new System.ArgumentException("ERROR. Unknown GroupBy function: " + ((int)grpfn).ToString());
+            }
+            ch_groupfnlist = SharpArrays.Join(ch_groupfnlist, (int)grpfn);
+            return true;
         }
-        private void CH_SPLITBYINT(int[] values, int[] categories)
+
+        /// <summary>
+        /// Registers a SplitBy criterion of integer categories, one per data row: each category
+        /// becomes a series. With unique empty, the categories are the distinct values in ascending
+        /// order; otherwise unique lists them, and a row whose category is not in unique is in no
+        /// series. The series labels are the integers written out.
+        /// </summary>
+        private void CH_SPLITBYINT(int[] category, int[] unique)
         {
-            throw new NotImplementedException("issue 8");
+            if (0 == category.Length)
+            {
+                return;
+            }
+            if (SharpArrays.IsEmpty(unique))
+            {
+                unique = CH_SORTEDNUB(category);
+            }
+            CH_SPLITBYADD(CH_MATCHINDEX(unique, category), FormatEach(unique));
         }
-        private void CH_SPLITBYINTSTR(int[] values, string[] categories)
+
+        /// <summary>
+        /// Registers a SplitBy criterion of integer codes that number the names, one code per data
+        /// row, counted from the index origin as in CH_GROUPBYINTSTR. A code that numbers no name
+        /// puts its row in no series. With names empty, this is CH_SPLITBYINT with no unique list.
+        /// </summary>
+        private void CH_SPLITBYINTSTR(int[] category, string[] names)
         {
-            throw new NotImplementedException("issue 8");
+            if (0 == category.Length)
+            {
+                return;
+            }
+            if (SharpArrays.IsEmpty(names))
+            {
+                CH_SPLITBYINT(category, new int[0]);
+                return;
+            }
+            CH_SPLITBYADD(CH_CODEINDEX(category, names.Length), (string[])names.Clone());
         }
-        private void CH_SPLITBYSTR(string[] values, string[] categories)
+
+        /// <summary>
+        /// Registers a SplitBy criterion of text categories, one per data row. With unique empty,
+        /// the categories are the distinct values in order of first appearance; otherwise unique
+        /// lists them, and a row whose category is not in unique is in no series.
+        /// </summary>
+        private void CH_SPLITBYSTR(string[] category, string[] unique)
         {
-            throw new NotImplementedException("issue 8");
+            if (0 == category.Length)
+            {
+                return;
+            }
+            if (SharpArrays.IsEmpty(unique))
+            {
+                unique = SharpArrays.Nub(category);
+            }
+            // 1-based position in unique, or 0 for a category not in unique, as in CH_GROUPBYSTR.
+            int[] sIndex = SharpArrays.Times(SharpArrays.IndexOf(unique, category), SharpArrays.Promote(SharpArrays.MemberOf(category, unique)));
+            CH_SPLITBYADD(sIndex, (string[])unique.Clone());
         }
-        private void CH_SPLITBYBOOL(bool[] values, bool[] categories)
+
+        /// <summary>
+        /// Registers a SplitBy criterion of true/false values, one per data row. With unique empty,
+        /// the categories are the values that occur, False before True; otherwise unique lists
+        /// them in series order. The labels are "False" and "True".
+        /// </summary>
+        private void CH_SPLITBYBOOL(bool[] category, bool[] unique)
         {
-            throw new NotImplementedException("issue 8");
+            if (0 == category.Length)
+            {
+                return;
+            }
+            // false and true are matched as the codes 0 and 1
+            int[] codes = SharpArrays.Promote(category);
+            int[] uniqueCodes;
+            if (SharpArrays.IsEmpty(unique))
+            {
+                uniqueCodes = CH_SORTEDNUB(codes);
+            }
+            else
+            {
+                uniqueCodes = SharpArrays.Promote(unique);
+            }
+            string[] sLabels = new string[uniqueCodes.Length];
+            for (int i = 0; i < uniqueCodes.Length; i++)
+            {
+                sLabels[i] = SharpArrays.Format(1 == uniqueCodes[i]);
+            }
+            CH_SPLITBYADD(CH_MATCHINDEX(uniqueCodes, codes), sLabels);
         }
-        private void CH_SPLITBYBOOLSTR(bool[] values, string[] categories)
+
+        /// <summary>
+        /// Registers a SplitBy criterion of true/false values named by names: false is code 0 and
+        /// names the first name, true is code 1 and names the second (the index origin does not
+        /// apply). A value with no name is in no series. With names empty, this is CH_SPLITBYBOOL
+        /// with no unique list.
+        /// </summary>
+        private void CH_SPLITBYBOOLSTR(bool[] category, string[] names)
         {
-            throw new NotImplementedException("issue 8");
+            if (0 == category.Length)
+            {
+                return;
+            }
+            if (SharpArrays.IsEmpty(names))
+            {
+                CH_SPLITBYBOOL(category, new bool[0]);
+                return;
+            }
+            int[] codes = SharpArrays.Promote(category);
+            // Code c names names[c], so its 1-based label is c+1 when c is below the name count.
+            int[] sIndex = SharpArrays.Times(SharpArrays.Plus(1, codes), SharpArrays.Promote(SharpArrays.LT(codes, names.Length)));
+            CH_SPLITBYADD(sIndex, (string[])names.Clone());
         }
+
+        /// <summary>
+        /// Turns the registered SplitBy criteria into the split of the chart being drawn, whose data
+        /// has nrows rows (or series, for a trace chart). ch_splitby gets the series number of each
+        /// row, counting from 1, or 0 for a row in no series; ch_splitinto gets one label per series,
+        /// with one line per criterion. A negative ncrit uses every criterion, and a larger one is
+        /// cut to the number registered. With several criteria, each combination that occurs is a
+        /// series. Only categories that some row falls in become series, ordered as their labels
+        /// (by the first criterion, then the second, and so on). The criteria used are removed, so
+        /// they do not carry over to the next chart. With no criteria, or ncrit or nrows 0, there
+        /// is no split. A criterion whose length is not nrows throws ArgumentException.
+        /// </summary>
         private void CH_SPLITBYSET(int ncrit, int nrows)
         {
-            throw new NotImplementedException("issue 8");
+            ch_splitby = new int[0];
+            ch_splitinto = SharpArrays.Reshape(0, new string[][] { SharpArrays.Reshape(0, new string[] { "" }) });
+            if ((0 == ch_splitindex.Length) || (0 == ncrit) || (0 == nrows))
+            {
+                return;
+            }
+            if (0 > ncrit)
+            {
+                ncrit = ch_splitindex.Length;
+            }
+            else
+            {
+                ncrit = SharpArrays.Min(ncrit, ch_splitindex.Length);
+            }
+            int[][] sIndex = SharpArrays.Reshape(ncrit, ch_splitindex);
+            string[][] sLabels = SharpArrays.Reshape(ncrit, ch_splitlabels);
+            // The criteria are used up before the check below, so a criterion of the wrong length
+            // fails this chart only and does not stay behind for the next one.
+            ch_splitindex = SharpArrays.Drop(ncrit, ch_splitindex);
+            ch_splitlabels = SharpArrays.Drop(ncrit, ch_splitlabels);
+            if (0 == ch_splitindex.Length)
+            {
+                // Labels left over without an index (a trellis page splits only the next level)
+                // would pair with the wrong criterion of a later SplitBy, so they go too.
+                ch_splitlabels = SharpArrays.Reshape(0, new string[][] { SharpArrays.Reshape(0, new string[] { "" }) });
+            }
+            int[] sizes = new int[0];
+            foreach (int[] criterion in sIndex)
+            {
+                sizes = SharpArrays.Join(sizes, criterion.Length);
+            }
+            if (SharpArrays.OrNE(nrows, sizes))
+            {
+                string sMsg = "ERROR. Expecting " + ncrit.ToString();
+                sMsg = sMsg + " SplitBy criteria to be length " + nrows.ToString();
+                sMsg = sMsg + ". Found lengths of: " + SharpArrays.Format(sizes);
+                throw new System.ArgumentException(sMsg);
+            }
+            // As in CH_GROUPBYSET: one row per criterion and one column per data row, with 0 where
+            // the row matched no label of that criterion.
+            int[] sFlat = SharpArrays.Enlist(sIndex);
+            int nTest = 1 + SharpArrays.MaxReduce(sFlat);
+            int[,] sTake = SharpArrays.Reshape(SharpArrays.Join(ncrit, nrows), sFlat);
+            int[] todo = SharpArrays.Promote(SharpArrays.AndReduceFirst(SharpArrays.GT(sTake, 0)));
+            // Each row's label numbers become one number in base nTest, so each combination has
+            // its own code. Rows unmatched by any criterion get code 0 and join no series.
+            int[] sCodes = SharpArrays.Times(todo, SharpArrays.Decode(nTest, sTake));
+            int[] sUnique = SharpArrays.Nub(SharpArrays.Without(sCodes, 0));
+            // Sorting the codes orders the series by the labels of the first criterion, then the
+            // second, and so on. Unused labels have no code, so they make no series.
+            sUnique = SharpArrays.Index(sUnique, SharpArrays.GradeUp(sUnique));
+            ch_splitby = SharpArrays.Times(todo, SharpArrays.IndexOf(sUnique, sCodes));
+            // The first row with each code gives the series label, one line per criterion.
+            foreach (int i in SharpArrays.IndexOf(sCodes, sUnique))
+            {
+                string[] label = SharpArrays.Reshape(0, new string[] { "" });
+                for (int j = 1; j <= ncrit; j++)
+                {
+                    label = SharpArrays.Join(label, new string[] { sLabels[j - 1][sIndex[j - 1][i - 1] - 1] });
+                }
+                ch_splitinto = SharpArrays.Join(ch_splitinto, new string[][] { label });
+            }
         }
-        private double[,] CH_AGGR(double[,] data, bool p2)
+
+        /// <summary>
+        /// Aggregates the rows of data by the grouping that CH_GROUPBYSET has set. Row g of the
+        /// result holds, column by column, ch_groupfunction over the rows whose ch_groupby entry is
+        /// g; there is one row per group, in ch_groupinto order, and rows in no group (0) are
+        /// dropped. Missing values take no part: Count counts the values present, and a group with
+        /// no values gets 0 for Sum and Count and the missing value for Average, Minimum and
+        /// Maximum. The group labels become the category axis labels (ch_ylabels when yAxis, for
+        /// charts whose categories run up the y axis, else ch_xlabels) unless labels were set.
+        /// data must have one row per ch_groupby entry, or ArgumentException is thrown.
+        /// </summary>
+        private double[,] CH_AGGR(double[,] data, bool yAxis)
         {
-            throw new NotImplementedException("issue 8");
+            int groups = ch_groupinto.Length;
+            int cols = SharpArrays.Cols(data);
+            if (SharpArrays.Rows(data) != ch_groupby.Length)
+            {
+                string aMsg = "ERROR. Expecting " + ch_groupby.Length.ToString() + " rows of data to group";
+                aMsg = aMsg + ". Found " + SharpArrays.Rows(data).ToString() + " rows.";
+                throw new System.ArgumentException(aMsg);
+            }
+            double[,] result = SharpArrays.Reshape(SharpArrays.Join(groups, cols), 0.0);
+            for (int g = 1; g <= groups; g++)
+            {
+                double[,] block = SharpArrays.CompressFirst(SharpArrays.EQ(g, ch_groupby), data);
+                for (int c = 1; c <= cols; c++)
+                {
+                    double[] values = SharpArrays.Without(SharpArrays.Index(block, null, c), ch_missingvalue);
+                    result[g - 1, c - 1] = CH_AGGR_d1(values);
+                }
+            }
+            if (yAxis)
+            {
+                if (SharpArrays.IsEmpty(ch_ylabels))
+                {
+                    ch_ylabels = (string[][])ch_groupinto.Clone();
+                }
+            }
+            else if (SharpArrays.IsEmpty(ch_xlabels))
+            {
+                ch_xlabels = (string[][])ch_groupinto.Clone();
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// ch_groupfunction applied to the values of one group and column, which hold no missing
+        /// values. See CH_AGGR for the empty case.
+        /// </summary>
+        private double CH_AGGR_d1(double[] values)
+        {
+            switch (ch_groupfunction)
+            {
+                case GroupByFunction.Count:
+                    return values.Length;
+                case GroupByFunction.Average:
+                    if (0 == values.Length)
+                    {
+                        return ch_missingvalue;
+                    }
+                    return SharpArrays.PlusReduce(values) / values.Length;
+                case GroupByFunction.Minimum:
+                    if (0 == values.Length)
+                    {
+                        return ch_missingvalue;
+                    }
+                    return SharpArrays.MinReduce(values);
+                case GroupByFunction.Maximum:
+                    if (0 == values.Length)
+                    {
+                        return ch_missingvalue;
+                    }
+                    return SharpArrays.MaxReduce(values);
+                default:
+                    // Sum, with 0 for no values.
+                    return SharpArrays.PlusReduce(values);
+            }
+        }
+
+        /// <summary>
+        /// Appends one SplitBy criterion: sIndex holds the 1-based label of each row (0 for none)
+        /// and sLabels the labels.
+        /// </summary>
+        private void CH_SPLITBYADD(int[] sIndex, string[] sLabels)
+        {
+            ch_splitindex = SharpArrays.Join(ch_splitindex, new int[][] { sIndex });
+            ch_splitlabels = SharpArrays.Join(ch_splitlabels, new string[][] { sLabels });
+        }
+
+        /// <summary>
+        /// The distinct values of category in ascending order.
+        /// </summary>
+        private int[] CH_SORTEDNUB(int[] category)
+        {
+            int[] unique = SharpArrays.Nub(category);
+            return SharpArrays.Index(unique, SharpArrays.GradeUp(unique));
+        }
+
+        /// <summary>
+        /// The 1-based position in unique of each category, or 0 for a category not in unique.
+        /// </summary>
+        private int[] CH_MATCHINDEX(int[] unique, int[] category)
+        {
+            return SharpArrays.Times(SharpArrays.IndexOf(unique, category), SharpArrays.Promote(SharpArrays.MemberOf(category, unique)));
+        }
+
+        /// <summary>
+        /// The 1-based label of each code when count labels are numbered from the index origin
+        /// (ch_indexorigin), or 0 for a code that numbers no label. With origin 1 and 3 labels,
+        /// codes 1 2 3 4 give 1 2 3 0; with origin 0, codes 0 1 2 give 1 2 3.
+        /// </summary>
+        private int[] CH_CODEINDEX(int[] codes, int count)
+        {
+            double[] numbers = SharpArrays.Plus(SharpArrays.Range(count), ch_indexorigin - 1.0);
+            double[] values = SharpArrays.Promote(codes);
+            return SharpArrays.Times(SharpArrays.IndexOf(numbers, values), SharpArrays.Promote(SharpArrays.MemberOf(values, numbers)));
         }
     }
 

@@ -519,7 +519,10 @@ namespace Garvirel
 			int[] ids;
 			if(0 < ch_splitby.Length) {
 				cyd = SharpArrays.Compress(yet, ch_splitby);
-				ids = SharpArrays.Nub(cyd);
+				// Series are drawn in series-number order, which is the order of ch_splitinto and
+				// so of the keys; rows in no series (0) are not drawn.
+				ids = SharpArrays.Nub(SharpArrays.Without(cyd, 0));
+				ids = SharpArrays.Index(ids, SharpArrays.GradeUp(ids));
 				if(SharpArrays.IsEmpty(ch_keys))
 					ch_keys = (string[][])ch_splitinto.Clone();
 			} else {
