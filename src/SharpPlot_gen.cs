@@ -656,9 +656,20 @@ namespace Garvirel
 			}
 			mypsb.endseries();
 		} // CH_NEXTSERIES
+        /// <summary>
+        /// True when every value equals the first, so a range or span given as {5,5} can be kept
+        /// as the single value 5. Fewer than two values count as equal; NaN equals nothing.
+        /// </summary>
         private bool EQReduce(double[] values)
         {
-            throw new NotImplementedException("issue 6");
+            for (int i = 1; i < values.Length; i++)
+            {
+                if (!(values[i] == values[0]))
+                {
+                    return false;
+                }
+            }
+            return true;
         }
         private double[,] OuterPower(double[] values, int[] powers)
         {
