@@ -866,9 +866,25 @@ namespace Garvirel {
             }
             return result;
         }
-        private double[] CH_ZLIMITS(double[] tickcalc, double scale, Zone zone, bool forX)
-        {
-            throw new NotImplementedException("issue 6");
+        /// <summary>
+        /// Returns the lower and upper limits of a zone along an axis, in page units from the
+        /// axis origin: tickcalc holds the axis ticks (the origin first, the far end last) and
+        /// scale its points per unit. On a log axis (bLog) the zone's values are data values and
+        /// are turned to log10 first, 0 or below reaching the origin. A zone running past either
+        /// end of the axis stops there.
+        /// </summary>
+        private double[] CH_ZLIMITS(double[] tickcalc, double scale, Zone zone, bool bLog) {
+            double[] limits = new double[] { zone.StartValue, zone.StopValue };
+            if (bLog) {
+                for (int i = 0; i < 2; i++) {
+                    limits[i] = (0 < limits[i]) ? Math.Log10(limits[i]) : tickcalc[0];
+                }
+            }
+            limits = SharpArrays.Times(scale, SharpArrays.Minus(limits, tickcalc[0]));
+            double end = scale * (SharpArrays.First(SharpArrays.Reverse(tickcalc)) - tickcalc[0]);
+            // The limits are put in order and held within the axis, from 0 to its far end.
+            limits = SharpArrays.Max(SharpArrays.Min(0, end), SharpArrays.Min(SharpArrays.Max(0, end), limits));
+            return new double[] { SharpArrays.MinReduce(limits), SharpArrays.MaxReduce(limits) };
         }
     }
 }

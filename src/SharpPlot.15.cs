@@ -985,25 +985,296 @@ namespace Garvirel
 
 
 
+        /// <summary>
+        /// Service function that writes the Y-axis caption, the Y twin of CH_XCAP. A Y track
+        /// format is registered first. By default the caption stands level above the top of the
+        /// y axis, from the left edge of the y labels (from their right edge, right-aligned, for
+        /// a right axis), clear of x labels at the top. CenteredCaption and AtEndCaption stand it
+        /// upright beside the y labels, centred on the axis or ending at its top. DuplicateAxes
+        /// writes it on both sides.
+        /// </summary>
+        /// <param name="bDissected">whether the axes are exploded</param>
         private void CH_YCAP(bool bDissected)
         {
-            throw new NotImplementedException("issue 6");
+            bool upright, centred, rightAxis;
+            bool[] sides;
+            int decor, lineCount;
+            double width, height, lineSpacing, fontSize, align, xPos, yPos, lift, wrapWidth;
+            double[] dims, hotspot, lineYs;
+            double[,] positions;
+            string[] lines;
+            if (!SharpArrays.IsEmpty(ch_ytrackformat))
+            {
+                PSB.understone(ch_Name, "YTrack:" + ch_ytrackformat, 107, new double[4]);
+            }
+            if (SharpArrays.IsEmpty(ch_ycaption))
+            {
+                return;
+            }
+            PSB.note("Y-Caption: text and effects");
+            PSB.settext(ch_ycaptionfontcolour, ch_ycaptionfontsize, ch_ycaptionfontid);
+            CH_EFFECTS(PSB, "YCaption");
+            dims = getAvailableArea();
+            width = dims[0];
+            height = dims[1];
+            fontSize = ch_ycaptionfontsize;
+            decor = ch_ycaptionfontdecor;
+            lineSpacing = CH_LINESPACING(ch_captionlinespacing, fontSize);
+            rightAxis = has(ch_ystyle, 0x02000);
+            centred = has(ch_ystyle, 0x040000);
+            upright = centred || has(ch_ystyle, 0x020000);
+            // The caption goes on the left or the right per RightAxis; DuplicateAxes draws it on
+            // both.
+            sides = SharpArrays.Or(has(ch_ystyle, 0x04000), SharpArrays.Join(!rightAxis, rightAxis));
+            if (upright)
+            {
+                wrapWidth = height;
+            }
+            else
+            {
+                wrapWidth = width + ch_marginleft;
+            }
+            lines = SharpArrays.Ravel(xfmtsplit(ch_ycaptionformat, ch_ycaption, ch_ycaptionfontid, fontSize, wrapWidth));
+            lineCount = lines.Length;
+            dims = CH_METRIC(lines, fontSize, ch_ycaptionfontid, lineSpacing, PSB);
+            for (int n = 0; n < 2; n++)
+            {
+                if (!sides[n])
+                {
+                    continue;
+                }
+                if (upright)
+                {
+                    // Upright text reads upwards with its letters to the left of each start
+                    // point; the lines stack outwards from the labels, the first the farthest out.
+                    align = centred ? 0.5 : 1.0;
+                    yPos = centred ? 0.5 * height : height;
+                    if (0 == n)
+                    {
+                        xPos = SharpArrays.Max(ch_ylabelwidthleft - 0.4 * fontSize, fontSize - ch_marginleft + lineSpacing * (lineCount - 1));
+                    }
+                    else
+                    {
+                        xPos = SharpArrays.Min(ch_ylabelwidthright + 1.2 * fontSize, width + ch_marginright - 0.2 * fontSize - lineSpacing * (lineCount - 1));
+                    }
+                    for (int k = 1; k <= lineCount; k++)
+                    {
+                        double lineX = 0 == n ? xPos - lineSpacing * (lineCount - k) : xPos + lineSpacing * (k - 1);
+                        PSB.M(SharpArrays.Join(lineX, yPos));
+                        PSB.vshow(lines[k - 1], align, decor, fontSize);
+                    }
+                    hotspot = new double[] { xPos - fontSize - (0 == n ? lineSpacing * (lineCount - 1) : 0), yPos - align * dims[0], xPos + (0 == n ? 0 : lineSpacing * (lineCount - 1)), yPos + (1 - align) * dims[0] };
+                    CH_HOTSPOT(PSB, hotspot, "YCaption");
+                }
+                else
+                {
+                    // Level text above the axis, clear of arrowheads and of x labels at the top;
+                    // further lines stack upwards.
+                    lift = 0.8 * fontSize;
+                    if (has(ch_ystyle, 8))
+                    {
+                        lift += ch_axesnib * 8;
+                    }
+                    if (has(ch_xstyle, 0x040000) || has(ch_xstyle, 0x080000))
+                    {
+                        lift += ch_xlabeldepth;
+                    }
+                    lineYs = SharpArrays.Plus(height + lift, SharpArrays.Times(lineSpacing, SharpArrays.Reverse(SharpArrays.Join(0, SharpArrays.Range(lineCount - 1)))));
+                    if (0 == n)
+                    {
+                        align = 0;
+                        xPos = SharpArrays.Max(ch_ylabelwidthleft, -ch_marginleft);
+                    }
+                    else
+                    {
+                        align = 1;
+                        xPos = SharpArrays.Min(ch_ylabelwidthright, width + ch_marginright);
+                    }
+                    positions = SharpArrays.Laminate(1.5, xPos, lineYs);
+                    hotspot = new double[] { xPos - align * dims[0], lineYs[lineCount - 1] - 0.2 * fontSize, xPos + (1 - align) * dims[0], lineYs[0] + 0.8 * fontSize };
+                    CH_HOTSPOT(PSB, hotspot, "YCaption");
+                    PSB.ptxt(lines, positions, align, decor, fontSize);
+                }
+            }
         }
-        private void CH_YDTM(bool bFramed)
+        /// <summary>
+        /// Service function draws any Y datum line(s) and their tags, the Y twin of CH_XDTM. The
+        /// datums are the set ones plus, unless in advanced mode, the ticks at least as long as
+        /// the datum threshold. The tags stand level above their lines at the right end, or at
+        /// the left end for a right axis.
+        /// </summary>
+        /// <param name="bFramed">whether the chart is framed</param>
+        void CH_YDTM(bool bFramed)
         {
-            throw new NotImplementedException("issue 6");
+            bool lineFlag;
+            bool[] visible, longTicks;
+            double width, height, xStart, threshold, fontSize, tagOffset, shift, pitch, align, xTag;
+            double[] yPos, area;
+            double[] datums = (double[])ch_ydatum.Clone();
+            threshold = CreateDatumThreshold(2);
+            // Below state 2, ticks at least as long as the datum threshold also become datum
+            // lines.
+            if (ch_State < 2 && !SharpArrays.IsEmpty(ch_yticklen))
+            {
+                longTicks = SharpArrays.GE(SharpArrays.Reshape(ch_ytickcalc.Length, ch_yticklen), threshold);
+                if (SharpArrays.OrReduce(longTicks))
+                {
+                    double[] tickDatums = SharpArrays.Compress(longTicks, ch_ytickcalc);
+                    // A tick where the x axis lies is skipped since the axis already draws there.
+                    if (!SharpArrays.IsEmpty(ch_yintercept))
+                    {
+                        tickDatums = SharpArrays.Without(tickDatums, ch_yintercept);
+                    }
+                    else
+                    {
+                        tickDatums = SharpArrays.Without(tickDatums, SharpArrays.First(ch_ytickcalc));
+                    }
+                    datums = SharpArrays.Join(datums, tickDatums);
+                }
+            }
+            if (!SharpArrays.IsEmpty(datums))
+            {
+                area = getAvailableArea();
+                width = area[0];
+                height = area[1];
+                yPos = SharpArrays.Times(ch_Yscl, SharpArrays.Minus(datums, ch_ytickcalc[0]));
+                lineFlag = true;
+                // With style bit 16 only datums inside the plot height are drawn; visible records
+                // which ones so tags can be matched.
+                if (has(ch_ystyle, 16))
+                {
+                    visible = SharpArrays.And(SharpArrays.GE(yPos, 0), SharpArrays.LE(yPos, height));
+                    yPos = SharpArrays.Compress(visible, yPos);
+                }
+                else
+                {
+                    visible = SharpArrays.Reshape(yPos.Length, true);
+                }
+                if (!SharpArrays.IsEmpty(yPos))
+                {
+                    xStart = CH_INTOFS(1, bFramed, 0);
+                    // Each line row is start x, y, right end, y, running the full width.
+                    double[,] lines = SharpArrays.Join(xStart, SharpArrays.Join(yPos, SharpArrays.Laminate(1.5, width, yPos)));
+                    PSB.note("Y Datum line(s) ....");
+                    PSB.seteffect(new int[] { });
+                    PSB.pT(lines, ch_datumcolour, ch_datumline, ch_datumnib, lineFlag);
+                    PSB.stroke();
+                    if (!SharpArrays.IsEmpty(ch_datumtags))
+                    {
+                        PSB.note("Y Datum tag(s) ....");
+                        PSB.settext(ch_datumfontcolour, ch_datumfontsize, ch_datumfontid);
+                        string[] tagLines;
+                        // Tags cycle to one per datum and are filtered by the same visible mask as
+                        // the positions.
+                        string[][] tags = SharpArrays.Compress(visible, SharpArrays.Reshape(visible.Length, ch_datumtags));
+                        ch_DOffset += SharpArrays.Rows(visible);
+                        fontSize = ch_datumfontsize;
+                        // Tags are moved further from the edge when the chart is framed or drawn
+                        // on both sides: 0.5 of the font size rather than 0.2.
+                        tagOffset = fontSize * (0.2 + SharpArrays.Times(0.3, bFramed || has(ch_ystyle, 0x04000)));
+                        pitch = 1.3 * fontSize;
+                        if (has(ch_ystyle, 0x02000))
+                        {
+                            align = 0;
+                            xTag = xStart + tagOffset;
+                        }
+                        else
+                        {
+                            align = 1;
+                            xTag = width - tagOffset;
+                        }
+                        for (int i = 1; i <= yPos.Length; i++)
+                        {
+                            tagLines = tags[i - 1];
+                            shift = 0.3 * fontSize;
+                            // Lines of a tag stack upwards from just above the line, the last
+                            // nearest it.
+                            for (int j = tagLines.Length; j >= 1; j--)
+                            {
+                                PSB.M(SharpArrays.Join(xTag, yPos[i - 1] + shift));
+                                PSB.pshow(tagLines[j - 1], align, 0, fontSize);
+                                shift += pitch;
+                            }
+                        }
+                    }
+                }
+            }
         }
+        /// <summary>
+        /// Service function that returns the stand-off of exploded axes, the gap between each
+        /// axis line and the plot region, which the labels and captions keep too: five times
+        /// the square root of the axis nib (CH_STIC), or 0 unless bDissected.
+        /// </summary>
         private double CH_ASD(double nib, bool bDissected)
         {
-            throw new NotImplementedException("issue 6");
+            if (!bDissected)
+            {
+                return 0;
+            }
+            return 5 * CH_STIC(nib);
         }
+        /// <summary>
+        /// Service function that says whether an axis crosses the plot region at an intercept:
+        /// axis 2 asks whether the x axis lies at a y intercept (SetYIntercept), axis 1 whether
+        /// the y axis lies at an x intercept; 3 and 4 ask about the z and i intercepts, and 22
+        /// and 12 take the baseline when one is set, else the y or x intercept. True when
+        /// bCheck and the value lies above the first tick of its axis and not beyond the last;
+        /// an intercept at the first tick, or none, leaves the axis on the edge.
+        /// </summary>
         private bool CH_AXISINT(int axis, bool bCheck)
         {
-            throw new NotImplementedException("issue 6");
+            double[] intercept, ticks;
+            if (!bCheck)
+            {
+                return false;
+            }
+            switch (axis)
+            {
+                case 1:
+                    intercept = ch_xintercept;
+                    ticks = ch_xtickcalc;
+                    break;
+                case 2:
+                    intercept = ch_yintercept;
+                    ticks = ch_ytickcalc;
+                    break;
+                case 3:
+                    intercept = ch_zintercept;
+                    ticks = ch_ztickcalc;
+                    break;
+                case 4:
+                    intercept = ch_iintercept;
+                    ticks = ch_itickcalc;
+                    break;
+                case 12:
+                    intercept = SharpArrays.IsEmpty(ch_baseline) ? ch_xintercept : ch_baseline;
+                    ticks = ch_xtickcalc;
+                    break;
+                case 22:
+                    intercept = SharpArrays.IsEmpty(ch_baseline) ? ch_yintercept : ch_baseline;
+                    ticks = ch_ytickcalc;
+                    break;
+                default:
+                    return false;
+            }
+            if (SharpArrays.IsEmpty(intercept) || SharpArrays.IsEmpty(ticks))
+            {
+                return false;
+            }
+            return intercept[0] > ticks[0] && intercept[0] <= ticks[ticks.Length - 1];
         }
+        /// <summary>
+        /// The datum threshold of the x (1) or y (2) axis: ticks at least this long (in the units
+        /// of SetXTickLengths) are drawn as datum lines too. Unset (below 0), no tick is.
+        /// </summary>
         private double CreateDatumThreshold(int axis)
         {
-            throw new NotImplementedException("issue 6");
+            double threshold = 1 == axis ? ch_xdatumthreshold : ch_ydatumthreshold;
+            if (threshold < 0)
+            {
+                return double.PositiveInfinity;
+            }
+            return threshold;
         }
 }
     
