@@ -265,6 +265,9 @@ namespace Garvirel
 				pary = ch_ytickcalc[0];
 				xend = SharpArrays.First(SharpArrays.Reverse(ch_xtickcalc));
 				yend = SharpArrays.First(SharpArrays.Reverse(ch_ytickcalc));
+				// The clip is set for the limits and the line alike, so that the clipoff below
+				// always has a clip to end.
+				myAxes.cliprect(SharpArrays.Join(0, SharpArrays.Join(0, getAvailableArea())));
 				if (0 < limup)
 				{
 					if (has(ch_paritystyle, 2))
@@ -301,7 +304,6 @@ namespace Garvirel
 						y = SharpArrays.Reshape(new int[]{4, 2}, new double[]{x * parx, pary, xend, dif * yend, parx, x * pary,
                         rec * xend, yend});
 					}
-					myAxes.cliprect(SharpArrays.Join(0, SharpArrays.Join(0, getAvailableArea())));
 					if (0 < ch_parityzonepattern)
 					{
 						// The zone is a closed polygon: origin, the two lower points, the far
