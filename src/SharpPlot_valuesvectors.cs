@@ -85,7 +85,7 @@ namespace Garvirel
 				// This y-style bit takes 10 to the power of each value before formatting, so the
 				// label shows the value rather than its logarithm.
 				if(has(ch_ystyle, 64)) {
-					NVAL = SharpArrays.Power(NVAL, 10);
+					NVAL = SharpArrays.Power(10, NVAL);
 				}
 				if(base60) {
 					lbnow = EncloseEach( cal_base60(NVAL) );
