@@ -1343,7 +1343,10 @@ rowcount=labels.Length;
             whole = labelled || log;
             if (!whole && 0 < known.Length)
             {
-                whole = SharpArrays.AndEQ(SharpArrays.Promote(SharpArrays.Floor(known)), known);
+                // Values within a hair of whole numbers count as whole, as do those that
+                // addLowPoint and addHighPoint move just off them.
+                tolerance = 1e-5 * SharpArrays.Max(1, SharpArrays.MaxReduce(known) - SharpArrays.MinReduce(known));
+                whole = SharpArrays.AndReduce(SharpArrays.LE(SharpArrays.Magnitude(SharpArrays.Minus(known, SharpArrays.Promote(SharpArrays.Floor(SharpArrays.Plus(0.5, known))))), tolerance));
             }
             fixedEnds = 2 == range.Length;
             if (fixedEnds)
@@ -1398,7 +1401,7 @@ rowcount=labels.Length;
             {
                 step = AutoStep((hi - lo) / SharpArrays.Max(2, SharpArrays.Min(10, Math.Floor(length / pitch))), kind, whole, annual, monthly, out months);
             }
-            tolerance = 1e-6 * step;
+            tolerance = 1e-9 * step;
             if (preset)
             {
                 ticks = SharpArrays.Compress(SharpArrays.And(SharpArrays.GE(ticks, lo), SharpArrays.LE(ticks, hi)), ticks);
@@ -1411,11 +1414,11 @@ rowcount=labels.Length;
             {
                 if (!(fixedEnds || exact))
                 {
-                    lo = step * Math.Floor(lo / step + 1e-6);
-                    hi = step * Math.Ceiling(hi / step - 1e-6);
+                    lo = RoundTo(step, step * Math.Floor(lo / step + 1e-9));
+                    hi = RoundTo(step, step * Math.Ceiling(hi / step - 1e-9));
                 }
                 ticks = new double[0];
-                for (v = Math.Ceiling(lo / step - 1e-6); v <= Math.Floor(hi / step + 1e-6); v++)
+                for (v = Math.Ceiling(lo / step - 1e-9); v <= Math.Floor(hi / step + 1e-9); v++)
                 {
                     ticks = SharpArrays.Join(ticks, RoundTo(step, v * step));
                 }
