@@ -1401,6 +1401,11 @@ rowcount=labels.Length;
             {
                 step = AutoStep((hi - lo) / SharpArrays.Max(2, SharpArrays.Min(10, Math.Floor(length / pitch))), kind, whole, annual, monthly, out months);
             }
+            // A set interval far too fine for the axis is widened, so the ticks stay countable.
+            if (1000 < (hi - lo) / step)
+            {
+                step = NiceStep((hi - lo) / 1000, whole);
+            }
             tolerance = 1e-9 * step;
             if (preset)
             {
@@ -1474,14 +1479,14 @@ rowcount=labels.Length;
 
         /// <summary>
         /// The kind of values on an axis, which decides the steps CH_AUTO may take: 1 dates (in
-        /// days), 2 times of day (fractions of a day), 3 durations (in seconds), 4 latitude or
-        /// longitude (degrees), 0 plain numbers.
+        /// days), 2 times of day (fractions of a day), 5 dates with times, 3 durations (in
+        /// seconds), 4 latitude or longitude (degrees), 0 plain numbers.
         /// </summary>
         private static int AxisKind(bool date, bool time, bool duration, bool degrees)
         {
             if (date)
             {
-                return 1;
+                return time ? 5 : 1;
             }
             if (time)
             {
@@ -1514,6 +1519,9 @@ rowcount=labels.Length;
             }
             switch (kind)
             {
+                case 5:
+                    // Dates with times step by times of day within a day, otherwise by dates.
+                    return AutoStep(raw, raw < 1 && !(annual || monthly) ? 2 : 1, whole, annual, monthly, out months);
                 case 1:
                     if (annual || monthly || 28 < raw)
                     {
@@ -1582,12 +1590,17 @@ rowcount=labels.Length;
         /// </summary>
         private static double[] CalendarTicks(double lo, double hi, int months, bool exact)
         {
-            DateTime start = DateTime.FromOADate(SharpArrays.Max(lo, -657434));
+            // Dates are held within the years 100 to 9999 that DateTime knows.
+            DateTime start = DateTime.FromOADate(SharpArrays.Min(2958000, SharpArrays.Max(lo, -657434)));
             int first = 12 * start.Year + start.Month - 1;
             first -= ((first % months) + months) % months;
             double[] ticks = new double[0];
-            for (int m = first; ; m += months)
+            for (int m = first; m < 12 * 9999; m += months)
             {
+                if (m < 12)
+                {
+                    continue;
+                }
                 double day = new DateTime(m / 12, 1 + m % 12, 1).ToOADate();
                 if (exact ? day > hi : (0 < ticks.Length && ticks[ticks.Length - 1] >= hi))
                 {
