@@ -527,7 +527,7 @@ rowcount=labels.Length;
             bool crossing, inside, angled, evenSteps;
             bool[] kept;
             int decor, rowcount, maxLines, skip;
-            double width, height, fontSize, lineSpacing, tickOut, gap, side, x, y, align, widest, blockHeight;
+            double width, height, fontSize, lineSpacing, tickLength, tickOut, tickIn, gap, side, x, y, align, widest, blockHeight;
             double[] area, location, p, widths, steps;
             double[,] axisLines, points, boxes;
             string[] lines, texts;
@@ -537,13 +537,15 @@ rowcount=labels.Length;
             height = area[1];
             fontSize = ch_ylabelfontsize;
             axisLines = AxisLines(2, bDissected, false);
-            // Ticks reach outwards unless they point inwards, are hidden, or the axis shows no
-            // marks.
-            tickOut = 0;
-            if (!(has(ch_ytickstyle, 4) || has(ch_ytickstyle, 8) || has(ch_ystyle, 0x08000) || has(ch_ystyle, 0x0400000)))
+            // Ticks reach outwards unless they point inwards, and inwards when they point or
+            // cross inwards; hidden ticks, or an axis that shows no marks, reach nowhere.
+            tickLength = 0;
+            if (!(has(ch_ytickstyle, 8) || has(ch_ystyle, 0x08000) || has(ch_ystyle, 0x0400000)))
             {
-                tickOut = SharpArrays.MaxReduce(SharpArrays.Join(0, TickLengths(2, ch_yticklen.Length)));
+                tickLength = SharpArrays.MaxReduce(SharpArrays.Join(0, TickLengths(2, ch_yticklen.Length)));
             }
+            tickOut = has(ch_ytickstyle, 4) ? 0 : tickLength;
+            tickIn = has(ch_ytickstyle, 4) || has(ch_ytickstyle, 1) ? tickLength : 0;
             // Without labels the edges are those of the axis lines and their ticks.
             ch_ylabelwidthleft = SharpArrays.MinReduce(SharpArrays.Join(0, SharpArrays.Minus(SharpArrays.Index(axisLines, null, 1), tickOut)));
             ch_ylabelwidthright = SharpArrays.MaxReduce(SharpArrays.Join(width, SharpArrays.Plus(SharpArrays.Index(axisLines, null, 1), tickOut)));
@@ -624,11 +626,11 @@ rowcount=labels.Length;
                 if (inside)
                 {
                     side = -side;
-                    x = axisLines[n - 1, 0] + side * (gap + (has(ch_ytickstyle, 4) ? tickOut : 0));
+                    x = ch_ylabelnudge[0] + axisLines[n - 1, 0] + side * (gap + tickIn);
                 }
                 else
                 {
-                    x = axisLines[n - 1, 0] + side * (gap + tickOut);
+                    x = ch_ylabelnudge[0] + axisLines[n - 1, 0] + side * (gap + tickOut);
                 }
                 align = side < 0 ? 1.0 : 0.0;
                 texts = new string[0];
