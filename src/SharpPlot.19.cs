@@ -647,7 +647,11 @@ namespace Garvirel
 			{
 				// Flips the y direction by negating the data, the datum and the range. The range
 				// is reversed so that its low end stays first.
-				flat = SharpArrays.Join(SharpArrays.Index(flat, (int[])null, new int[]{1}), SharpArrays.Negate(SharpArrays.Drop(1, flat, 2)));
+				// Missing values keep the missing-value marker, so they stay missing.
+				double[,] series = SharpArrays.Drop(1, flat, 2);
+				bool[,] gone = SharpArrays.MemberOf(series, ch_missingvalue);
+				series = SharpArrays.Plus(SharpArrays.Times(SharpArrays.Negate(series), SharpArrays.Not(gone)), SharpArrays.Times(gone, ch_missingvalue));
+				flat = SharpArrays.Join(SharpArrays.Index(flat, (int[])null, new int[]{1}), series);
 				ch_ydatum = SharpArrays.Negate(ch_ydatum);
 				if (!SharpArrays.IsEmpty(ch_yrange))
 				{
