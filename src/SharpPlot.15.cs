@@ -1070,7 +1070,7 @@ namespace Garvirel
                 {
                     // Level text above the axis, clear of arrowheads and of x labels at the top;
                     // further lines stack upwards.
-                    lift = 0.8 * fontSize;
+                    lift = fontSize;
                     if (has(ch_ystyle, 8))
                     {
                         lift += ch_axesnib * 8;

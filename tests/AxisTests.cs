@@ -320,6 +320,18 @@ public class AxisTests
     }
 
     [Fact]
+    public void MissingValuesStayMissingOnAnInvertedAxis()
+    {
+        SharpPlot chart = new SharpPlot();
+        chart.YAxisStyle = YAxisStyles.InvertAxis;
+        chart.DrawLineGraph(new double[] { 1, 5, double.NaN, 9 });
+        string log = chart.RenderChartLog(false);
+        // The axis runs down from 0 to 10, and the line joins the three values there are.
+        Assert.Equal(new[] { "10", "8", "6", "4", "2", "0" }, YLabels(log));
+        Assert.Contains(3, Rows(log, "pL"));
+    }
+
+    [Fact]
     public void AnEmptyChartKeepsItsAxes()
     {
         SharpPlot chart = new SharpPlot();
