@@ -626,6 +626,46 @@ namespace Garvirel
 			throw new System.ArgumentException("Unknown chart type - " + ptype);
 			}
 
+			// A grouping registered for this chart gives one point per group, the groups standing at
+			// 1, 2, ... on the category axis; otherwise a registered split gives one series per
+			// category of the rows.
+			int rows = 0;
+			foreach (double[] series in yValues)
+				rows = Math.Max(rows, series.Length);
+			double[,] table = SharpArrays.Reshape(SharpArrays.Join(rows, yValues.Length), ch_missingvalue);
+			for (int c = 0; c < yValues.Length; c++)
+				for (int r = 0; r < yValues[c].Length; r++)
+					table[r, c] = yValues[c][r];
+			if (CH_GROUPBYSET(-1, rows))
+			{
+				table = CH_AGGR(table, horizontal);
+				yvall = new double[SharpArrays.Cols(table)][];
+				for (int c = 0; c < yvall.Length; c++)
+					yvall[c] = SharpArrays.Index(table, null, c + 1);
+				forcingx = false;
+			}
+			else
+			{
+				CH_SPLITBYSET(-1, rows);
+				if (0 < ch_splitby.Length)
+				{
+					int parts = ch_splitinto.Length;
+					double[][] split = new double[yValues.Length * parts][];
+					for (int c = 0; c < yValues.Length; c++)
+						for (int part = 1; part <= parts; part++)
+						{
+							double[] column = SharpArrays.Reshape(rows, ch_missingvalue);
+							for (int r = 0; r < rows; r++)
+								if (part == ch_splitby[r])
+									column[r] = table[r, c];
+							split[c * parts + part - 1] = column;
+						}
+					yvall = forcingx ? SharpArrays.Join(new double[][] { xValues }, split) : split;
+					if (SharpArrays.IsEmpty(ch_keys))
+						ch_keys = (string[][])ch_splitinto.Clone();
+				}
+			}
+			CH_CLEARGROUPS();
 			flat = CH_FIX(1, yvall, forcingx, fixstyle, false, false, false);
 			flat = CH_CLEAN(1, flat, usediffs, cleanstyle);
 			values = SharpArrays.Drop(1, flat, 2);

@@ -853,9 +853,17 @@ namespace Garvirel
         {
             throw new NotImplementedException("issue 10");
         }
+        /// <summary>
+        /// The key of a trend line: built from the next line style, as CH_MODELKEY builds a model's,
+        /// when a trend is drawn and trend-line keys are on; otherwise an empty type-0 key.
+        /// </summary>
         private KeyDefinition CH_TRENDKEY(bool fit)
         {
-            throw new NotImplementedException("issue 10");
+            bool modelfitkey = ch_modelfitkey;
+            ch_modelfitkey = ch_trendlinekey;
+            KeyDefinition key = CH_MODELKEY(fit);
+            ch_modelfitkey = modelfitkey;
+            return key;
         }
         private double[,] CH_CLIP(double[] jitter, double[,] data, bool stacked)
         {
