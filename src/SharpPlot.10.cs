@@ -546,6 +546,236 @@ namespace Garvirel
             }
         }
         //  ====================
+        //  C H _ D I A L
+        //  ====================
+        /// <summary>
+        /// Draws a dial chart into PSB: the I axis as an arc of a circle in the middle of the
+        /// available area, with its zones, grid lines, ticks and labels, and a needle from the
+        /// centre for each of values (DialAngles gives the directions). The scale is the one
+        /// CH_AUTO(4) set in ch_itickcalc. Zones are bands along the inside of the arc, or
+        /// wedges from the centre with the WedgeZones dial style. ArrowLines puts an arrowhead
+        /// on each needle. Each needle is a series of its own, with the next colour, line style
+        /// and nib of the cycles, a hotspot and a key entry; a missing value draws no needle but
+        /// keeps its series. The IAxisStyle GridLines draws a spoke to each tick, PlainAxis leaves
+        /// out the ticks and labels, NoLabels the labels; the ITickStyle NoTicks leaves out the
+        /// ticks, InsideTicks turns them inward and CrossingTicks draws them across the arc.
+        /// Empty values draw nothing.
+        /// </summary>
+        void CH_DIAL(double[] values)
+        {
+            if (IsEmpty(values)) { return; }
+            //Declarations
+            bool wedgeZones, arrows, gridOn, ticksOn, labelsOn;
+            int lastLine, zonePattern, lineStyle, count;
+            int[] effects;
+            double radius, tickLen, tickIn, tickOut, gap, spacing, labelRoom, band, needleLen, lo, hi, cx, cy, align, angle, nib;
+            double[] area, centre, ticks, tickAngles, ends, degs, vals;
+            double[,] pts, path, txt, needle;
+            string pre, post;
+            string[][] labels;
+            bool[] valid;
+            Color colour;
+            KeyDefinition key;
+            area = getAvailableArea();
+            centre = Times(0.5, area);
+            cx = centre[0];
+            cy = centre[1];
+            wedgeZones = has(ch_dialstyle, 1);
+            arrows = has(ch_dialstyle, 4);
+            gridOn = has(ch_istyle, 2);
+            ticksOn = !has(ch_istyle, 8) && !has(ch_itickstyle, 4);
+            labelsOn = !has(ch_istyle, 8) && !has(ch_istyle, 16);
+            ticks = (double[])ch_itickcalc.Clone();
+            lo = First(ticks);
+            hi = First(Reverse(ticks));
+            tickAngles = DialAngles(ticks);
+            // A scale round the whole circle ends where it starts, so its last tick would stand on
+            // its first.
+            if (1 < ticks.Length && 359.999 < Magnitude(First(tickAngles) - First(Reverse(tickAngles))))
+            {
+                ticks = Drop(-1, ticks);
+                tickAngles = Drop(-1, tickAngles);
+            }
+            // Ticks are 4 axis nibs long and stand outside the arc, inside it or across it.
+            tickLen = 4 * ch_axesnib;
+            tickOut = ticksOn && !has(ch_itickstyle, 2) ? tickLen : 0.0d;
+            tickIn = ticksOn && (has(ch_itickstyle, 1) || has(ch_itickstyle, 2)) ? tickLen : 0.0d;
+            //Labels: those set by SetILabels in tick order, else the tick values. A label format
+            //made of X, x and ';' lays the text out (xfmt); any other is a number format.
+            if (AndReduce(MemberOf(ch_iformat, "Xx;"))) { pre = ""; post = ch_iformat; }
+            else { pre = ch_iformat; post = ""; }
+            if (!labelsOn) { labels = new string[0][]; }
+            else if (IsEmpty(ch_ilabels)) { labels = _numtovsv(pre, ticks); }
+            else { labels = EncloseEach(Reshape(ticks.Length, ch_ilabels)); }
+            for (int i = 1; i <= labels.Length; i++)
+            {
+                labels[i - 1] = xfmtsplit(post, labels[i - 1], ch_ilabelfontid, ch_ilabelfontsize, 0.0d);
+            }
+            // The labels stand outside the ticks; the dial leaves room round itself for the widest
+            // or deepest label.
+            spacing = CH_LINESPACING(ch_labellinespacing, ch_ilabelfontsize);
+            gap = 0.4 * ch_ilabelfontsize;
+            labelRoom = 0.0d;
+            foreach (string[] label in labels)
+            {
+                labelRoom = Max(labelRoom, spacing * label.Length);
+                foreach (string line in label)
+                {
+                    labelRoom = Max(labelRoom, PSB.Measure(line, ch_ilabelfontid, ch_ilabelfontsize));
+                }
+            }
+            if (0 < labelRoom) { labelRoom += gap; }
+            radius = Max(0.1 * MinReduce(area), 0.5 * MinReduce(area) - (ch_axesnib + tickOut + labelRoom));
+            //Plot the dial face
+            if (0 < ch_plotbkgdpattern)
+            {
+                PSB.note("Dial face");
+                PSB.wedge(cx, cy, radius, 0.0d, 360.0d, ch_plotbkgdcolour, ch_plotbkgdpattern, ch_plotbkgdnib, false, ch_plotbkgdcolour);
+                PSB.setbackground(ch_plotbkgdpattern, ch_plotbkgdcolour);
+            }
+            //Plot I zones
+            band = 0.1 * radius;
+            foreach (Zone zone in ch_izones)
+            {
+                // A zone is cut to the scale; one that lies off the scale draws nothing.
+                ends = Join(Max(lo, Min(zone.StartValue, zone.StopValue)), Min(hi, Max(zone.StartValue, zone.StopValue)));
+                if (ends[1] <= ends[0]) { continue; }
+                ends = DialAngles(ends);
+                zonePattern = DefineTile(zone.RegionPattern);
+                PSB.note("I zone");
+                if (wedgeZones)
+                {
+                    PSB.wedge(cx, cy, radius, MinReduce(ends), MaxReduce(ends), zone.RegionColor, zonePattern, 0.0d, false, zone.RegionColor);
+                }
+                else
+                {
+                    // The band is a polygon: along the arc one way and back along the inner edge,
+                    // with a point every 2 degrees or less.
+                    count = 1 + Ceiling(0.5 * Magnitude(ends[1] - ends[0]));
+                    degs = Plus(ends[0], Times((ends[1] - ends[0]) / count, Join(0, Range(count))));
+                    path = JoinFirst(DialPoints(centre, radius, degs), ReverseFirst(DialPoints(centre, radius - band, degs)));
+                    PSB.newpath();
+                    PSB.pL(path, zone.RegionColor, 0, 0.0d, new int[] { }, false);
+                    PSB.setpattern(zonePattern);
+                    PSB.setcolour(zone.RegionColor);
+                    PSB.closepath();
+                    PSB.shade();
+                }
+            }
+            //Plot I grid
+            if (gridOn)
+            {
+                pts = DialPoints(centre, radius, tickAngles);
+                pts = Join(Reshape(Shape(pts), centre), pts);
+                PSB.note("I grid");
+                PSB.pT(pts, ch_gridcolour, ch_gridline, ch_gridnib, false);
+            }
+            //Plot I axis
+            ends = DialAngles(Join(lo, hi));
+            PSB.note("I axis");
+            PSB.wedge(cx, cy, radius, MinReduce(ends), MaxReduce(ends), ch_axescolour, 0, ch_axesnib, false, ch_axescolour);
+            if (ticksOn)
+            {
+                pts = Join(DialPoints(centre, radius - tickIn, tickAngles), DialPoints(centre, radius + tickOut, tickAngles));
+                PSB.note("I ticks");
+                PSB.pT(pts, ch_axescolour, ch_axesline, CH_TK(ch_axesnib), false);
+            }
+            if (0 < labels.Length)
+            {
+                PSB.note("for I-axis labels");
+                PSB.settext(ch_ilabelfontcolour, ch_ilabelfontsize, ch_ilabelfontid);
+                pts = DialPoints(centre, radius + tickOut + gap, tickAngles);
+                for (int i = 1; i <= labels.Length; i++)
+                {
+                    lastLine = -1 + labels[i - 1].Length;
+                    if (lastLine < 0) { continue; }
+                    angle = Times(tickAngles[i - 1], Divide(PITimes(1), 180));
+                    // Labels on the right start at their point and those on the left end there;
+                    // those at the top and bottom are centred on it. A label stands above its
+                    // point at the top, below it at the bottom and level with it at the sides.
+                    align = 0.5 * (1 - Cos(angle));
+                    vals = Plus(Index(pts, i, null), Join(0, (0.35 * ch_ilabelfontsize * (Sin(angle) - 1)) + (0.5 * (spacing * (lastLine * (1 + Sin(angle)))))));
+                    txt = Laminate(1.5, vals[0], Minus(vals[1], Times(spacing, Join(0, Range(lastLine)))));
+                    PSB.ptxt(labels[i - 1], txt, align, ch_ilabelfontdecor, ch_ilabelfontsize);
+                }
+            }
+            //Plot the needles
+            needleLen = radius - tickLen;
+            valid = Not(MemberOf(values, ch_missingvalue));
+            for (int series = 1; series <= values.Length; series++)
+            {
+                lineStyle = ch_Lines[0];
+                colour = ch_Colours[0];
+                nib = ch_Nibs[0];
+                if (IsEmpty(ch_Effects)) { effects = new int[] { }; }
+                else { effects = Take(1, ch_Effects); }
+                CH_SERIES(PSB, 1, 1, 0, 1);
+                if (valid[series - 1])
+                {
+                    needle = Join(Reshape(new[] { 1, 2 }, centre), DialPoints(centre, needleLen, DialAngles(Ravel(values[series - 1]))));
+                    PSB.newpath();
+                    PSB.pL(Reshape(new[] { 2, 2 }, Ravel(needle)), colour, lineStyle, nib, effects, false);
+                    PSB.setsquare(false);
+                    PSB.stroke();
+                    if (arrows)
+                    {
+                        PSB.setpattern(ch_arrowpattern);
+                        PSB.setcolour(colour);
+                        PSB.setlinestyle(0);
+                        PSB.pTile(Arrowhead(false, true, ch_arrowsize, ch_arrowangle, needle));
+                    }
+                }
+                key = new KeyDefinition(1, colour, 0, lineStyle, nib, 0, false, effects);
+                // Rotates the per-series styles so the next needle takes the next colour, line and
+                // nib, as the other charts do.
+                ch_Lines = Rotate(1, ch_Lines);
+                ch_Effects = Rotate(1, ch_Effects);
+                ch_Nibs = Rotate(1, ch_Nibs);
+                ch_Colours = (Color[])Rotate(1, (System.Array)ch_Colours);
+                ch_Markers = Rotate(1, ch_Markers);
+                ch_Patterns = Rotate(1, ch_Patterns);
+                if (ch_serieskey)
+                {
+                    ch_Kdef = inlineJoin(ch_Kdef, key);
+                }
+                CH_NEXTSERIES(PSB);
+            }
+            //Plot the hub
+            PSB.note("Dial hub");
+            PSB.pM(Reshape(new[] { 1, 3 }, Join(3, centre)), ch_axescolour, 9, false, 1.5, new int[] { }, false);
+        }
+        /// <summary>
+        /// The direction of each value on the dial, in degrees anticlockwise from three o'clock
+        /// as wedge takes them. The scale runs from the first I tick to the last over IAllowance
+        /// of a turn (at most one), clockwise, or anticlockwise with the Anticlockwise dial style.
+        /// The I intercept stands at twelve o'clock when it lies on the scale, otherwise the
+        /// middle of the scale does, so that the gap is at the bottom. Values off the scale stop
+        /// at its ends. With the default allowance of 0.8 and a scale of 0 to 100, 0 points at
+        /// 234 degrees, 50 straight up (90) and 100 at -54.
+        /// </summary>
+        double[] DialAngles(double[] values)
+        {
+            double lo, hi, top, turn;
+            lo = First(ch_itickcalc);
+            hi = First(Reverse(ch_itickcalc));
+            turn = 360 * Max(0.0d, Min(1.0d, ch_iallowance));
+            top = 0.5 * (lo + hi);
+            if (!IsEmpty(ch_iintercept) && lo <= ch_iintercept[0] && ch_iintercept[0] <= hi)
+            {
+                top = ch_iintercept[0];
+            }
+            if (has(ch_dialstyle, 2)) { turn = -turn; }
+            return Minus(90, Times(turn / (hi - lo), Minus(Max(lo, Min(hi, values)), top)));
+        }
+        /// <summary>
+        /// The points at radius r from centre in the directions degrees (anticlockwise from three
+        /// o'clock), one row {x,y} each.
+        /// </summary>
+        double[,] DialPoints(double[] centre, double r, double[] degrees)
+        {
+            return Plus(centre, Times(r, Transpose(CosSin(Times(degrees, Divide(PITimes(1), 180))))), 2);
+        }
+        //  ====================
         //  C H _ P S C L
         //  ====================
         double[] CH_PSCL(double[,] mat)

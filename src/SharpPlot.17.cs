@@ -1211,9 +1211,46 @@ namespace Garvirel
 	{
 	    DrawTowerChart (SharpArrays.Promote (zData));
 	}
-        public void DrawDialChart(double[] data)
-        {
-            throw new NotImplementedException("issue 11");
-        }
+/**
+   <summary>Draw a dial chart: each value is a needle on the circular I axis.</summary>
+   <param name='data'>The values, one needle each.</param>
+   <family>drawing</family>
+ */
+    public void DrawDialChart (int[] data)
+    {
+        DrawDialChart (SharpArrays.Promote (data));
+    }
+
+    public void DrawDialChart (double[] data)
+    {
+    if (! CH_CHK(data))
+        return;
+
+    double[][] arrays = new double[1][];
+    arrays[0] = data;
+    // The values stand on the I axis, which has no log scale, so CH_FIX takes them as a table of
+    // values.
+    double[,] Table = CH_FIX(-1, arrays, false, false, false, false, false);
+    double[] values = SharpArrays.Ravel(Table);
+
+    // The border, name, heading and the scale of the I axis are set up only for the first chart in
+    // the frame; a later dial in the frame keeps its scale, unless no chart has set one.
+    if (ch_State != 2.0)
+    {
+    CH_BORDER();
+    CH_NAME();
+    CH_HEAD();
+    CH_AUTO(4, values);
+    ch_State = 2.0;
+    }
+    else if (ch_itickcalc.Length < 2)
+    {
+    CH_AUTO(4, values);
+    }
+
+    CH_DIAL(values);
+    ClearUsed();
+    SignalRedraw();
+    }
     }
 }
