@@ -339,6 +339,138 @@ namespace Garvirel
         ClearUsed();
         }
 
+    public void DrawGanttChart (double[] startValues, double[] endValues, int[] rowValues)
+	{
+	    DrawGanttChart (startValues, endValues, SharpArrays.Promote (rowValues));
+	}
+
+    /// <summary>
+    /// Draws a Gantt chart with each bar in a row of its own, the first in row 1.
+    /// </summary>
+    public void DrawGanttChart (double[] startValues, double[] endValues)
+	{
+	    DrawGanttChart (startValues, endValues, new double [0]);
+	}
+
+    /// <summary>
+    /// Draws a Gantt chart with a row for each task named, in the order they first appear,
+    /// labelled by the names; bars with the same name share a row.
+    /// </summary>
+    public void DrawGanttChart (double[] startValues, double[] endValues, string[] tasks)
+	{
+	    DrawGanttChart (startValues, endValues, SharpArrays.Promote (ch_cat2value (2, tasks)));
+	}
+
+    public void DrawGanttChart (int[] startValues, int[] endValues, int[] rowValues)
+	{
+	    DrawGanttChart (SharpArrays.Promote (startValues), SharpArrays.Promote (endValues),
+			    SharpArrays.Promote (rowValues));
+	}
+
+    public void DrawGanttChart (int[] startValues, int[] endValues)
+	{
+	    DrawGanttChart (SharpArrays.Promote (startValues), SharpArrays.Promote (endValues), new double [0]);
+	}
+
+    public void DrawGanttChart (int[] startValues, int[] endValues, string[] tasks)
+	{
+	    DrawGanttChart (SharpArrays.Promote (startValues), SharpArrays.Promote (endValues),
+			    SharpArrays.Promote (ch_cat2value (2, tasks)));
+	}
+
+    /// <summary>
+    /// Draws a Gantt chart: a horizontal bar for each task, from its start value to its end value
+    /// along the x axis (numbers, or dates and times with the date styles of the x axis), in the
+    /// row rowValues gives it up the y axis (1 for the first row; with no rows, bar 1 is in row
+    /// 1, bar 2 in row 2, and so on). Rows are one unit apart, each labelled by the y labels set
+    /// (the first for row 1) or else by its number, and the axis reaches half a row beyond the
+    /// first and last, unless a y range is set. Bars are as thick as the bar widths set (in rows)
+    /// or else one and a half value font sizes. A bar whose end is missing or equals its start
+    /// is not drawn. A SplitBy of the bars draws each category in the next colour and pattern,
+    /// with a key entry named by the category; otherwise all bars are one series. The style
+    /// ValueTags writes the value tags set, or the row, on the bars. The vectors must have the
+    /// same length; otherwise an ArgumentException is thrown.
+    /// </summary>
+    public void DrawGanttChart (double[] startValues, double[] endValues, double[] rowValues)
+	{
+	int bars = startValues.Length;
+	if (0 == rowValues.Length)
+	    rowValues = SharpArrays.Promote (SharpArrays.Range (bars));
+	if (endValues.Length != bars || rowValues.Length != bars)
+	    throw new ArgumentException ("Different numbers of start (" + bars + "), end (" + endValues.Length
+					 + ") and row (" + rowValues.Length + ") values found.");
+	double[][] arrays = new double[][] {rowValues, startValues, endValues};
+	if (! CH_CHK (arrays)) return;
+	double[,] Table = SharpArrays.Transpose (SharpArrays.Reshape (new int[] {3, bars}, SharpArrays.Enlist (arrays)));
+	CH_SPLITBYSET (-1, bars);
+	bool grid    = has(ch_ganttstyle, 1);
+	bool overlay = has(ch_ganttstyle, 2);
+	bool noaxes  = has(ch_ganttstyle, 8);
+	bool explode = has(ch_ganttstyle, 16);
+	bool frame   = has(ch_ganttstyle, 32);
+	bool crop    = has(ch_ganttstyle, 64);
+
+	psb axes = new psb(), xtics = new psb(), ytics = new psb();
+	// The frame, scales and axes are set up only by the first chart of a frame; a Gantt chart
+	// drawn over another keeps its scales.
+	if (ch_State != 2.0)
+	    {
+	    double[] times = SharpArrays.Without (SharpArrays.Join (startValues, endValues), ch_missingvalue);
+	    double[] rows = SharpArrays.Without (rowValues, ch_missingvalue);
+	    int first = (int)Math.Min (1, Math.Floor (SharpArrays.MinReduce (SharpArrays.Join (1.0, rows))));
+	    int last = (int)Math.Ceiling (SharpArrays.MaxReduce (SharpArrays.Join (1.0, rows)));
+	    double[] yrange = ch_yrange, ytick = ch_ytick;
+	    bool ypreset = ch_ytickpreset;
+	    string[][] ylabels = ch_ylabels;
+	    bool rowaxis = 0 == ch_yrange.Length;
+	    if (rowaxis)
+		{
+		// A tick at each row, the ends half a row beyond the first and last, and the labels
+		// set, or the row numbers, at the rows, none at the ends.
+		ch_yrange = new double[] {first - 0.5, last + 0.5};
+		ch_ytick = new double[] {1};
+		ch_ytickpreset = false;
+		string[][] shown = new string[][] {new string[] {""}};
+		for (int row = first; row <= last; row++)
+		    {
+		    string[] label;
+		    if (0 == ylabels.Length)
+			label = new string[] {row.ToString ()};
+		    else if (1 <= row && row <= ylabels.Length)
+			label = ylabels[row - 1];
+		    else
+			label = new string[] {""};
+		    shown = SharpArrays.Join (shown, new string[][] {label});
+		    }
+		ch_ylabels = SharpArrays.Join (shown, new string[][] {new string[] {""}});
+		}
+	    CH_BORDER ();
+	    CH_AUTO (1, times);
+	    CH_AUTO (2, rows);
+	    CH_REGION (frame);
+	    ch_State = 2.0;
+	    CH_XLAB (1, explode);
+	    CH_XCAP (explode);
+	    xtics = CH_XTIC (frame, explode, grid);
+	    CH_YLAB (explode);
+	    CH_YCAP (explode);
+	    ytics = CH_YTIC (frame, explode, grid);
+	    axes = CH_AXES (frame, explode, noaxes, false);
+	    CH_HEAD ();
+	    if (rowaxis)
+		{
+		ch_yrange = yrange;
+		ch_ytick = ytick;
+		ch_ytickpreset = ypreset;
+		ch_ylabels = ylabels;
+		}
+	    }
+	psb[] result = CH_GANTT (ch_splitby, Table);
+	RunElements (result, axes, xtics, ytics, overlay, frame, crop, true);
+	ClearUsed ();
+	}
+
+
     public void DrawMultiple (ChartType chartType, double[][] data)
 	{
 	    DrawMultiple (chartType, data, new double [0]);
@@ -802,6 +934,100 @@ namespace Garvirel
 
     SignalRedraw();
 
+    }
+
+    /// <summary>
+    /// Draws a bubble chart of one series: a bubble at each x,y whose size shows the matching
+    /// value of sizes. See the main overload.
+    /// </summary>
+    public void DrawBubbleChart (double[] yValues, double[] xValues, double[] sizes)
+    {
+        DrawBubbleChart (new double[][] {yValues}, xValues, sizes);
+    }
+
+    public void DrawBubbleChart (double[] yValues, int[] xValues, double[] sizes)
+    {
+        DrawBubbleChart (new double[][] {yValues}, SharpArrays.Promote (xValues), sizes);
+    }
+
+    public void DrawBubbleChart (double[] yValues, string[] xCategories, double[] sizes)
+    {
+        DrawBubbleChart (new double[][] {yValues}, ch_cat2value (1, xCategories), sizes);
+    }
+
+    /// <summary>
+    /// Draws a bubble chart of one series against the positions 1, 2, ... (from the index
+    /// origin) along x.
+    /// </summary>
+    public void DrawBubbleChart (double[] yValues, double[] sizes)
+    {
+        DrawBubbleChart (new double[][] {yValues}, new double [0], sizes);
+    }
+
+    public void DrawBubbleChart (int[] yValues, int[] xValues, int[] sizes)
+    {
+        DrawBubbleChart (new double[][] {SharpArrays.Promote (yValues)}, SharpArrays.Promote (xValues), SharpArrays.Promote (sizes));
+    }
+
+    public void DrawBubbleChart (int[] yValues, string[] xCategories, int[] sizes)
+    {
+        DrawBubbleChart (new double[][] {SharpArrays.Promote (yValues)}, ch_cat2value (1, xCategories), SharpArrays.Promote (sizes));
+    }
+
+    public void DrawBubbleChart (int[] yValues, int[] sizes)
+    {
+        DrawBubbleChart (new double[][] {SharpArrays.Promote (yValues)}, new double [0], SharpArrays.Promote (sizes));
+    }
+
+    public void DrawBubbleChart (double[][] yValues, int[] xValues, double[] sizes)
+    {
+        DrawBubbleChart (yValues, SharpArrays.Promote (xValues), sizes);
+    }
+
+    /// <summary>
+    /// Draws a bubble chart: a scatter plot of each series of yValues against xValues (or
+    /// against 1, 2, ... when there are none) whose points are bubbles sized by sizes, one size
+    /// for each row, shared by the series. The area of a bubble is in proportion to the
+    /// magnitude of its size, or, with the style RadialScaling, its radius. The largest bubble
+    /// has a marker scale of a thirty-sixth of the shorter side of the plot area (times the
+    /// first marker scale set), which makes it about a tenth of that side across. A size of 0
+    /// or a missing size gives no bubble; with no sizes at all every point has the marker scale
+    /// set. The bubbles are filled circles, or with the style Markers the markers of the
+    /// series. The other styles are those of a scatter plot: halos, lines or curves through the
+    /// points, value tags, a fitted model and its equation, and the axes. The marker scales set
+    /// for other charts are kept.
+    /// </summary>
+    public void DrawBubbleChart (double[][] yValues, double[] xValues, double[] sizes)
+    {
+        double[] scales = SharpArrays.Magnitude (sizes);
+        scales = SharpArrays.Times (scales, SharpArrays.Not (SharpArrays.Or (isMissing (sizes), SharpArrays.Not (Finite (scales)))));
+        if (0 == scales.Length)
+            scales = ch_markerscales;
+        else if (0 < SharpArrays.MaxReduce (scales))
+        {
+            scales = SharpArrays.Divide (scales, SharpArrays.MaxReduce (scales));
+            if (!has (ch_bubblestyle, 256))
+                scales = SharpArrays.Power (scales, 0.5);
+            double biggest = SharpArrays.MinReduce (getAvailableArea ()) / 36;
+            if (0 < ch_markerscales.Length)
+                biggest = biggest * ch_markerscales[0];
+            scales = SharpArrays.Times (biggest, scales);
+        }
+        double[] markerscales = ch_markerscales;
+        int[] markers = ch_Markers;
+        ch_markerscales = scales;
+        if (!has (ch_bubblestyle, 16))
+            ch_Markers = new int[] {11};
+        try
+        {
+            Plot (yValues, xValues, "bubble");
+        }
+        finally
+        {
+            ch_markerscales = markerscales;
+            if (!has (ch_bubblestyle, 16))
+                ch_Markers = markers;
+        }
     }
 
     public void DrawScatterPlot (double[][] yValues, int[] xValues)

@@ -684,6 +684,155 @@ public partial class SharpPlot {
     ClearUsed();
   } // DrawXBarChart
 // ENDSECTION
+// SECTION DrawBoxPlot
+  public void DrawBoxPlot(double[] data) {
+    double[][] xa = new double[1][];
+    xa[0] = data;
+    DrawBoxPlot(xa);
+  }
+
+  public void DrawBoxPlot(int[] data) {
+    double[][] xa = new double[1][];
+    xa[0] = SharpArrays.Promote(data);
+    DrawBoxPlot(xa);
+  }
+
+  public void DrawBoxPlot(int[][] data) {
+    DrawBoxPlot(SharpArrays.Promote(data));
+  }
+
+  /// <summary>
+  /// Draws a box plot: a box for each data set, standing at 1, 2, ... along the x axis (up the y
+  /// axis with the style Horizontal), over the values on the other axis. The box spans the
+  /// lower to the upper quartile and is crossed at the median; whiskers reach out to the least
+  /// and greatest values, or, with the style DecileWhiskers, solid to the lower and upper
+  /// deciles and dotted on to the extremes, and the style ErrorBars caps them. Quantiles are
+  /// interpolated between the sorted values. Missing values take no part. A SplitBy of the rows
+  /// (the data sets padded to the longest with missing values) gives a box for each category
+  /// side by side within each data set, in the colours of the series and each with a key
+  /// entry. With the style TabularData each data set already holds the figures of its box:
+  /// least, lower quartile, median, upper quartile and greatest value, or least, lower decile,
+  /// lower quartile, median, upper quartile, upper decile and greatest value. The axis styles
+  /// (ForceZero, NoAxes, ExplodeAxes, FrameAxes, CroppedAxes, GridLines, OverlayGrid) are those
+  /// of the other charts; a box plot drawn over another chart keeps its value scale.
+  /// </summary>
+  public void DrawBoxPlot(double[][] data) {
+    if (!CH_CHK(data)) {
+      return;
+    }
+    bool her = has(ch_boxplotstyle, 128);
+    bool fls = has(ch_boxplotstyle, 4);
+    bool fgt = has(ch_boxplotstyle, 2);
+    bool frm = has(ch_boxplotstyle, 8);
+    bool mws = has(ch_boxplotstyle, 16);
+    bool oxs = has(ch_boxplotstyle, 256);
+    bool fas = has(ch_boxplotstyle, 512);
+    int sets = data.Length;
+    int rows = 0;
+    foreach (double[] set in data) {
+      rows = Math.Max(rows, set.Length);
+    }
+    // One row of figures for each box: least, lower decile, lower quartile, median, upper
+    // quartile, upper decile and greatest value.
+    double[,] stats = new double[0, 7];
+    int[] cat1 = new int[0], cat2 = new int[0];
+    if (has(ch_boxplotstyle, 64)) {
+      for (int c = 1; c <= sets; c++) {
+        double[] figures = SharpArrays.Without(data[c - 1], ch_missingvalue);
+        if (5 == figures.Length) {
+          figures = SharpArrays.Index(figures, new int[] {1, 1, 2, 3, 4, 5, 5});
+        }
+        if (7 != figures.Length) {
+          throw new ArgumentException("A box plot of tabular data needs 5 or 7 figures for each box; found " + figures.Length.ToString() + ".");
+        }
+        stats = SharpArrays.JoinFirst(stats, SharpArrays.Reshape(new int[] {1, 7}, figures));
+        cat1 = SharpArrays.Join(cat1, c);
+        cat2 = SharpArrays.Join(cat2, 1);
+      }
+    } else {
+      CH_SPLITBYSET(-1, rows);
+      int parts = Math.Max(1, ch_splitinto.Length);
+      for (int c = 1; c <= sets; c++) {
+        double[] set = SharpArrays.Take(rows, SharpArrays.Join(data[c - 1], SharpArrays.Reshape(rows, ch_missingvalue)));
+        for (int part = 1; part <= parts; part++) {
+          bool[] mine = SharpArrays.Not(isMissing(set));
+          if (0 < ch_splitby.Length) {
+            mine = SharpArrays.And(mine, SharpArrays.EQ(part, ch_splitby));
+          }
+          double[] values = SharpArrays.Compress(mine, set);
+          if (0 == values.Length) {
+            continue;
+          }
+          values = SharpArrays.Index(values, SharpArrays.GradeUp(values));
+          double[] figures = new double[7];
+          double[] fractions = {0, 0.1, 0.25, 0.5, 0.75, 0.9, 1};
+          for (int k = 0; k < 7; k++) {
+            double h = fractions[k] * (values.Length - 1);
+            int lo = (int)Math.Floor(h);
+            int hi = Math.Min(lo + 1, values.Length - 1);
+            figures[k] = values[lo] + (h - lo) * (values[hi] - values[lo]);
+          }
+          stats = SharpArrays.JoinFirst(stats, SharpArrays.Reshape(new int[] {1, 7}, figures));
+          cat1 = SharpArrays.Join(cat1, c);
+          cat2 = SharpArrays.Join(cat2, part);
+        }
+      }
+      if (0 < ch_splitinto.Length && SharpArrays.IsEmpty(ch_keys)) {
+        ch_keys = (string[][])ch_splitinto.Clone();
+      }
+    }
+    if (0 == SharpArrays.Rows(stats)) {
+      ClearUsed();
+      return;
+    }
+    ch_forcexy(has(ch_boxplotstyle, 1));
+    psb fdx = new psb();
+    psb fex = new psb();
+    psb fmx = new psb();
+    bool first = 2 != ch_State;
+    // For horizontal boxes the roles of axes 1 and 2 are swapped.
+    if (first) {
+      CH_BORDER();
+      CH_AUTO(her ? 1 : 2, addLowPoint(fls, SharpArrays.Ravel(stats)));
+      CH_AUTO(her ? 2 : 1, new double[] {0.5, sets + 0.5});
+      CH_HEAD();
+      CH_REGION(frm);
+    }
+    // CH_BOX lays the categories along their axis and sets its scale and ticks.
+    psb boxes = CH_BOX(stats, cat1, cat2);
+    if (first) {
+      // The categories are labelled at their boxes, by the labels set for the axis (the first
+      // for the first data set, and so on) or else by their numbers. The origin of the axis,
+      // half a category before the first box, has no label.
+      int[] present = SharpArrays.Nub(cat1);
+      string[][] labels = her ? ch_ylabels : ch_xlabels;
+      string[][] shown = new string[][] {new string[] {""}};
+      foreach (int c in present) {
+        shown = SharpArrays.Join(shown, new string[][] {0 == labels.Length ? new string[] {c.ToString()} : labels[(c - 1) % labels.Length]});
+      }
+      if (her) {
+        ch_ylabels = shown;
+      } else {
+        ch_xlabels = shown;
+      }
+      CH_XLAB(1, fls);
+      CH_XCAP(fls);
+      fex = CH_XTIC(frm, fls, oxs);
+      CH_YLAB(fls);
+      CH_YCAP(fls);
+      fmx = CH_YTIC(frm, fls, oxs);
+      fdx = CH_AXES(frm, fls, fgt, false);
+      if (her) {
+        ch_ylabels = labels;
+      } else {
+        ch_xlabels = labels;
+      }
+      ch_State = 2.0;
+    }
+    RunElements(new psb[] {boxes, new psb()}, fdx, fex, fmx, fas, frm, mws, true);
+    ClearUsed();
+  } // DrawBoxPlot
+// ENDSECTION
   private void EmfToStream(System.IO.Stream stream, System.Drawing.Imaging.EmfType emftype) {
     // Everything appended while rendering the page is trimmed back to this marker afterwards, so
     // exporting leaves the drawing stream unchanged.

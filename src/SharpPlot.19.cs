@@ -626,6 +626,16 @@ namespace Garvirel
 			throw new System.ArgumentException("Unknown chart type - " + ptype);
 			}
 
+			// A trellised chart set up outside the trellis goes into its first cell, keeping its
+			// settings; CH_TRELLIS then gives the cells after it a series each.
+			if (trellised && 0 == ch_trellispointer && 0 < SharpArrays.Rows(ch_trellisbbx))
+			{
+				int trellisstyle = ch_trellisstyle;
+				ch_trellisstyle = trellisstyle & ~4;
+				NewCell();
+				ch_trellisstyle = trellisstyle;
+			}
+
 			// A grouping registered for this chart gives one point per group, the groups standing at
 			// 1, 2, ... on the category axis; otherwise a registered split gives one series per
 			// category of the rows.
@@ -1218,9 +1228,91 @@ namespace Garvirel
 		{
 			return RenderPdf(PdfMode.UserDefault, "", deflate);
 		}
+        /// <summary>
+        /// Lays out a trellis: after a trellised scatter plot or line graph (the style
+        /// CellsCreated) has drawn all its series together in a cell of the trellis set by
+        /// SetTrellis, each series of data (the chart's table: x, then one column for each
+        /// series, as Plot leaves it, so a SplitBy gives a series for each category) is drawn
+        /// again on its own in the next cell, and so on until the series or the cells run out.
+        /// Each cell has its own axes, scaled to all the series, so the cells can be compared,
+        /// the series' own colour, marker and line, as in the first cell, and the series' name
+        /// (the key text, as the split sets it) as its heading. The cells keep the chart's
+        /// settings, even with the trellis style ResetAtEachCell, and add nothing to the key.
+        /// The cells are scatter plots when the scatter plot style asks for cells, otherwise
+        /// line graphs.
+        /// </summary>
         private void CH_TRELLIS(double[,] data)
         {
-            throw new NotImplementedException("issue 10");
+            bool scatter = has(ch_scatterstyle, 65536);
+            string ptype = scatter ? "scatter" : "linegraph";
+            int style = scatter ? ch_scatterstyle : ch_plotstyle;
+            bool forcebox = has(style, scatter ? 1048576 : 8388608);
+            bool cropped = has(style, scatter ? 2097152 : 16777216);
+            bool exploded = has(style, scatter ? 524288 : 33554432);
+            bool noaxes = has(style, scatter ? 262144 : 4194304);
+            bool filled = !scatter && has(style, 65536);
+            bool line = scatter ? has(style, 2048) : !has(style, 4096);
+            bool cross = scatter ? !has(style, 1024) : has(style, 16384);
+            int lineflag, markerflag = SharpArrays.Promote(cross);
+            lineflag = SharpArrays.Promote(line);
+            if (scatter || !has(style, 2048))
+            {
+                lineflag = lineflag + SharpArrays.Promote(has(style, scatter ? 64 : 256) || has(style, scatter ? 128 : 512));
+                lineflag = lineflag + SharpArrays.Promote(has(style, scatter ? 32 : 128));
+            }
+            lineflag = lineflag * SharpArrays.Promote(1 < SharpArrays.Rows(data));
+            int series = SharpArrays.Cols(data) - 1;
+            string[][] names = (string[][])ch_keys.Clone();
+            string heading = ch_heading, subhead = ch_subhead, footnote = ch_footnote;
+            KeyDefinition[] key = ch_Kdef;
+            for (int i = 1; i <= series && ch_trellispointer < SharpArrays.Rows(ch_trellisbbx); i++)
+            {
+                int trellisstyle = ch_trellisstyle;
+                ch_trellisstyle = trellisstyle & ~4;
+                NewCell();
+                ch_trellisstyle = trellisstyle;
+                // The series takes the styles it took among all the series.
+                ch_Colours = (Color[])SharpArrays.Rotate(i - 1, (Array)ch_Colours);
+                ch_Nibs = SharpArrays.Rotate(i - 1, ch_Nibs);
+                ch_Effects = SharpArrays.Rotate(i - 1, ch_Effects);
+                ch_Markers = SharpArrays.Rotate(i - 1, ch_Markers);
+                ch_Lines = SharpArrays.Rotate(i - 1, ch_Lines);
+                ch_heading = i <= names.Length ? string.Join("\n", names[i - 1]) : "";
+                ch_subhead = "";
+                ch_footnote = "";
+                double[,] cell = SharpArrays.Index(data, (int[])null, new int[] { 1, 1 + i });
+                double[,] values = SharpArrays.Drop(1, cell, 2);
+                values = SharpArrays.Times(values, SharpArrays.Not(SharpArrays.MemberOf(values, ch_missingvalue)));
+                psb spasm = new psb(), axis = new psb(), axillary = new psb();
+                CH_BORDER();
+                CH_AUTO(1, SharpArrays.Index(data, (int[])null, 1));
+                CH_AUTO(2, SharpArrays.Join(ch_baseline, SharpArrays.Ravel(SharpArrays.Drop(1, data, 2))));
+                CH_REGION(forcebox);
+                if (!noaxes)
+                {
+                    axis = CH_XTIC(forcebox, exploded, has(style, 4));
+                    axillary = CH_YTIC(forcebox, exploded, has(style, 4));
+                    spasm = CH_AXES(forcebox, exploded, noaxes, false);
+                    if (!filled)
+                    {
+                        PSB.Chain(axis);
+                        PSB.Chain(axillary);
+                        PSB.Chain(spasm);
+                    }
+                    CH_YLAB(exploded);
+                    CH_XLAB(1, exploded);
+                    CH_YCAP(exploded);
+                    CH_XCAP(exploded);
+                }
+                CH_HEAD();
+                psb[] slide = CH_PLOT(cell, values, ptype, lineflag, markerflag, forcebox || cropped);
+                RunElements(slide, spasm, axis, axillary, has(style, 8), forcebox, cropped, filled);
+                ch_State = 2;
+            }
+            ch_heading = heading;
+            ch_subhead = subhead;
+            ch_footnote = footnote;
+            ch_Kdef = key;
         }
 	}
 }

@@ -849,9 +849,72 @@ namespace Garvirel
 			}
 			return result;
 		}
+        /// <summary>
+        /// The trend line of a series: a local regression through the rows {x,y} of data (face
+        /// coordinates). At each x of the data a straight line is fitted to the nearest two thirds
+        /// of the points (at least three), each weighted by (1-(d/h)^3)^3 for its distance d in x
+        /// from that x, h being the distance to the farthest of them, and the trend passes
+        /// through that line's value there. So the trend follows the drift of the points without
+        /// taking a shape set in advance; points on a straight line give that line. It is drawn in
+        /// the next line style of the cycle, as a fitted model is, and clipped to the region
+        /// jitter {x1,y1,x2,y2}. A series of fewer than two points, or of a single x, has none.
+        /// </summary>
         private psb CH_TREND(double[] jitter, double[,] data)
         {
-            throw new NotImplementedException("issue 10");
+            psb trend = new psb();
+            int n = SharpArrays.Rows(data);
+            if (n < 2)
+            {
+                return trend;
+            }
+            int[] order = SharpArrays.GradeUp(SharpArrays.Index(data, (int[])null, 1));
+            double[] x = SharpArrays.Index(SharpArrays.Index(data, (int[])null, 1), order);
+            double[] y = SharpArrays.Index(SharpArrays.Index(data, (int[])null, 2), order);
+            if (x[0] == x[n - 1])
+            {
+                return trend;
+            }
+            int near = SharpArrays.Min(n, SharpArrays.Max(3, (int)Math.Ceiling(2.0 * n / 3)));
+            // One point of the trend for each distinct x, in ascending order.
+            double[] xs = SharpArrays.Nub(x);
+            double[,] line = new double[xs.Length, 2];
+            for (int i = 0; i < xs.Length; i++)
+            {
+                double[] d = SharpArrays.Magnitude(SharpArrays.Minus(x, xs[i]));
+                double h = SharpArrays.Index(d, SharpArrays.GradeUp(d))[near - 1];
+                // Points at the edge of the neighbourhood would get no weight at all; h is widened
+                // a little so that each of them still counts.
+                h = 0 < h ? 1.0001 * h : 1;
+                double sw = 0, swx = 0, swy = 0, swxx = 0, swxy = 0;
+                for (int j = 0; j < n; j++)
+                {
+                    double u = d[j] / h;
+                    if (u >= 1)
+                    {
+                        continue;
+                    }
+                    double w = Math.Pow(1 - u * u * u, 3);
+                    double dx = x[j] - xs[i];
+                    sw += w;
+                    swx += w * dx;
+                    swy += w * y[j];
+                    swxx += w * dx * dx;
+                    swxy += w * dx * y[j];
+                }
+                // The line is taken about xs[i], so its value there is its intercept.
+                double det = sw * swxx - swx * swx;
+                line[i, 0] = xs[i];
+                line[i, 1] = Math.Abs(det) > 1e-12 * sw * swxx ? (swxx * swy - swx * swxy) / det : swy / sw;
+            }
+            Color colour = ch_Colours[0];
+            int style = ch_Lines[0];
+            double nib = ch_Nibs[0];
+            int[] effect = SharpArrays.IsEmpty(ch_Effects) ? new int[0] : SharpArrays.Take(1, ch_Effects);
+            trend.note("Trend line");
+            CH_SEGS(CH_CLIP(jitter, line, false), jitter, trend, new bool[] { false, false }, colour, style, nib, effect, false);
+            trend.setsquare(false);
+            trend.stroke();
+            return trend;
         }
         /// <summary>
         /// The key of a trend line: built from the next line style, as CH_MODELKEY builds a model's,
@@ -865,13 +928,123 @@ namespace Garvirel
             ch_modelfitkey = modelfitkey;
             return key;
         }
+        /// <summary>
+        /// The line through the rows {x,y} of data, ready to be cut to the region jitter
+        /// {x1,y1,x2,y2}: wherever a segment crosses an edge of the region, the point where it
+        /// crosses is put into the line. So every segment of the result lies wholly inside the
+        /// region or wholly outside it, and CH_SEGS draws the inside ones, each run ending on the
+        /// edge. For the outline of a filled area (stacked), the points outside are then moved
+        /// onto the nearest edge, so that the area stays closed and is cut off flat along the
+        /// edge.
+        /// </summary>
         private double[,] CH_CLIP(double[] jitter, double[,] data, bool stacked)
         {
-            throw new NotImplementedException("issue 10");
+            int n = SharpArrays.Rows(data);
+            double x1 = SharpArrays.Min(jitter[0], jitter[2]), x2 = SharpArrays.Max(jitter[0], jitter[2]);
+            double y1 = SharpArrays.Min(jitter[1], jitter[3]), y2 = SharpArrays.Max(jitter[1], jitter[3]);
+            double tolerance = 1e-9 * SharpArrays.Max(1, SharpArrays.Max(x2 - x1, y2 - y1));
+            System.Collections.Generic.List<double[]> path = new System.Collections.Generic.List<double[]>();
+            for (int i = 0; i < n; i++)
+            {
+                if (0 < i)
+                {
+                    double ax = data[i - 1, 0], ay = data[i - 1, 1];
+                    double dx = data[i, 0] - ax, dy = data[i, 1] - ay;
+                    // The fractions of the way along the segment at which it meets each edge line,
+                    // kept where the meeting point is on the edge of the region itself.
+                    System.Collections.Generic.List<double> cuts = new System.Collections.Generic.List<double>();
+                    foreach (double edge in new double[] { x1, x2 })
+                    {
+                        if (0 != dx)
+                        {
+                            double t = (edge - ax) / dx;
+                            double yt = ay + t * dy;
+                            if (0 < t && t < 1 && y1 - tolerance <= yt && yt <= y2 + tolerance)
+                            {
+                                cuts.Add(t);
+                            }
+                        }
+                    }
+                    foreach (double edge in new double[] { y1, y2 })
+                    {
+                        if (0 != dy)
+                        {
+                            double t = (edge - ay) / dy;
+                            double xt = ax + t * dx;
+                            if (0 < t && t < 1 && x1 - tolerance <= xt && xt <= x2 + tolerance)
+                            {
+                                cuts.Add(t);
+                            }
+                        }
+                    }
+                    cuts.Sort();
+                    foreach (double t in cuts)
+                    {
+                        double[] point = { ax + t * dx, ay + t * dy };
+                        double[] last = path[path.Count - 1];
+                        // A segment through a corner meets two edges at one point.
+                        if (Math.Abs(point[0] - last[0]) > tolerance || Math.Abs(point[1] - last[1]) > tolerance)
+                        {
+                            path.Add(point);
+                        }
+                    }
+                }
+                path.Add(new double[] { data[i, 0], data[i, 1] });
+            }
+            double[,] result = new double[path.Count, 2];
+            for (int i = 0; i < path.Count; i++)
+            {
+                result[i, 0] = stacked ? SharpArrays.Max(x1, SharpArrays.Min(x2, path[i][0])) : path[i][0];
+                result[i, 1] = stacked ? SharpArrays.Max(y1, SharpArrays.Min(y2, path[i][1])) : path[i][1];
+            }
+            return result;
         }
+        /// <summary>
+        /// Adds to target's path, as polylines in the colour, line style, nib, effects and
+        /// crispness given, the parts of the line data (as CH_CLIP leaves it) that lie inside the
+        /// region jitter {x1,y1,x2,y2}: each run of segments inside becomes one polyline, and a
+        /// segment outside breaks the line. For a filled area (any of stacked), whose outline
+        /// CH_CLIP has laid along the edge where it leaves the region, the segments along an edge
+        /// are left out too, so only the line itself is drawn, not the cut. The caller strokes.
+        /// </summary>
         private void CH_SEGS(double[,] data, double[] jitter, psb target, bool[] stacked, Color colour, int line, double nib, int[] hatch, bool crisp)
         {
-            throw new NotImplementedException("issue 10");
+            int n = SharpArrays.Rows(data);
+            double x1 = SharpArrays.Min(jitter[0], jitter[2]), x2 = SharpArrays.Max(jitter[0], jitter[2]);
+            double y1 = SharpArrays.Min(jitter[1], jitter[3]), y2 = SharpArrays.Max(jitter[1], jitter[3]);
+            double tolerance = 1e-6 * SharpArrays.Max(1, SharpArrays.Max(x2 - x1, y2 - y1));
+            bool filled = SharpArrays.OrReduce(stacked);
+            int start = 0;
+            for (int i = 0; i < n; i++)
+            {
+                bool shown = false;
+                if (i < n - 1)
+                {
+                    double mx = 0.5 * (data[i, 0] + data[i + 1, 0]), my = 0.5 * (data[i, 1] + data[i + 1, 1]);
+                    shown = x1 - tolerance <= mx && mx <= x2 + tolerance && y1 - tolerance <= my && my <= y2 + tolerance;
+                    if (shown && filled)
+                    {
+                        foreach (double edge in new double[] { x1, x2 })
+                        {
+                            shown = shown && !(Math.Abs(data[i, 0] - edge) <= tolerance && Math.Abs(data[i + 1, 0] - edge) <= tolerance);
+                        }
+                        foreach (double edge in new double[] { y1, y2 })
+                        {
+                            shown = shown && !(Math.Abs(data[i, 1] - edge) <= tolerance && Math.Abs(data[i + 1, 1] - edge) <= tolerance);
+                        }
+                    }
+                }
+                if (!shown)
+                {
+                    // Segments start to i make up one run, points start to i.
+                    if (start < i)
+                    {
+                        double[,] run = SharpArrays.Index(data, SharpArrays.Plus(start, SharpArrays.Range(1 + i - start)), (int[])null);
+                        target.pL(SharpArrays.ReverseFirst(run), colour, line, nib, hatch, crisp);
+                    }
+                    start = i + 1;
+                }
+            }
         }
 	}
 }

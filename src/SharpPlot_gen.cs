@@ -671,9 +671,22 @@ namespace Garvirel
             }
             return true;
         }
+        /// <summary>
+        /// The table of powers: row i holds values[i] raised to each of powers in turn, so that
+        /// with powers 0 1 2 a row is 1, x, x squared, the terms of a quadratic in x. Any value
+        /// to the power 0 is 1.
+        /// </summary>
         private double[,] OuterPower(double[] values, int[] powers)
         {
-            throw new NotImplementedException("issue 10");
+            double[,] result = new double[values.Length, powers.Length];
+            for (int i = 0; i < values.Length; i++)
+            {
+                for (int j = 0; j < powers.Length; j++)
+                {
+                    result[i, j] = 0 == powers[j] ? 1.0 : Math.Pow(values[i], powers[j]);
+                }
+            }
+            return result;
         }
         private bool[,] OuterGT(double[] left, double[] right)
         {
@@ -916,13 +929,62 @@ namespace Garvirel
                 return format;
             }
         }
+        /// <summary>
+        /// The x values at which a fitted model is drawn: 100 evenly spaced from one end of its
+        /// span to the other. The span is the x axis (xtmm holds its first and last tick), or,
+        /// with the equation style SpanData, the data (span holds the least and greatest x and
+        /// the last x). A model span pspan (lo,hi), when set, narrows it to the part within
+        /// lo..hi, where the model was fitted. A span that is a single point gives that point.
+        /// </summary>
         private double[] CH_SPAN(double[] xtmm, double[] span, double[] pspan)
         {
-            throw new NotImplementedException("issue 10");
+            double lo, hi;
+            if (has(ch_equationstyle, 0x80))
+            {
+                lo = span[0];
+                hi = span[1];
+            }
+            else
+            {
+                lo = SharpArrays.MinReduce(xtmm);
+                hi = SharpArrays.MaxReduce(xtmm);
+            }
+            if (2 == pspan.Length)
+            {
+                lo = SharpArrays.Max(lo, SharpArrays.MinReduce(pspan));
+                hi = SharpArrays.Min(hi, SharpArrays.MaxReduce(pspan));
+            }
+            if (!(lo < hi))
+            {
+                return new double[] { lo };
+            }
+            return SharpArrays.Plus(lo, SharpArrays.Times((hi - lo) / 99, SharpArrays.Promote(SharpArrays.Plus(-1, SharpArrays.Range(100)))));
         }
+        /// <summary>
+        /// The square of the correlation of x and y (Pearson's r squared), the share of the
+        /// variance of y that a straight line in x accounts for: 1 for points on a line, 0 when
+        /// x tells nothing of y. It is 0 when x or y does not vary, or there are fewer than two
+        /// points.
+        /// </summary>
         private double CH_CORR(double[] x, double[] y)
         {
-            throw new NotImplementedException("issue 10");
+            int n = SharpArrays.Min(x.Length, y.Length);
+            if (n < 2)
+            {
+                return 0;
+            }
+            x = SharpArrays.Take(n, x);
+            y = SharpArrays.Take(n, y);
+            double[] dx = SharpArrays.Minus(x, SharpArrays.PlusReduce(x) / n);
+            double[] dy = SharpArrays.Minus(y, SharpArrays.PlusReduce(y) / n);
+            double sxx = SharpArrays.PlusReduce(SharpArrays.Times(dx, dx));
+            double syy = SharpArrays.PlusReduce(SharpArrays.Times(dy, dy));
+            if (0 == sxx || 0 == syy)
+            {
+                return 0;
+            }
+            double sxy = SharpArrays.PlusReduce(SharpArrays.Times(dx, dy));
+            return sxy * sxy / (sxx * syy);
         }
 	} // SharpPlot
 }
