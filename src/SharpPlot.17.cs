@@ -470,7 +470,6 @@ namespace Garvirel
 	ClearUsed ();
 	}
 
-
     public void DrawMultiple (ChartType chartType, double[][] data)
 	{
 	    DrawMultiple (chartType, data, new double [0]);

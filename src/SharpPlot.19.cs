@@ -1261,6 +1261,8 @@ namespace Garvirel
                 lineflag = lineflag + SharpArrays.Promote(has(style, scatter ? 32 : 128));
             }
             lineflag = lineflag * SharpArrays.Promote(1 < SharpArrays.Rows(data));
+            int keyed = SharpArrays.Promote(has(style, scatter ? 32 : 128) && ch_trendlinekey);
+            keyed = keyed + SharpArrays.Promote((has(style, scatter ? 64 : 256) || has(style, scatter ? 128 : 512)) && ch_modelfitkey);
             int series = SharpArrays.Cols(data) - 1;
             string[][] names = (string[][])ch_keys.Clone();
             string heading = ch_heading, subhead = ch_subhead, footnote = ch_footnote;
@@ -1271,12 +1273,15 @@ namespace Garvirel
                 ch_trellisstyle = trellisstyle & ~4;
                 NewCell();
                 ch_trellisstyle = trellisstyle;
-                // The series takes the styles it took among all the series.
-                ch_Colours = (Color[])SharpArrays.Rotate(i - 1, (Array)ch_Colours);
-                ch_Nibs = SharpArrays.Rotate(i - 1, ch_Nibs);
-                ch_Effects = SharpArrays.Rotate(i - 1, ch_Effects);
-                ch_Markers = SharpArrays.Rotate(i - 1, ch_Markers);
-                ch_Lines = SharpArrays.Rotate(i - 1, ch_Lines);
+                // The series takes the styles it took among all the series: each series before
+                // it used a colour, nib and effect, a line style when lines are drawn and a
+                // marker when markers are, and its trend line and model, when keyed, the next
+                // line style, colour, nib and effect each.
+                ch_Colours = (Color[])SharpArrays.Rotate((i - 1) * (1 + keyed), (Array)ch_Colours);
+                ch_Nibs = SharpArrays.Rotate((i - 1) * (1 + keyed), ch_Nibs);
+                ch_Effects = SharpArrays.Rotate((i - 1) * (1 + keyed), ch_Effects);
+                ch_Markers = SharpArrays.Rotate((i - 1) * SharpArrays.Promote(cross), ch_Markers);
+                ch_Lines = SharpArrays.Rotate((i - 1) * (SharpArrays.Promote(line) + keyed), ch_Lines);
                 ch_heading = i <= names.Length ? string.Join("\n", names[i - 1]) : "";
                 ch_subhead = "";
                 ch_footnote = "";
