@@ -333,14 +333,15 @@ namespace Garvirel
 				{
 					// Grid lines are inset by a third of the axis line width at each end.
 					double[] gap = SharpArrays.Times((new double[]{.33, -.33}), ch_axesnib);
+					// The cells' distinct left edges count the columns, their distinct bottom edges the rows.
 					int[] trellisdims = SharpArrays.Join(SharpArrays.Nub(SharpArrays.Index(ch_trellisbbx, (int[])null, 1)).Length, SharpArrays.Nub(SharpArrays.Index(ch_trellisbbx, (int[])null, 2)).Length);
 					// The step between cells is taken from the size of the first cell, so all
 					// cells are assumed to be that size.
 					double[] offset = SharpArrays.Negate(SharpArrays.MinusReduceFirst(SharpArrays.Reshape(new int[]{2, 2}, SharpArrays.Index(ch_trellisbbx, 1, (int[])null))));
 
-					double[] grid = SharpArrays.Plus(pspoint[0], SharpArrays.Times(offset[0], SharpArrays.Range(trellisdims[1] - 1)));
+					double[] grid = SharpArrays.Plus(pspoint[0], SharpArrays.Times(offset[0], SharpArrays.Range(trellisdims[0] - 1)));
 					PSB.vGrid(grid, gap[0] + pspoint[1], gap[1] + pspoint[3], ch_gridcolour, ch_gridline, ch_gridnib);
-					grid = SharpArrays.Plus(pspoint[1], SharpArrays.Times(offset[1], SharpArrays.Range(trellisdims[0] - 1)));
+					grid = SharpArrays.Plus(pspoint[1], SharpArrays.Times(offset[1], SharpArrays.Range(trellisdims[1] - 1)));
 					PSB.hGrid(grid, gap[0] + pspoint[0], gap[1] + pspoint[2], ch_gridcolour, ch_gridline, ch_gridnib);
 
 					PSB.Box(pspoint, ch_axescolour, ch_axesline, ch_axesnib);
