@@ -334,7 +334,10 @@ public partial class SharpPlot {
       CH_ABORT("*** NOT ENOUGH DATA FOR VENN ***");
       break;
     case 3:
-      ccs = CH_VENN3(vrs);
+      // The three values are regions, as in the three-circle diagram: the left circle alone, the
+      // right circle alone and the overlap. The layout takes the areas of the two circles, each
+      // region alone with the overlap, and then the overlap.
+      ccs = CH_VENN3(new double[] {vrs[0] + vrs[2], vrs[1] + vrs[2], vrs[2]});
       // An all-zero result from the layout means the three region values cannot be drawn as two
       // circles, so the chart is abandoned.
       if (SharpArrays.AndEQ(0, ccs)) {
@@ -390,9 +393,9 @@ public partial class SharpPlot {
       } // noedge
 
       // Turns the two circle centres into three tag positions by pairing the edges (left edge of
-      // circle 1 with left edge of circle 2, and so on) and averaging each pair. This gives the
-      // left-only part, the overlap, and the right-only part, in that order, to match the three
-      // region values.
+      // circle 1 with left edge of circle 2, right edge with right edge, then right edge of circle
+      // 1 with left edge of circle 2) and averaging each pair. This gives the left-only part, the
+      // right-only part and the overlap, in that order, to match the three region values.
       fts = SharpArrays.PlusReduce(SharpArrays.Reshape(new int[]{3, 2}, SharpArrays.Times(0.5, SharpArrays.Plus(SharpArrays.Reshape(6, fts), SharpArrays.Times(new int[]{-1, -1, 1, 1, 1, -1}, SharpArrays.Reshape(6, SharpArrays.Join(csa, dwa)))))));
       ucs = true;
       vss = false;
@@ -727,21 +730,561 @@ public partial class SharpPlot {
     xa[0] = data;
     return FindExtremes(xa, xValues);
   }
-        public void DrawBarChart(double[] data)
-        {
-            throw new NotImplementedException("issue 7");
+// SECTION DrawBarChart
+  public void DrawBarChart(double[] data) {
+    double[][] xa = new double[1][];
+    xa[0] = data;
+    DrawBarChart(xa);
+  }
+
+  public void DrawBarChart(int[] data) {
+    double[][] xa = new double[1][];
+    xa[0] = SharpArrays.Promote(data);
+    DrawBarChart(xa);
+  }
+
+  public void DrawBarChart(int[][] data) {
+    DrawBarChart(SharpArrays.Promote(data));
+  }
+
+  /// <summary>
+  /// Draws a bar chart. Each array of data is a series, and row k of every series belongs to
+  /// category k: the series stand side by side in each category, one on top of another for
+  /// StackedBars, or on top of the first series, which is not drawn, for FloatingBars. The
+  /// categories run along the x axis, or up the y axis for Horizontal bars, labelled by the x (y)
+  /// labels, or else numbered from the index origin. A registered GroupBy makes one category of
+  /// each group, with the group names as labels unless labels are set; more bars than BarLimit
+  /// abandon the chart. The value axis is scaled to the ends of the bars (of the stacks), and
+  /// takes in 0 for ForceZero; GridLines cross the bars from it. The layout (CH_BAR, CH_HBAR) sets
+  /// the scale of the category axis itself, one unit a category, so the labels and ticks of that
+  /// axis are drawn after it; TicksBetween puts its ticks between the categories.
+  /// </summary>
+  public void DrawBarChart(double[][] data) {
+    if (!CH_CHK(data)) {
+      return;
+    }
+    bool fks = has(ch_barstyle, 4);
+    bool ons = has(ch_barstyle, 8) || has(ch_barstyle, 16);
+    bool fgt = has(ch_barstyle, 32);
+    bool fls = has(ch_barstyle, 64);
+    bool her = has(ch_barstyle, 128);
+    bool mws = has(ch_barstyle, 256);
+    bool oxs = has(ch_barstyle, 1024);
+    bool fas = has(ch_barstyle, 2048);
+    int rws, cls;
+    double ups, dns;
+    double[] ends, mid;
+    double[][] columns;
+    double[,] lds;
+    bool[,] nzs;
+    string[][] kept;
+    psb fdx = new psb();
+    psb fex = new psb();
+    psb fmx = new psb();
+    psb[] dhy;
+    // The grouping aggregates the values as given, so the table is fixed without logs first and
+    // the logs of a log axis are taken from the aggregates.
+    lds = CH_FIX(-1, data, false, false, false, false, false);
+    if (CH_GROUPBYSET(-1, SharpArrays.Rows(lds))) {
+      lds = CH_AGGR(lds, fks);
+    }
+    CH_CLEARGROUPS();
+    rws = SharpArrays.Rows(lds);
+    cls = SharpArrays.Cols(lds);
+    // With no bars there is nothing to scale the axes to, so only the frame is drawn.
+    if (0 == rws * cls) {
+      DrawFrame();
+      ClearUsed();
+      return;
+    }
+    columns = new double[cls][];
+    for (int i = 1; i <= cls; i++) {
+      columns[i - 1] = SharpArrays.Index(lds, null, i);
+    }
+    // BarLimit caps the number of bars, counted after the grouping.
+    if (!CH_LIM(ch_barlimit, columns)) {
+      ClearUsed();
+      return;
+    }
+    lds = CH_FIX(0, columns, true, false, fks, false, false);
+    // The cells that hold a value; only these are tagged.
+    nzs = SharpArrays.Not(SharpArrays.MemberOf(lds, ch_missingvalue));
+    if (ons) {
+      // Stacked segments end at the running sums of the positive values of their row, or hang
+      // to those of the negative values. For example, a row of 3, -1, 2 ends at 3, -1 and 5.
+      ends = new double[0];
+      for (int r = 0; r < rws; r++) {
+        ups = 0;
+        dns = 0;
+        for (int c = 0; c < cls; c++) {
+          if (nzs[r, c]) {
+            if (0 <= lds[r, c]) {
+              ups += lds[r, c];
+              ends = SharpArrays.Join(ends, ups);
+            } else {
+              dns += lds[r, c];
+              ends = SharpArrays.Join(ends, dns);
+            }
+          }
         }
-        public void DrawHistogram(double[] data)
-        {
-            throw new NotImplementedException("issue 7");
+      }
+    } else {
+      ends = SharpArrays.Without(SharpArrays.Ravel(lds), ch_missingvalue);
+    }
+    // For horizontal bars (fks) the value axis is axis 1 and the categories run up axis 2.
+    if (2 != ch_State) {
+      CH_BORDER();
+      ends = addLowPoint(false, ends);
+      if (has(ch_barstyle, 1)) {
+        ends = SharpArrays.Join(ends, 0);
+      }
+      if (fks) {
+        CH_AUTO(1, ends);
+        autoMTick(2, 0);
+      } else {
+        CH_AUTO(2, ends);
+        autoMTick(1, 0);
+      }
+    }
+    if (fks) {
+      dhy = CH_HBAR(lds, nzs);
+    } else {
+      dhy = CH_BAR(lds, nzs);
+    }
+    if (2 != ch_State) {
+      CH_HEAD();
+      CH_REGION(her);
+      // The first tick of the category axis is its origin, so the category labels are put after
+      // a blank one while the axes are drawn.
+      if (fks) {
+        kept = ch_ylabels;
+        ch_ylabels = CategoryLabels(ch_ylabels, ch_ytickcalc.Length - 1);
+      } else {
+        kept = ch_xlabels;
+        ch_xlabels = CategoryLabels(ch_xlabels, ch_xtickcalc.Length - 1);
+      }
+      mid = fks ? (double[])ch_ytickcalc.Clone() : (double[])ch_xtickcalc.Clone();
+      CH_XLAB(1, fls);
+      CH_XCAP(fls);
+      CH_YLAB(fls);
+      CH_YCAP(fls);
+      // TicksBetween moves the ticks of the category axis from the categories, where the labels
+      // stay, to the edges between them, half a unit either side.
+      if (has(ch_barstyle, 512)) {
+        mid = SharpArrays.Join(mid[0], SharpArrays.Join(mid[1] - 0.5, SharpArrays.Plus(0.5, SharpArrays.Drop(1, mid))));
+        if (fks) {
+          ch_ytickcalc = mid;
+        } else {
+          ch_xtickcalc = mid;
         }
+      }
+      // Grid lines run across the bars from the value axis only.
+      fex = CH_XTIC(her, fls, oxs && fks);
+      fmx = CH_YTIC(her, fls, oxs && !fks);
+      fdx = CH_AXES(her, fls, fgt, false);
+      if (fks) {
+        ch_ylabels = kept;
+      } else {
+        ch_xlabels = kept;
+      }
+      ch_State = 2.0;
+    }
+    RunElements(dhy, fdx, fex, fmx, fas, her, mws, true);
+    ClearUsed();
+  } // DrawBarChart
+
+  /// <summary>
+  /// The labels of a category axis whose ticks are its origin and then count categories: a blank
+  /// label for the origin, then labels, one a category, those past the last blank; or, with no
+  /// labels, the category numbers counted from the index origin.
+  /// </summary>
+  private string[][] CategoryLabels(string[][] labels, int count) {
+    string[][] result = new string[1 + count][];
+    string[][] numbers = _numtovsv("", SharpArrays.Plus(ch_indexorigin - 1, SharpArrays.Promote(SharpArrays.Range(count))));
+    result[0] = new string[0];
+    for (int i = 1; i <= count; i++) {
+      if (0 == labels.Length) {
+        result[i] = numbers[i - 1];
+      } else if (i <= labels.Length) {
+        result[i] = labels[i - 1];
+      } else {
+        result[i] = new string[0];
+      }
+    }
+    return result;
+  }
+// ENDSECTION
+// SECTION DrawHistogram
+  public void DrawHistogram(int[] data) {
+    DrawHistogram(SharpArrays.Promote(data));
+  }
+
+  /// <summary>
+  /// Draws a histogram of data. The values are counted in classes ClassInterval wide (CH_BIN):
+  /// class k holds the values from k-1 up to k intervals, and the classes run from the lowest
+  /// value to the highest, widened to the x range when one is set. The counts are drawn by the
+  /// step chart layout (CH_STEP) over the class edges: as bars for Risers, filled for
+  /// SurfaceShading, as a shaded area for SurfaceShading alone, and otherwise as their outline;
+  /// ValueTags writes each count. NormalCurve lays over them the normal curve of the values'
+  /// mean and standard deviation across the x axis, with the area of the bars (CH_BELL), in the
+  /// next colour, line style and pen width. Missing values are left out.
+  /// </summary>
+  public void DrawHistogram(double[] data) {
+    if (!CH_CHK(data)) {
+      return;
+    }
+    bool fls = has(ch_histogramstyle, 256);
+    bool her = has(ch_histogramstyle, 64);
+    bool mws = has(ch_histogramstyle, 128);
+    bool oxs = has(ch_histogramstyle, 1);
+    bool fas = has(ch_histogramstyle, 2);
+    bool bell;
+    int cnt;
+    double mean, sd;
+    double[] vals, edges, tops;
+    int[] counts;
+    double[,] lds, curve;
+    int[] effects;
+    psb fdx = new psb();
+    psb fex = new psb();
+    psb fmx = new psb();
+    psb[] dhy;
+    vals = SharpArrays.Without(SharpArrays.Ravel(CH_FIX(-1, new double[][] {data}, false, false, false, false, false)), ch_missingvalue);
+    cnt = vals.Length;
+    edges = new double[0];
+    counts = new int[0];
+    if (0 < cnt) {
+      CH_BIN(vals, ch_classinterval, ch_xrange, ch_missingvalue, ref edges, ref counts);
+    }
+    // Row k is the lower edge of class k and its count; the last row holds the upper edge of the
+    // last class, with a count of 0, to close the last step.
+    lds = SharpArrays.Laminate(1.5, edges, SharpArrays.Promote(counts));
+    mean = 0 < cnt ? SharpArrays.PlusReduce(vals) / cnt : 0;
+    sd = 1 < cnt ? Math.Sqrt(SharpArrays.PlusReduce(SharpArrays.Power(SharpArrays.Minus(vals, mean), 2)) / (cnt - 1)) : 0;
+    bell = has(ch_histogramstyle, 32) && 0 < sd;
+    curve = SharpArrays.Reshape(new int[] {0, 2}, 0.0);
+    if (2 != ch_State) {
+      CH_BORDER();
+      CH_AUTO(1, edges);
+    }
+    if (bell) {
+      // The curve spans the x axis in 100 steps, and its area there is that of the bars, the
+      // count times the class interval.
+      curve = CH_BELL(SharpArrays.Join(SharpArrays.First(ch_xtickcalc), SharpArrays.Join(SharpArrays.First(SharpArrays.Reverse(ch_xtickcalc)), 100)), mean, sd, cnt * ch_classinterval);
+    }
+    if (2 != ch_State) {
+      tops = SharpArrays.Join(0, SharpArrays.Join(SharpArrays.Promote(counts), SharpArrays.Index(curve, null, 2)));
+      CH_AUTO(2, tops);
+      CH_HEAD();
+      CH_REGION(her);
+      CH_XLAB(1, fls);
+      CH_XCAP(fls);
+      fex = CH_XTIC(her, fls, oxs);
+      CH_YLAB(fls);
+      CH_YCAP(fls);
+      fmx = CH_YTIC(her, fls, oxs);
+      fdx = CH_AXES(her, fls, false, false);
+      ch_State = 2.0;
+    }
+    if (1 < SharpArrays.Rows(lds)) {
+      dhy = CH_STEP(lds, SharpArrays.Reshape(SharpArrays.Rows(lds), true), has(ch_histogramstyle, 4), has(ch_histogramstyle, 8), false, has(ch_histogramstyle, 16), true);
+    } else {
+      dhy = new psb[] {new psb(), new psb()};
+    }
+    if (bell) {
+      // The curve is scaled to the plot like the steps: from the first ticks, in points.
+      curve = SharpArrays.Minus(curve, SharpArrays.Reshape(SharpArrays.Shape(curve), SharpArrays.Join(ch_xtickcalc[0], ch_ytickcalc[0])));
+      curve = SharpArrays.Times(curve, SharpArrays.Reshape(SharpArrays.Shape(curve), SharpArrays.Join(ch_Xscl, ch_Yscl)));
+      effects = SharpArrays.IsEmpty(ch_Effects) ? new int[0] : SharpArrays.Take(1, ch_Effects);
+      dhy[0].note("Normal curve");
+      dhy[0].newpath();
+      dhy[0].pL(curve, ch_Colours[0], ch_Lines[0], ch_Nibs[0], effects, false);
+      dhy[0].stroke();
+      ch_Kdef = inlineJoin(ch_Kdef, new KeyDefinition(1, ch_Colours[0], 0, ch_Lines[0], ch_Nibs[0], 0, false, effects));
+      ch_Colours = (Color[])SharpArrays.Rotate(1, ch_Colours);
+      ch_Patterns = SharpArrays.Rotate(1, ch_Patterns);
+      ch_Lines = SharpArrays.Rotate(1, ch_Lines);
+      ch_Nibs = SharpArrays.Rotate(1, ch_Nibs);
+      ch_Effects = SharpArrays.Rotate(1, ch_Effects);
+    }
+    RunElements(dhy, fdx, fex, fmx, fas, her, mws, true);
+    ClearUsed();
+  } // DrawHistogram
+// ENDSECTION
+        /// <summary>
+        /// Lays out the pie of DrawPieChart in PSB: one wedge a value, in the order given, running
+        /// clockwise from 12 o'clock turned clockwise by PieStartAngle degrees. A wedge's angle is
+        /// its share of the total of the values; missing values, and those not above 0, give empty
+        /// wedges. The pie stands at the middle of the plot area, or where SetPieCenter puts it (in
+        /// percent of the area's width and height from its bottom left corner), and its radius is
+        /// PieRadius percent of the largest that keeps the exploded wedges and the labels inside the
+        /// area. explode pulls the wedges out along their middles, each by its entry in percent of
+        /// the radius (wedges past its end stay in). The styles: RoseDiagram gives every wedge the
+        /// same angle and a radius in proportion to the square root of its value, so that its area
+        /// follows the value; FarthestFirst lays the wedges out from the largest value down; Plain
+        /// draws them without edges; ValueTags writes each value (or the text of SetValueTags)
+        /// inside its wedge. The x labels (SetXLabels) stand outside the wedges, unless they join
+        /// the value tags (CH_PIETAGS): when the value tag format holds XL, or the x axis style hides
+        /// the labels. Each wedge is an item of one hotspot series, and has a key entry in the
+        /// colour and fill that it takes from the colour and fill cycles.
+        /// </summary>
         private void CH_PIE(int[] explode, double[] data)
         {
-            throw new NotImplementedException("issue 7");
+            bool tags, plain, farthest, rose, jss, marked, merged, cls;
+            int n, decor;
+            int[] order, patterns;
+            double total, at, room, reach, radius, fs, ls, c, s, x, y, y0, align;
+            double[] sizes, sweeps, lows, highs, mids, outs, radii, area, centre, extent, aligns;
+            double[,] xys, wts;
+            string[] vts;
+            string[][] zws, ats;
+            Color[] colours;
+            n = data.Length;
+            if (0 == n)
+            {
+                return;
+            }
+            sizes = new double[n];
+            for (int i = 0; i < n; i++)
+            {
+                sizes[i] = (data[i] != ch_missingvalue && 0 < data[i]) ? data[i] : 0;
+            }
+            total = SharpArrays.PlusReduce(sizes);
+            if (0 >= total)
+            {
+                CH_ABORT("*** NO DATA FOR PIE ***");
+                return;
+            }
+            tags = has(ch_piestyle, 1);
+            plain = has(ch_piestyle, 2);
+            farthest = has(ch_piestyle, 4);
+            rose = has(ch_piestyle, 8);
+            // Angles are counted anticlockwise from 3 o'clock, as psb.wedge takes them, so the
+            // wedges run clockwise by each starting where the one before ends.
+            if (rose)
+            {
+                sweeps = SharpArrays.Reshape(n, 360.0 / n);
+            }
+            else
+            {
+                sweeps = SharpArrays.Times(360.0 / total, sizes);
+            }
+            if (farthest)
+            {
+                order = SharpArrays.GradeDown(sizes);
+            }
+            else
+            {
+                order = SharpArrays.Range(n);
+            }
+            lows = new double[n];
+            highs = new double[n];
+            at = 90 - ch_piestartangle;
+            foreach (int i in order)
+            {
+                highs[i - 1] = at;
+                at = at - sweeps[i - 1];
+                lows[i - 1] = at;
+            }
+            mids = SharpArrays.Times(SharpArrays.Times(0.5, SharpArrays.Plus(lows, highs)), SharpArrays.Divide(SharpArrays.PITimes(1), 180));
+            outs = SharpArrays.Times(0.01, SharpArrays.Take(n, SharpArrays.Promote(explode)));
+            outs = SharpArrays.Times(outs, SharpArrays.And(SharpArrays.GT(outs, 0), SharpArrays.GT(sizes, 0)));
+            // Value tags, one a wedge; empty wedges have none.
+            jss = (!has(ch_xstyle, 2097152)) && ((!has(ch_xstyle, 33554432)) && !has(ch_xstyle, 67108864));
+            zws = SharpArrays.Reshape(n, new string[][] {new string[0]});
+            marked = false;
+            if (tags)
+            {
+                if (!SharpArrays.IsEmpty(ch_valuetags))
+                {
+                    zws = SharpArrays.Reshape(n, xfmtvsv(ch_valuetagformat, ch_valuetags, ch_valuefontid, ch_valuefontsize, 0.0));
+                }
+                else
+                {
+                    zws = _numtovsv(ch_valuetagformat, data);
+                }
+                for (int i = 0; i < n; i++)
+                {
+                    if (0 == sizes[i])
+                    {
+                        zws[i] = new string[0];
+                    }
+                }
+                marked = SharpArrays.OrReduce(SharpArrays.Find("XL", ch_valuetagformat));
+            }
+            merged = tags && (marked || !jss);
+            if (merged)
+            {
+                zws = CH_PIETAGS(n, zws, true, marked);
+                ats = SharpArrays.Reshape(n, new string[][] {new string[0]});
+            }
+            else if (jss)
+            {
+                ats = CH_PIETAGS(n, zws, false, false);
+            }
+            else
+            {
+                ats = SharpArrays.Reshape(n, new string[][] {new string[0]});
+            }
+            cls = false;
+            for (int i = 0; i < n; i++)
+            {
+                if (0 == sizes[i])
+                {
+                    ats[i] = new string[0];
+                }
+                cls = cls || 0 < ats[i].Length;
+            }
+            // The room is the distance from the centre to the nearest edge of the area, less the
+            // widest and the deepest label and a gap, which the exploded wedges then share.
+            area = getAvailableArea();
+            if (SharpArrays.IsEmpty(ch_piecentre))
+            {
+                centre = SharpArrays.Times(0.5, area);
+            }
+            else
+            {
+                centre = SharpArrays.Times(0.01, SharpArrays.Times(area, SharpArrays.Take(2, ch_piecentre)));
+            }
+            reach = SharpArrays.Min(SharpArrays.Min(centre[0], area[0] - centre[0]), SharpArrays.Min(centre[1], area[1] - centre[1]));
+            room = reach;
+            fs = ch_xlabelfontsize;
+            ls = CH_LINESPACING(ch_labellinespacing, fs);
+            if (cls)
+            {
+                extent = new double[] {0, 0};
+                foreach (string[] label in ats)
+                {
+                    extent = SharpArrays.Max(extent, CH_METRIC(label, fs, ch_xlabelfontid, ls, PSB));
+                }
+                room = SharpArrays.Min(SharpArrays.Min(centre[0], area[0] - centre[0]) - extent[0], SharpArrays.Min(centre[1], area[1] - centre[1]) - extent[1]) - 0.5 * fs;
+                // Labels far too big for the area may stand over its edges rather than leave no
+                // pie.
+                room = SharpArrays.Max(room, 0.5 * reach);
+            }
+            radius = ch_pieradius * 0.01 * room / (1 + SharpArrays.MaxReduce(SharpArrays.Join(0, outs)));
+            if (rose)
+            {
+                radii = SharpArrays.Times(radius, SharpArrays.Power(SharpArrays.Divide(sizes, SharpArrays.MaxReduce(sizes)), 0.5));
+            }
+            else
+            {
+                radii = SharpArrays.Reshape(n, radius);
+            }
+            // Row i is the point of wedge i, moved out along its middle when it is exploded.
+            xys = SharpArrays.Plus(centre, SharpArrays.Times(SharpArrays.Times(radius, outs), SharpArrays.Transpose(SharpArrays.CosSin(mids)), 1), 2);
+            colours = (Color[])SharpArrays.Reshape(n, ch_Colours);
+            patterns = SharpArrays.Reshape(n, ch_Patterns);
+            // An empty wedge is drawn without an edge, so that it shows nothing but keeps its item
+            // in the hotspot series.
+            PSB.note("Start of pie chart");
+            CH_SERIES(PSB, 3, 0, 1, n);
+            for (int i = 1; i <= n; i++)
+            {
+                PSB.wedge(xys[i - 1, 0], xys[i - 1, 1], radii[i - 1], lows[i - 1], highs[i - 1], colours[i - 1], patterns[i - 1], (plain || 0 == sizes[i - 1]) ? 0 : ch_edgenib, !plain, ch_edgecolour);
+                ch_Kdef = inlineJoin(ch_Kdef, new KeyDefinition(2, colours[i - 1], patterns[i - 1]));
+            }
+            CH_NEXTSERIES(PSB);
+            // The lines of a tag are centred on the point 0.6 of the way out along the middle of
+            // its wedge, lowered a quarter of the font size to centre the text on it.
+            if (tags)
+            {
+                ls = CH_LINESPACING(ch_valuelinespacing, ch_valuefontsize);
+                vts = new string[0];
+                wts = SharpArrays.Reshape(new int[] {0, 2}, 0.0);
+                for (int i = 1; i <= n; i++)
+                {
+                    int aus = -1 + zws[i - 1].Length;
+                    if (0 > aus)
+                    {
+                        continue;
+                    }
+                    x = xys[i - 1, 0] + 0.6 * radii[i - 1] * Math.Cos(mids[i - 1]);
+                    y = xys[i - 1, 1] + 0.6 * radii[i - 1] * Math.Sin(mids[i - 1]) - 0.25 * ch_valuefontsize;
+                    vts = SharpArrays.Join(vts, zws[i - 1]);
+                    wts = SharpArrays.JoinFirst(wts, SharpArrays.Laminate(1.5, x, SharpArrays.Minus(y, SharpArrays.Times(ls, SharpArrays.Minus(SharpArrays.Join(0, SharpArrays.Range(aus)), 0.5 * aus)))));
+                }
+                if (0 < vts.Length)
+                {
+                    PSB.note("Value tags");
+                    PSB.settext(ch_valuefontcolour, ch_valuefontsize, ch_valuefontid);
+                    PSB.ptxt(vts, wts, 0.5, ch_valuefontdecor, ch_valuefontsize);
+                }
+            }
+            // A label stands half a font size beyond the rim, on the middle of its wedge: from
+            // there it reads away from the pie, left aligned on the right, right aligned on the
+            // left, and centred at the top and bottom, where it stands above or hangs below.
+            if (cls)
+            {
+                ls = CH_LINESPACING(ch_labellinespacing, fs);
+                decor = SharpArrays.Plus(has(ch_labelstyle, 2), ch_xlabelfontdecor);
+                vts = new string[0];
+                wts = SharpArrays.Reshape(new int[] {0, 2}, 0.0);
+                aligns = new double[0];
+                for (int i = 1; i <= n; i++)
+                {
+                    int aus = -1 + ats[i - 1].Length;
+                    if (0 > aus)
+                    {
+                        continue;
+                    }
+                    c = Math.Cos(mids[i - 1]);
+                    s = Math.Sin(mids[i - 1]);
+                    x = xys[i - 1, 0] + (radius + 0.5 * fs) * c;
+                    y = xys[i - 1, 1] + (radius + 0.5 * fs) * s;
+                    align = c > 0.1 ? 0.0 : (c < -0.1 ? 1.0 : 0.5);
+                    y0 = y - 0.35 * fs * (1 - s) + aus * ls * 0.5 * (1 + s);
+                    vts = SharpArrays.Join(vts, ats[i - 1]);
+                    wts = SharpArrays.JoinFirst(wts, SharpArrays.Laminate(1.5, x, SharpArrays.Minus(y0, SharpArrays.Times(ls, SharpArrays.Join(0, SharpArrays.Range(aus))))));
+                    aligns = SharpArrays.Join(aligns, SharpArrays.Reshape(1 + aus, align));
+                }
+                PSB.note("X-labels");
+                PSB.settext(ch_xlabelfontcolour, fs, ch_xlabelfontid);
+                foreach (double a in new double[] {0.0, 0.5, 1.0})
+                {
+                    bool[] these = SharpArrays.EQ(a, aligns);
+                    if (SharpArrays.OrReduce(these))
+                    {
+                        PSB.ptxt(SharpArrays.Compress(these, vts), SharpArrays.CompressFirst(these, wts), a, decor, fs);
+                    }
+                }
+            }
         }
+
+        /// <summary>
+        /// The labels of count wedges of a pie, or regions of a Venn diagram: the x labels
+        /// (SetXLabels) in the x label format, one a wedge, those past the last empty. With values
+        /// the value tags carry the labels, and the result is the tag of each wedge (tags, one a
+        /// wedge) with its label in it: in place of XL in each line when wedges says that the value
+        /// tag format holds XL, else as lines before the lines of the tag.
+        /// </summary>
         private string[][] CH_PIETAGS(int count, string[][] tags, bool values, bool wedges)
         {
-            throw new NotImplementedException("issue 7");
+            string[] tag;
+            string[][] result;
+            string[][] labels = SharpArrays.Take(count, xfmtvsv(ch_xlabelformat, ch_xlabels, ch_xlabelfontid, ch_xlabelfontsize, 0.0));
+            if (!values)
+            {
+                return labels;
+            }
+            result = new string[count][];
+            for (int i = 0; i < count; i++)
+            {
+                tag = i < tags.Length ? tags[i] : new string[0];
+                if (wedges)
+                {
+                    result[i] = new string[0];
+                    foreach (string line in tag)
+                    {
+                        result[i] = SharpArrays.Join(result[i], split(line.Replace("XL", string.Join("\n", labels[i]))));
+                    }
+                }
+                else
+                {
+                    result[i] = SharpArrays.Join(labels[i], tag);
+                }
+            }
+            return result;
         }
         /// <summary>
         /// Draws the trace chart into PSB. xyzs is the table from CH_FIX: x in column 1 and one
