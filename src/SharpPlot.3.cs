@@ -223,7 +223,14 @@ namespace Garvirel
             if (bDelta)
             {
                 // In delta mode, only the first column is measured from the baseline. Later
-                // columns stay as increments stacked on the running total.
+                // columns stay as increments stacked on the running total, so a missing cell
+                // there adds nothing, rather than the baseline.
+                for (int c = 2; c <= SharpArrays.Cols(DATA); c++)
+                {
+                    bool[] kept = SharpArrays.Not(SharpArrays.Index(bMask, null, c));
+                    MatrixAmendDown(DATA, null, c, SharpArrays.Times(SharpArrays.Index(DATA, null, c), kept));
+                    MatrixAmendDown(gSetAcc, null, c, SharpArrays.Times(SharpArrays.Index(gSetAcc, null, c), kept));
+                }
                 MatrixAmendDown(DATA, null, 1, SharpArrays.Minus(SharpArrays.Index(DATA, null, 1), bBaseLabel));
                 if (false == bRawValues)
                 {

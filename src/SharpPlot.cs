@@ -64,6 +64,11 @@ double[,] DATAY= (double[,]) DATA.Clone();
 // In stacked mode only the first column is measured from MATOFS. Later columns are increments
 // stacked on top of it.
 if(ONTOP) {
+  // A missing cell of a later column adds nothing to its stack, rather than MATOFS.
+  for(int MC= 2; MC<= Garvirel.SharpArrays.Cols(DATA); MC++) {
+    bool[] KEPT= Garvirel.SharpArrays.Not(Garvirel.SharpArrays.Index(NZMAT, null, MC));
+    MatrixAmendDown(DATA, null, MC, Garvirel.SharpArrays.Times(Garvirel.SharpArrays.Index(DATA, null, MC), KEPT));
+    MatrixAmendDown(DATAY, null, MC, Garvirel.SharpArrays.Times(Garvirel.SharpArrays.Index(DATAY, null, MC), KEPT));}
   MatrixAmendDown(DATA, null, 1,
     Garvirel.SharpArrays.Minus(
       Garvirel.SharpArrays.Index(DATA, null, 1),

@@ -276,6 +276,20 @@ public class BarTests
         }
     }
 
+    [Theory]
+    [InlineData(BarChartStyles.StackedBars, 1, 3)]
+    [InlineData(BarChartStyles.StackedBars | BarChartStyles.Horizontal, 0, 2)]
+    public void AMissingValueAddsNothingToItsStack(BarChartStyles style, int from, int to)
+    {
+        SharpPlot chart = new SharpPlot();
+        chart.BarChartStyle = style;
+        // The axis starts at 4, above 0, so the missing value must not take the axis origin.
+        chart.DrawBarChart(new double[][] { new double[] { 5, 6, 7 }, new double[] { 1, double.NaN, 2 } });
+        double[][][] bars = Boxes(chart.RenderChartLog(false));
+        Assert.Equal(bars[0][1][to], bars[1][1][from], 1);
+        Assert.Equal(bars[0][1][to], bars[1][1][to], 1);
+    }
+
     [Fact]
     public void HistogramCountsTheValuesOfEachClass()
     {
