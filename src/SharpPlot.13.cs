@@ -681,6 +681,22 @@ namespace Garvirel {
       return bbx;
     }
 
+        /// <summary>
+        /// Attaches one tip to each item, in order, of every series of the chart being drawn.
+        /// </summary>
+        public void AddTips(string[] tips)
+        {
+            CH_TIPDATA(3, new string[][] { tips }, 0, "");
+        }
+
+        /// <summary>
+        /// Attaches one tip to each item, in order, of the named series.
+        /// </summary>
+        public void AddTips(string[] tips, string seriesName)
+        {
+            CH_TIPDATA(4, new string[][] { tips }, 0, seriesName);
+        }
+
     /// <summary>
     /// callType 1 tips whole series, 2 one item, 3 every item, 4 every item of a named series, and
     /// 5 gives each tipText row its own series. Without ch_Series, names default to "series" plus a
@@ -805,13 +821,5 @@ namespace Garvirel {
     }
 
 #endregion
-        public void AddTips(string[] tips)
-        {
-            throw new NotImplementedException("issue 14");
-        }
-        public void AddTips(string[] tips, string seriesName)
-        {
-            throw new NotImplementedException("issue 14");
-        }
   }
 }

@@ -323,6 +323,22 @@ if (0<labelCount)
         }
 
         /// <summary>
+        /// Attaches one hint to each item, in order, of every series of the chart being drawn.
+        /// </summary>
+        public void AddHints(string[] hints)
+        {
+            CH_HINTDATA(3, new string[][] { hints }, 0, "");
+        }
+
+        /// <summary>
+        /// Attaches one hint to each item, in order, of the named series.
+        /// </summary>
+        public void AddHints(string[] hints, string seriesName)
+        {
+            CH_HINTDATA(4, new string[][] { hints }, 0, seriesName);
+        }
+
+        /// <summary>
         /// callType 1 attaches the hints to item 0 of every series. Type 2 attaches them to one
         /// item, in the named series or in all series. Type 3 attaches one hint per item in all
         /// series. Type 4 does this for one named series. Type 5 gives each series its own list.
@@ -824,14 +840,6 @@ PSB.href(ch_Name,target,items,links);
         private double[,] PlusPairwise(int window, double[,] data)
         {
             throw new NotImplementedException("issue 9");
-        }
-        public void AddHints(string[] hints)
-        {
-            throw new NotImplementedException("issue 14");
-        }
-        public void AddHints(string[] hints, string seriesName)
-        {
-            throw new NotImplementedException("issue 14");
         }
     }
 }
