@@ -390,17 +390,369 @@ namespace Garvirel
 	  bool OrDotGT ( int[] larg, int rarg )
 		{ return SharpArrays.OrReduce(SharpArrays.GT(larg,rarg)) ;
 		}
+        /// <summary>
+        /// Draws the towers of a tower chart, one per value of data: series (rows) stand along the
+        /// y axis at 1, 2, ... and positions (columns) along the x axis at 1, 2, ..., each tower
+        /// rising from the floor of the 3-D frame to its value. A series takes the next colour of
+        /// the colour cycle, with an entry in the key. The base of a tower is the gap-reduced
+        /// spacing of the narrower axis, shaped by TowerAspect, and towers are drawn from the
+        /// back to the front so that nearer ones hide farther ones. Missing values get no tower.
+        /// </summary>
         private void CH_TOWER(double[,] data)
         {
-            throw new NotImplementedException("issue 9");
+            int rows = SharpArrays.Rows(data);
+            int cols = SharpArrays.Cols(data);
+            double top = ch_Zscl * (SharpArrays.First(SharpArrays.Reverse(ch_ztickcalc)) - ch_ztickcalc[0]);
+            // The base fills 1/(1+gap) of the spacing between neighbouring towers, on whichever
+            // axis is the tighter once the aspect is taken into account.
+            double baseLength = SharpArrays.Min(SharpArrays.Magnitude(ch_Xscl), SharpArrays.Magnitude(ch_Yscl) / SharpArrays.Max(0.01, ch_toweraspect)) / (1 + SharpArrays.Max(0, ch_gap));
+            double[,] towers = SharpArrays.Reshape(new int[] { 0, 4 }, 0d);
+            for (int row = 1; row <= rows; row++)
+            {
+                for (int col = 1; col <= cols; col++)
+                {
+                    double value = data[row - 1, col - 1];
+                    if (isMissing(new double[] { value })[0])
+                    {
+                        continue;
+                    }
+                    // Heights are clipped to the z axis, so a tower never pokes through the floor
+                    // or the top of the frame.
+                    double height = SharpArrays.Max(0, SharpArrays.Min(top, ch_Zscl * (value - ch_ztickcalc[0])));
+                    towers = SharpArrays.JoinFirst(towers, new double[] { ch_Xscl * (col - ch_xtickcalc[0]), ch_Yscl * (row - ch_ytickcalc[0]), height, row });
+                }
+            }
+            PSB.note("Towers");
+            // Back to front: the depth of each tower's foot decides the order.
+            double[,] feet = SharpArrays.Index(towers, null, new int[] { 1, 2 });
+            feet = SharpArrays.Join(feet, SharpArrays.Reshape(SharpArrays.Rows(feet), 0d));
+            int[] order = SharpArrays.GradeUp(CH_DEPTH(feet));
+            foreach (int tower in order)
+            {
+                double[] xyz = SharpArrays.Index(towers, tower, new int[] { 1, 2, 3 });
+                int series = (int)towers[tower - 1, 3];
+                CH_TWR(xyz, baseLength, ch_Colours[(series - 1) % ch_Colours.Length]);
+            }
+            // Each series has a key entry in its colour and the pattern of the tower faces, and
+            // used one colour, so the cycle moves on by the number of series.
+            for (int row = 1; row <= rows && ch_serieskey; row++)
+            {
+                KeyDefinition key = new KeyDefinition(2, ch_Colours[(row - 1) % ch_Colours.Length], ch_towerpatterns[1]);
+                key.Edged = ch_baredgenib > 0;
+                ch_Kdef = inlineJoin(ch_Kdef, key);
+            }
+            ch_Colours = (Color[])SharpArrays.Rotate(rows, (Array)ch_Colours);
         }
-        private void CH_GRID3D(int p1, bool p2, bool p3, bool p4, bool p5)
+
+        /// <summary>
+        /// Depth of each point {x,y,z} (one per row) under the rotations of CH_PSP: the coordinate
+        /// that CH_PSP drops after rotating, larger for points nearer the viewer.
+        /// </summary>
+        private double[] CH_DEPTH(double[,] XYZ)
         {
-            throw new NotImplementedException("issue 9");
+            double[,] units = SharpArrays.Plus(ch_OFS, XYZ, 2);
+            if (isIsometric())
+            {
+                // As in CH_PSP, the (x, y) pair is turned from the unrotated units.
+                return SharpArrays.Index(CH_R0(ch_viewpoint[2], SharpArrays.Index(units, null, new int[] { 1, 2 })), null, 1);
+            }
+            MatrixAmendDown(units, null, new int[] { 2, 3 }, CH_R0(ch_viewpoint[0], SharpArrays.Index(units, null, new int[] { 2, 3 })));
+            MatrixAmendDown(units, null, new int[] { 1, 3 }, CH_R0(SharpArrays.Negate(ch_viewpoint[1]), SharpArrays.Index(units, null, new int[] { 1, 3 })));
+            MatrixAmendDown(units, null, new int[] { 1, 2 }, CH_R0(ch_viewpoint[2], SharpArrays.Index(units, null, new int[] { 1, 2 })));
+            return SharpArrays.Index(units, null, 1);
         }
+
+        /// <summary>
+        /// Sets up the 3-D frame of a tower chart, response plot or cloud chart and draws its
+        /// walls, grid lines, axes and captions; CH_LAB3D adds the labels afterwards.
+        /// In 3-D units the frame runs from the first to the last tick of each axis, which CH_AUTO
+        /// has scaled to ch_Xscl, ch_Yscl and ch_Zscl: x along the front edge, y back into the
+        /// chart, z up. The box turns about its centre (ch_OFS) under the viewpoint and perspective
+        /// (CH_PSP), and is then scaled and moved to fit the available area with room for the
+        /// labels. The scale and move are left applied (a gsave that the caller restores) and kept
+        /// in ch_3D for later charts in the same frame.
+        /// type 1 is a full frame; type 2 a frame for a single row of data, only as deep as two
+        /// steps along x, whose y axis gets no grid lines or ticks. axes draws the axis lines,
+        /// tick marks and captions; walls fills the floor, the back wall and the side wall in the
+        /// chart background colour with the wall fill styles (SetWallFillStyles: floor, back,
+        /// side; by default light tints); gridLines draws grid lines for every axis (the GridLines
+        /// style of each axis adds its own); plain leaves only the outline of the floor. Datum
+        /// lines set for z run along the back and side walls.
+        /// </summary>
+        private void CH_GRID3D(int type, bool axes, bool walls, bool gridLines, bool plain)
+        {
+            double XL = SharpArrays.Magnitude(ch_Xscl * (SharpArrays.First(SharpArrays.Reverse(ch_xtickcalc)) - ch_xtickcalc[0]));
+            double YL = SharpArrays.Magnitude(ch_Yscl * (SharpArrays.First(SharpArrays.Reverse(ch_ytickcalc)) - ch_ytickcalc[0]));
+            double ZL = SharpArrays.Magnitude(ch_Zscl * (SharpArrays.First(SharpArrays.Reverse(ch_ztickcalc)) - ch_ztickcalc[0]));
+            // A single row gets a frame only as deep as two steps along x.
+            if (2 == type)
+            {
+                ch_Yscl = SharpArrays.Min(SharpArrays.Magnitude(ch_Yscl), SharpArrays.Magnitude(ch_Xscl));
+                YL = SharpArrays.Magnitude(ch_Yscl * (SharpArrays.First(SharpArrays.Reverse(ch_ytickcalc)) - ch_ytickcalc[0]));
+            }
+            double[] area = getAvailableArea();
+            ch_OFS = SharpArrays.Times(-0.5, new double[] { XL, YL, ZL });
+            // The box is fitted with room around it for the labels and captions: their sizes in
+            // 3-D units (CH_LAB3D divides the font sizes by the square root of the scale) are
+            // estimated at scale 1.
+            double room = axes && !plain ? 3.5 * SharpArrays.MaxReduce(new double[] { ch_xlabelfontsize, ch_ylabelfontsize, ch_zlabelfontsize }) : 2;
+            double[,] box = CH_BOX3D(-room, -room, 0, XL + room, YL, ZL);
+            double[,] flat = CH_PSP(box);
+            double[] low = SharpArrays.MinReduceFirst(flat);
+            double[] size = SharpArrays.Minus(SharpArrays.MaxReduceFirst(flat), low);
+            double scale = SharpArrays.MinReduce(SharpArrays.Divide(area, SharpArrays.Max(1e-6, size)));
+            // Centred in the available area.
+            double[] shift = SharpArrays.Minus(SharpArrays.Times(0.5, SharpArrays.Minus(SharpArrays.Divide(area, scale), size)), low);
+            ch_3D = new double[] { scale, shift[0], shift[1] };
+            PSB.note("Set up 3D frame");
+            PSB.gsave();
+            PSB.scale(ch_3D[0], ch_3D[0]);
+            PSB.translate(ch_3D[1], ch_3D[2]);
+            double[,] floor = CH_BOX3D(0, 0, 0, XL, YL, 0);
+            if (plain)
+            {
+                PSB.note("Floor outline");
+                PSB.pT(CH_EDGES3D(floor), ch_axescolour, ch_axesline, 0.5 * ch_axesnib, false);
+                return;
+            }
+            // Each wall is one quadrilateral: floor, back wall (far y) and side wall (x at 0).
+            double[][,] faces = new double[][,] {
+                floor,
+                CH_BOX3D(0, YL, 0, XL, YL, ZL),
+                CH_BOX3D(0, 0, 0, 0, YL, ZL) };
+            if (walls)
+            {
+                PSB.note("Walls");
+                PSB.setlinestyle(1);
+                PSB.setlinewidth(0);
+                for (int wall = 0; wall < 3; wall++)
+                {
+                    PSB.setcolour(ch_plotbkgdcolour);
+                    PSB.setpencolour(ch_plotbkgdcolour);
+                    PSB.setpattern(ch_wallpatterns[wall % ch_wallpatterns.Length]);
+                    PSB.pTile(SharpArrays.Reshape(new int[] { 1, 8 }, CH_PSP(faces[wall])));
+                }
+            }
+            // Grid lines: x across the floor and up the back wall, y across the floor and up the
+            // side wall, z along the back and side walls.
+            double[] xAt = SharpArrays.Times(ch_Xscl, SharpArrays.Minus(ch_xtickcalc, ch_xtickcalc[0]));
+            double[] yAt = SharpArrays.Times(ch_Yscl, SharpArrays.Minus(ch_ytickcalc, ch_ytickcalc[0]));
+            double[] zAt = SharpArrays.Times(ch_Zscl, SharpArrays.Minus(ch_ztickcalc, ch_ztickcalc[0]));
+            double[,] lines = SharpArrays.Reshape(new int[] { 0, 6 }, 0d);
+            if (gridLines || has(ch_xstyle, 2))
+            {
+                foreach (double x in xAt)
+                {
+                    lines = SharpArrays.JoinFirst(lines, new double[] { x, 0, 0, x, YL, 0 });
+                    lines = SharpArrays.JoinFirst(lines, new double[] { x, YL, 0, x, YL, ZL });
+                }
+            }
+            if (1 == type && (gridLines || has(ch_ystyle, 2)))
+            {
+                foreach (double y in yAt)
+                {
+                    lines = SharpArrays.JoinFirst(lines, new double[] { 0, y, 0, XL, y, 0 });
+                    lines = SharpArrays.JoinFirst(lines, new double[] { 0, y, 0, 0, y, ZL });
+                }
+            }
+            if (gridLines || has(ch_zstyle, 2))
+            {
+                foreach (double z in zAt)
+                {
+                    lines = SharpArrays.JoinFirst(lines, new double[] { 0, YL, z, XL, YL, z });
+                    lines = SharpArrays.JoinFirst(lines, new double[] { 0, 0, z, 0, YL, z });
+                }
+            }
+            if (0 < SharpArrays.Rows(lines))
+            {
+                PSB.note("3D grid lines");
+                PSB.pT(CH_SEGS3D(lines), ch_gridcolour, ch_gridline, ch_gridnib, false);
+            }
+            // Datum lines for z run along the back and side walls.
+            lines = SharpArrays.Reshape(new int[] { 0, 6 }, 0d);
+            foreach (double datum in ch_zdatum)
+            {
+                double z = ch_Zscl * (datum - ch_ztickcalc[0]);
+                if (0 <= z && z <= ZL)
+                {
+                    lines = SharpArrays.JoinFirst(lines, new double[] { 0, YL, z, XL, YL, z });
+                    lines = SharpArrays.JoinFirst(lines, new double[] { 0, 0, z, 0, YL, z });
+                }
+            }
+            if (0 < SharpArrays.Rows(lines))
+            {
+                PSB.note("Z datum lines");
+                PSB.pT(CH_SEGS3D(lines), ch_datumcolour, ch_datumline, ch_datumnib, false);
+            }
+            // The back edges of the walls, then the three axes on the front edges.
+            lines = new double[,] {
+                { 0, YL, 0, XL, YL, 0 },
+                { 0, 0, 0, 0, YL, 0 },
+                { 0, YL, 0, 0, YL, ZL },
+                { XL, YL, 0, XL, YL, ZL },
+                { 0, YL, ZL, XL, YL, ZL },
+                { 0, 0, ZL, 0, YL, ZL } };
+            PSB.note("3D frame edges");
+            PSB.pT(CH_SEGS3D(lines), ch_gridcolour, ch_gridline, SharpArrays.Max(ch_gridnib, 0.25), false);
+            if (!axes)
+            {
+                return;
+            }
+            lines = new double[,] {
+                { 0, 0, 0, XL, 0, 0 },
+                { XL, 0, 0, XL, YL, 0 },
+                { 0, 0, 0, 0, 0, ZL } };
+            double tick = 4;
+            if (!has(ch_xtickstyle, 8))
+            {
+                foreach (double x in xAt)
+                {
+                    lines = SharpArrays.JoinFirst(lines, new double[] { x, 0, 0, x, -tick, 0 });
+                }
+            }
+            if (1 == type && !has(ch_ytickstyle, 8))
+            {
+                foreach (double y in yAt)
+                {
+                    lines = SharpArrays.JoinFirst(lines, new double[] { XL, y, 0, XL + tick, y, 0 });
+                }
+            }
+            if (!has(ch_ztickstyle, 1))
+            {
+                foreach (double z in zAt)
+                {
+                    lines = SharpArrays.JoinFirst(lines, new double[] { 0, 0, z, -tick, 0, z });
+                }
+            }
+            PSB.note("3D axes");
+            CH_EFFECTS(PSB, "Axes");
+            PSB.pT(CH_SEGS3D(lines), ch_axescolour, ch_axesline, CH_TK(ch_axesnib), false);
+            CH_CAP3D(type, XL, YL, ZL);
+        }
+
+        /// <summary>
+        /// Draws the axis captions of the 3-D frame, in the caption fonts and formats, beyond the
+        /// labels that CH_LAB3D puts on each axis: the x caption along the middle of the front
+        /// edge, the y caption along the middle of the right edge (full frames only), and the z
+        /// caption reading up the left of the z axis, or flat above its top for the AtEndCaption
+        /// z style. Further lines of a caption stand further out.
+        /// </summary>
+        private void CH_CAP3D(int type, double XL, double YL, double ZL)
+        {
+            double root = SharpArrays.Power(ch_3D[0], 0.5);
+            double size;
+            double[,] ends;
+            string[] lines;
+            if (!SharpArrays.IsEmpty(ch_xcaption))
+            {
+                size = ch_xcaptionfontsize / root;
+                lines = xfmtsplit(ch_xcaptionformat, ch_xcaption, ch_xcaptionfontid, ch_xcaptionfontsize, 0);
+                PSB.note("X-Caption");
+                PSB.settext(ch_xcaptionfontcolour, size, ch_xcaptionfontid);
+                for (int k = 0; k < lines.Length; k++)
+                {
+                    double below = 5 + 2.2 * ch_xlabelfontsize / root + (1 + 1.2 * k) * size;
+                    ends = CH_PSP(new double[,] { { 0, -below, 0 }, { XL, -below, 0 } });
+                    PSB.M(SharpArrays.Times(0.5, SharpArrays.PlusReduceFirst(ends)));
+                    PSB.show3D(lines[k], 4, 0.5, CH_SAFET(SharpArrays.MinusReduceFirst(SharpArrays.ReverseFirst(ends))), size);
+                }
+            }
+            if (1 == type && !SharpArrays.IsEmpty(ch_ycaption))
+            {
+                size = ch_ycaptionfontsize / root;
+                lines = xfmtsplit(ch_ycaptionformat, ch_ycaption, ch_ycaptionfontid, ch_ycaptionfontsize, 0);
+                PSB.note("Y-Caption");
+                PSB.settext(ch_ycaptionfontcolour, size, ch_ycaptionfontid);
+                for (int k = 0; k < lines.Length; k++)
+                {
+                    double beyond = 5 + 3.7 * ch_ylabelfontsize / root + (1 + 1.2 * k) * size;
+                    ends = CH_PSP(new double[,] { { XL + beyond, 0, 0 }, { XL + beyond, YL, 0 } });
+                    PSB.M(SharpArrays.Times(0.5, SharpArrays.PlusReduceFirst(ends)));
+                    PSB.show3D(lines[k], 4, 0.5, CH_SAFET(SharpArrays.MinusReduceFirst(SharpArrays.ReverseFirst(ends))), size);
+                }
+            }
+            if (!SharpArrays.IsEmpty(ch_zcaption))
+            {
+                size = ch_zcaptionfontsize / root;
+                lines = xfmtsplit(ch_zcaptionformat, ch_zcaption, ch_zcaptionfontid, ch_zcaptionfontsize, 0);
+                PSB.note("Z-Caption");
+                PSB.settext(ch_zcaptionfontcolour, size, ch_zcaptionfontid);
+                for (int k = 0; k < lines.Length; k++)
+                {
+                    if (has(ch_zstyle, 64))
+                    {
+                        PSB.M(SharpArrays.Ravel(CH_PSP(new double[,] { { 0, 0, ZL + size * (1 + 1.2 * (lines.Length - 1 - k)) } })));
+                        PSB.pshow(lines[k], 0.5, 0, size);
+                    }
+                    else
+                    {
+                        double left = 8 + 3.5 * ch_zlabelfontsize / root + (1 + 1.2 * (lines.Length - 1 - k)) * size;
+                        PSB.M(SharpArrays.Ravel(CH_PSP(new double[,] { { -left, 0, 0.5 * ZL } })));
+                        PSB.show3D(lines[k], 1, 0.5, SharpArrays.PITimes(0.5), size);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The four corners, in order round the rectangle, of a face of the box from {x1,y1,z1}
+        /// to {x2,y2,z2} that is flat in one coordinate; a box that is flat in none gives its
+        /// eight corners, bottom four then top four.
+        /// </summary>
+        private static double[,] CH_BOX3D(double x1, double y1, double z1, double x2, double y2, double z2)
+        {
+            if (x1 == x2)
+            {
+                return new double[,] { { x1, y1, z1 }, { x1, y2, z1 }, { x1, y2, z2 }, { x1, y1, z2 } };
+            }
+            if (y1 == y2)
+            {
+                return new double[,] { { x1, y1, z1 }, { x2, y1, z1 }, { x2, y1, z2 }, { x1, y1, z2 } };
+            }
+            if (z1 == z2)
+            {
+                return new double[,] { { x1, y1, z1 }, { x2, y1, z1 }, { x2, y2, z1 }, { x1, y2, z1 } };
+            }
+            return new double[,] {
+                { x1, y1, z1 }, { x2, y1, z1 }, { x2, y2, z1 }, { x1, y2, z1 },
+                { x1, y1, z2 }, { x2, y1, z2 }, { x2, y2, z2 }, { x1, y2, z2 } };
+        }
+
+        /// <summary>
+        /// Projects 3-D segments, one per row {x1,y1,z1,x2,y2,z2}, to rows {x1,y1,x2,y2} for pT.
+        /// </summary>
+        private double[,] CH_SEGS3D(double[,] segments)
+        {
+            int n = SharpArrays.Rows(segments);
+            double[,] ends = SharpArrays.Reshape(new int[] { 2 * n, 3 }, segments);
+            return SharpArrays.Reshape(new int[] { n, 4 }, CH_PSP(ends));
+        }
+
+        /// <summary>
+        /// The closed outline of a polygon of 3-D corners (one per row) as projected segments.
+        /// </summary>
+        private double[,] CH_EDGES3D(double[,] corners)
+        {
+            int n = SharpArrays.Rows(corners);
+            double[,] flat = CH_PSP(corners);
+            double[,] segments = new double[n, 4];
+            for (int i = 0; i < n; i++)
+            {
+                segments[i, 0] = flat[i, 0];
+                segments[i, 1] = flat[i, 1];
+                segments[i, 2] = flat[(i + 1) % n, 0];
+                segments[i, 3] = flat[(i + 1) % n, 1];
+            }
+            return segments;
+        }
+
+        /// <summary>
+        /// The values of a tower for the 3-D vector notes, rounded to two places and separated by
+        /// blanks: {1.234,5,6.789} gives "1.23 5 6.79".
+        /// </summary>
         private string CH_FMT3D(double[] values)
         {
-            throw new NotImplementedException("issue 9");
+            return SharpArrays.Format(SharpArrays.Times(0.01, SharpArrays.Floor(SharpArrays.Plus(0.5, SharpArrays.Times(100, values)))));
         }
 	}
 }

@@ -766,7 +766,8 @@ namespace Garvirel
         CH_NAME();
         CH_AUTO(1, xValues);
         CH_AUTO(2, yValues);
-        CH_AUTO(3, SharpArrays.Ravel(zArray));
+        // ForceZero puts 0 on the z axis.
+        CH_AUTO(3, has(ch_responsestyle, 4) ? SharpArrays.Join(0, SharpArrays.Ravel(zArray)) : SharpArrays.Ravel(zArray));
         CH_HEAD();
         // Response style bit 4096 turns off the altitude scan and its 3-D labels.
         ScanAltitude = !has(ch_responsestyle, 4096);
@@ -774,9 +775,14 @@ namespace Garvirel
 
 	bool Base     = has(ch_responsestyle, 1);
         bool Cols     = has(ch_responsestyle, 2);
+        // The scale bar stands in a strip at the right of the available area, so the 3-D frame
+        // is fitted to the area without it.
+        double strip = has(ch_responsestyle, 2048) ? ContourbarWidth() : 0;
+        ch_marginright += strip;
         CH_GRID3D (1,ScanAltitude,  Base, Cols, false);
         if (ScanAltitude)
             CH_LAB3D (uax, 1);
+        ch_marginright -= strip;
     }
     else
     {
@@ -802,6 +808,204 @@ namespace Garvirel
 
     SignalRedraw();
 
+    }
+
+/**
+   <summary>Draw a cloud chart.</summary>
+   <param name='zValues'>The height of each point.</param>
+   <param name='xValues'>The x position of each point.</param>
+   <param name='yValues'>The y position of each point.</param>
+   <family>drawing</family>
+   <description><para>The method draws a cloud of points in 3-D, as markers, optionally
+   joined by lines and standing on risers, with a surface fitted through them (TrendSurface:
+   weighted by distance; ModelFit: a polynomial in x and y of the orders SetOrderOfFit sets)
+   drawn as a mesh whose spacing MeshDensity sets.</para>
+   </description>
+ */
+    public void DrawCloudChart (int[] zValues, int[] xValues, int[] yValues)
+    {
+        DrawCloudChart (SharpArrays.Promote (zValues), SharpArrays.Promote (xValues), SharpArrays.Promote (yValues));
+    }
+
+    public void DrawCloudChart (double[] zValues, int[] xValues, int[] yValues)
+    {
+        DrawCloudChart (zValues, SharpArrays.Promote (xValues), SharpArrays.Promote (yValues));
+    }
+
+    public void DrawCloudChart (int[] zValues, double[] xValues, double[] yValues)
+    {
+        DrawCloudChart (SharpArrays.Promote (zValues), xValues, yValues);
+    }
+
+    public void DrawCloudChart (double[] zValues, double[] xValues, double[] yValues)
+    {
+        double[][] columns = new double[][] { xValues, yValues, zValues };
+        if (! CH_CHK (columns))
+            return;
+        if (zValues.Length != xValues.Length || zValues.Length != yValues.Length)
+        {
+            throw new ArgumentException ("Cloud chart data have different lengths: " + zValues.Length + " heights, " +
+                xValues.Length + " x values and " + yValues.Length + " y values.");
+        }
+        // One row {x, y, z} per point; Indexed puts the points at x = 1, 2, ... A point missing
+        // any value is left out.
+        double[,] points = CH_FIX (0, columns, false, has (ch_cloudstyle, 2), false, false, false);
+        points = SharpArrays.CompressFirst (SharpArrays.Not (SharpArrays.OrReduce (SharpArrays.MemberOf (points, ch_missingvalue))), points);
+        double[] x = SharpArrays.Index (points, null, 1);
+        double[] y = SharpArrays.Index (points, null, 2);
+        double[] z = SharpArrays.Index (points, null, 3);
+        bool surface = has (ch_cloudstyle, 1024) || has (ch_cloudstyle, 2048);
+        bool scalebar = has (ch_cloudstyle, 131072);
+        double[][] mesh = new double[0][];
+        double[,] heights = new double[0, 0];
+
+        // ch_State 3 means a 3-D frame is already drawn; its scale and offset are applied again.
+        if (ch_State != 3.0)
+        {
+            CH_BORDER ();
+            CH_NAME ();
+            CH_AUTO (1, x);
+            CH_AUTO (2, y);
+            // The fitted surface takes part in the z scale, so that it stays inside the frame.
+            if (surface && 0 < z.Length)
+            {
+                mesh = CH_MESHDENSITY (ch_xtickcalc, ch_ytickcalc, ch_meshdensity);
+                heights = CH_CLOUDFIT (x, y, z, mesh[0], mesh[1]);
+                CH_AUTO (3, SharpArrays.Join (z, SharpArrays.Ravel (heights)));
+            }
+            else
+                CH_AUTO (3, z);
+            CH_HEAD ();
+            bool axes = ! has (ch_cloudstyle, 262144);
+            double strip = scalebar ? ContourbarWidth () : 0;
+            ch_marginright += strip;
+            CH_GRID3D (1, axes, has (ch_cloudstyle, 4), has (ch_cloudstyle, 8), false);
+            if (axes)
+                CH_LAB3D (has (ch_cloudstyle, 524288), 1);
+            ch_marginright -= strip;
+        }
+        else
+        {
+            PSB.note ("Re-apply 3D transform");
+            PSB.gsave ();
+            PSB.scale (ch_3D[0], ch_3D[0]);
+            PSB.translate (ch_3D[1], ch_3D[2]);
+        }
+        ch_State = 3.0;
+
+        // The points take the next style of each cycle; a fitted surface the one after.
+        System.Drawing.Color colour = ch_Colours[0];
+        int line = ch_Lines[0];
+        int marker = ch_Markers[0];
+        double nib = ch_Nibs[0];
+        int[] effects = SharpArrays.IsEmpty (ch_Effects) ? new int[0] : SharpArrays.Take (1, ch_Effects);
+        bool lines = has (ch_cloudstyle, 128);
+        bool markers = ! has (ch_cloudstyle, 32);
+        ch_Colours = (System.Drawing.Color[]) SharpArrays.Rotate (1, (Array) ch_Colours);
+        ch_Effects = SharpArrays.Rotate (1, ch_Effects);
+        ch_Nibs = SharpArrays.Rotate (1, ch_Nibs);
+        if (lines)
+            ch_Lines = SharpArrays.Rotate (1, ch_Lines);
+        if (markers)
+            ch_Markers = SharpArrays.Rotate (1, ch_Markers);
+
+        if (surface && 0 < z.Length)
+        {
+            if (0 == mesh.Length)
+            {
+                mesh = CH_MESHDENSITY (ch_xtickcalc, ch_ytickcalc, ch_meshdensity);
+                heights = CH_CLOUDFIT (x, y, z, mesh[0], mesh[1]);
+            }
+            // ProjectContours draws the contours of the surface on the floor, beneath it.
+            if (has (ch_cloudstyle, 8192))
+                PSB.Chain (CH_CONTOUR (mesh[0], mesh[1], ch_ztickcalc, heights, has (ch_cloudstyle, 16), true));
+            PSB.note ("Fitted surface");
+            PSB.Chain (CH_MESH (mesh[0], mesh[1], ch_ztickcalc, heights, ch_meshdensity));
+        }
+
+        // The points in 3-D units, from the first tick of each axis.
+        double[,] xyz = SharpArrays.Join (SharpArrays.Times (ch_Xscl, SharpArrays.Minus (x, ch_xtickcalc[0])),
+            SharpArrays.Laminate (1.5, SharpArrays.Times (ch_Yscl, SharpArrays.Minus (y, ch_ytickcalc[0])),
+                SharpArrays.Times (ch_Zscl, SharpArrays.Minus (z, ch_ztickcalc[0]))));
+        int count = SharpArrays.Rows (xyz);
+        PSB.note ("Cloud of points");
+        if (0 < count && has (ch_cloudstyle, 256))
+        {
+            // Each riser drops from its point to the floor.
+            double[,] risers = SharpArrays.Join (xyz, SharpArrays.Join (SharpArrays.Index (xyz, null, new int[] { 1, 2 }), SharpArrays.Reshape (count, 0d)));
+            PSB.pT (CH_SEGS3D (risers), colour, 1, nib, false);
+        }
+        CH_SERIES (PSB, 1, lines ? 1 : 0, markers ? 1 : 0, count);
+        if (1 < count && lines)
+        {
+            PSB.newpath ();
+            if (has (ch_cloudstyle, 16))
+            {
+                PSB.setpencolour (colour);
+                PSB.setlinestyle (line);
+                PSB.setcrisp (false);
+                PSB.setlinewidth (nib);
+                CH_CURVES (PSB, ch_flex (), CH_PSP (xyz), false);
+            }
+            else
+                PSB.pL (CH_PSP (xyz), colour, line, nib, effects, false);
+            PSB.setsquare (false);
+            PSB.stroke ();
+        }
+        if (0 < count && markers)
+        {
+            // Markers grow and shrink with the perspective at their point, and like the labels
+            // of the frame they shrink only by the square root of its scale.
+            double[] scales = SharpArrays.Times (SharpArrays.Reshape (count, ch_markerscales), SharpArrays.Divide (CH_PSCL (xyz), SharpArrays.Power (ch_3D[0], 0.5)));
+            PSB.pM (SharpArrays.Join (scales, CH_PSP (xyz)), colour, marker, has (ch_cloudstyle, 64), nib, effects, false);
+        }
+        CH_NEXTSERIES (PSB);
+        PSB.note ("Back out 3D shift (cloud)");
+        PSB.grestore ();
+        // The scale bar is added after grestore, so it is drawn outside the 3-D transform.
+        if (scalebar)
+            AddContourbar (PSB, ch_altitudecalc);
+        SignalRedraw ();
+    }
+
+    /// <summary>
+    /// The surface fitted through the points {x, y, z} of a cloud chart, at each x of xMesh by
+    /// each y of yMesh (one row per x): for ModelFit the least-squares polynomial with a term
+    /// x^i y^j for every i and j up to the orders SetOrderOfFit sets, otherwise (TrendSurface)
+    /// the mean of the heights weighted by distance (CH_GRIDDATA). Too few points for the
+    /// polynomial give the weighted mean too.
+    /// </summary>
+    private double[,] CH_CLOUDFIT (double[] x, double[] y, double[] z, double[] xMesh, double[] yMesh)
+    {
+        int[] order = SharpArrays.Reshape (2, ch_orderoffit);
+        int terms = (1 + order[0]) * (1 + order[1]);
+        if (! has (ch_cloudstyle, 2048) || z.Length < terms)
+            return CH_GRIDDATA (x, y, z, xMesh, yMesh);
+        // x and y are taken about their middles and over their half ranges, so the powers stay
+        // of a size.
+        double[] xm = new double[] { 0.5 * (SharpArrays.MinReduce (x) + SharpArrays.MaxReduce (x)), SharpArrays.Max (1e-9, 0.5 * (SharpArrays.MaxReduce (x) - SharpArrays.MinReduce (x))) };
+        double[] ym = new double[] { 0.5 * (SharpArrays.MinReduce (y) + SharpArrays.MaxReduce (y)), SharpArrays.Max (1e-9, 0.5 * (SharpArrays.MaxReduce (y) - SharpArrays.MinReduce (y))) };
+        double[,] design = new double[z.Length, terms];
+        for (int k = 0; k < z.Length; k++)
+        {
+            for (int i = 0; i <= order[0]; i++)
+                for (int j = 0; j <= order[1]; j++)
+                    design[k, i * (1 + order[1]) + j] = Math.Pow ((x[k] - xm[0]) / xm[1], i) * Math.Pow ((y[k] - ym[0]) / ym[1], j);
+        }
+        double[] coefficients = SharpArrays.MatrixDivide (z, design);
+        double[,] heights = new double[xMesh.Length, yMesh.Length];
+        for (int a = 0; a < xMesh.Length; a++)
+        {
+            for (int b = 0; b < yMesh.Length; b++)
+            {
+                double sum = 0;
+                for (int i = 0; i <= order[0]; i++)
+                    for (int j = 0; j <= order[1]; j++)
+                        sum += coefficients[i * (1 + order[1]) + j] * Math.Pow ((xMesh[a] - xm[0]) / xm[1], i) * Math.Pow ((yMesh[b] - ym[0]) / ym[1], j);
+                heights[a, b] = sum;
+            }
+        }
+        return heights;
     }
 
     public void DrawScatterPlot (double[][] yValues, int[] xValues)
@@ -876,6 +1080,67 @@ namespace Garvirel
     public void DrawScatterPlot (double[][] yValues, double[] xValues)
     {
         Plot(yValues, xValues, "scatter");
+    }
+
+/**
+   <summary>Draw a contour plot.</summary>
+   <param name='zValues'>The height at each point.</param>
+   <param name='xValues'>The x position of each point.</param>
+   <param name='yValues'>The y position of each point.</param>
+   <family>drawing</family>
+   <description><para>The method draws the heights of a set of points on x and y axes as
+   contour lines, one at each tick of the z axis (SetZRange, SetZTickMarks), optionally with
+   the points marked, their heights as value tags, the areas between the lines shaded in the
+   altitude colours and a scale bar of those colours. The points may fill a grid or lie
+   anywhere.</para>
+   </description>
+ */
+    public void DrawContourPlot (int[] zValues, int[] xValues, int[] yValues)
+    {
+        DrawContourPlot (SharpArrays.Promote (zValues), SharpArrays.Promote (xValues), SharpArrays.Promote (yValues));
+    }
+
+    public void DrawContourPlot (double[] zValues, int[] xValues, int[] yValues)
+    {
+        DrawContourPlot (zValues, SharpArrays.Promote (xValues), SharpArrays.Promote (yValues));
+    }
+
+    public void DrawContourPlot (int[] zValues, double[] xValues, double[] yValues)
+    {
+        DrawContourPlot (SharpArrays.Promote (zValues), xValues, yValues);
+    }
+
+    public void DrawContourPlot (double[] zValues, double[] xValues, double[] yValues)
+    {
+        if (zValues.Length != xValues.Length || zValues.Length != yValues.Length)
+        {
+            throw new ArgumentException ("Contour plot data have different lengths: " + zValues.Length + " heights, " +
+                xValues.Length + " x values and " + yValues.Length + " y values.");
+        }
+        // A point missing any of its three values is left out, so that the heights stay paired
+        // with the points that CH_PLOT keeps.
+        bool[] ok = SharpArrays.Not (SharpArrays.Or (isMissing (xValues), SharpArrays.Or (isMissing (yValues), isMissing (zValues))));
+        ch_zvalues = SharpArrays.Compress (ok, zValues);
+        // The z ticks are the contour levels.
+        CH_AUTO (3, ch_zvalues);
+        bool scalebar = has (ch_contourstyle, 8192);
+        // The scale bar stands in a strip at the right of the available area, which the axes of
+        // a new frame leave clear.
+        double strip = scalebar && ch_State < 2 ? ContourbarWidth () : 0;
+        ch_marginright += strip;
+        try
+        {
+            Plot (new double[][] { SharpArrays.Compress (ok, yValues) }, SharpArrays.Compress (ok, xValues), "contour");
+        }
+        finally
+        {
+            ch_marginright -= strip;
+        }
+        if (scalebar && has (ch_contourstyle, 1024))
+        {
+            AddContourbar (PSB, ch_altitudecalc);
+        }
+        SignalRedraw ();
     }
 
 /**

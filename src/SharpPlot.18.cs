@@ -42,7 +42,8 @@ public partial class SharpPlot {
       CH_AUTO(1, SharpArrays.Join(0, SharpArrays.Range(1 + cls)));
       ch_ytick = SharpArrays.Ravel(1.0);
       CH_AUTO(2, SharpArrays.Join(0, SharpArrays.Range(1 + rws)));
-      CH_AUTO(3, SharpArrays.Ravel(data));
+      // ForceZero puts 0 on the z axis, so the towers rise from zero.
+      CH_AUTO(3, has(ch_towerstyle, 4) ? SharpArrays.Join(0, SharpArrays.Ravel(data)) : SharpArrays.Ravel(data));
       // Uses a different side setting when there is only one row of data.
       sxs = 1 + SharpArrays.Promote(1 == rws);
       // Dummy axis labels ("group of sets")
@@ -65,6 +66,13 @@ public partial class SharpPlot {
       if (xsl & ! rll) {
         CH_LAB3D(ysl, sxs);
       }
+    } else {
+      // Towers overlaid on a 3D frame already drawn take its scale and offset again, since
+      // the grestore below undoes this gsave.
+      PSB.note("Re-apply 3D transform");
+      PSB.gsave();
+      PSB.scale(ch_3D[0], ch_3D[0]);
+      PSB.translate(ch_3D[1], ch_3D[2]);
     }
     ch_State = 3.0;
     CH_TOWER(data);

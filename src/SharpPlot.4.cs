@@ -821,9 +821,27 @@ PSB.href(ch_Name,target,items,links);
             }
             return answer;
         }
+        /// <summary>
+        /// Sums neighbouring columns, giving one column fewer than the input: the row {10,20,40}
+        /// gives {30,60}. Apart from the guard, the window argument is not used.
+        /// </summary>
         private double[,] PlusPairwise(int window, double[,] data)
         {
-            throw new NotImplementedException("issue 9");
+            int rows = SharpArrays.Rows(data);
+            int cols = SharpArrays.Cols(data);
+            if (window > cols + 1)
+            {
+                throw new Exception("Window is wider than data array!");
+            }
+            var answer = new double[rows, SharpArrays.Max(0, cols - 1)];
+            for (int i = 0; i < rows; i++)
+            {
+                for (int j = 0; j < cols - 1; j++)
+                {
+                    answer[i, j] = data[i, j] + data[i, j + 1];
+                }
+            }
+            return answer;
         }
         public void AddHints(string[] hints)
         {

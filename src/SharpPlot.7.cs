@@ -605,17 +605,460 @@ namespace Garvirel {
 		// 0.5) / 100 = 3.14, and precision -1 rounds to tens.
 		return SharpArrays.Times(SharpArrays.Reciprocal(a), SharpArrays.Floor (SharpArrays.Plus(0.5, SharpArrays.Times(values, a, 2))), 2);
 		}
+        /// <summary>
+        /// Draws the contour lines of a surface in 3-D: at each level, the line where the surface
+        /// zValues (one row per x value, one column per y value, as in CH_RESP) crosses that
+        /// height, drawn at that height in the contour line style (SetContourStyle), as smooth
+        /// curves when curves is set. Levels outside the z axis are left out.
+        /// </summary>
         private psb CH_CONTOUR(double[] xValues, double[] yValues, double[] levels, double[,] zValues, bool curves)
         {
-            throw new NotImplementedException("issue 9");
+            return CH_CONTOUR(xValues, yValues, levels, zValues, curves, false);
         }
+
+        /// <summary>
+        /// The contour lines of CH_CONTOUR, drawn at their heights or, with onFloor, projected
+        /// onto the floor of the 3-D frame.
+        /// </summary>
+        private psb CH_CONTOUR(double[] xValues, double[] yValues, double[] levels, double[,] zValues, bool curves, bool onFloor)
+        {
+            psb b = new psb();
+            double top = SharpArrays.First(SharpArrays.Reverse(ch_ztickcalc));
+            levels = SharpArrays.Compress(SharpArrays.And(SharpArrays.GE(levels, SharpArrays.MinReduce(new double[] { ch_ztickcalc[0], top })), SharpArrays.LE(levels, SharpArrays.MaxReduce(new double[] { ch_ztickcalc[0], top }))), levels);
+            double[,] walks = CH_ISOLINES(zValues, levels);
+            b.note("Contours");
+            if (SharpArrays.IsEmpty(walks))
+            {
+                return b;
+            }
+            double[] x = SharpArrays.Times(ch_Xscl, SharpArrays.Minus(CH_ATINDEX(xValues, SharpArrays.Index(walks, null, 2)), ch_xtickcalc[0]));
+            double[] y = SharpArrays.Times(ch_Yscl, SharpArrays.Minus(CH_ATINDEX(yValues, SharpArrays.Index(walks, null, 3)), ch_ytickcalc[0]));
+            double[] z = SharpArrays.Times(ch_Zscl, SharpArrays.Minus(SharpArrays.Index(levels, SharpArrays.Floor(SharpArrays.Index(walks, null, 4))), ch_ztickcalc[0]));
+            if (onFloor)
+            {
+                z = SharpArrays.Reshape(z.Length, 0d);
+            }
+            double[,] flat = CH_PSP(SharpArrays.Join(x, SharpArrays.Laminate(1.5, y, z)));
+            CH_CONTOURLINES(b, SharpArrays.Index(walks, null, 1), flat, curves);
+            return b;
+        }
+
+        /// <summary>
+        /// Strokes the walks of contour lines into target in the contour line style: the points
+        /// flat (one row {x,y} each, in page units) belong to the walk numbered in walk.
+        /// </summary>
+        private void CH_CONTOURLINES(psb target, double[] walk, double[,] flat, bool curves)
+        {
+            target.setpencolour(ch_contourcolour);
+            target.setlinestyle(ch_contourline);
+            target.setcrisp(false);
+            target.setlinewidth(ch_contournib);
+            target.newpath();
+            foreach (double id in SharpArrays.Nub(walk))
+            {
+                double[,] points = SharpArrays.CompressFirst(SharpArrays.EQ(walk, id), flat);
+                if (curves)
+                {
+                    CH_CURVES(target, ch_flex(), points, false);
+                }
+                else
+                {
+                    target.pL(points, ch_contourcolour, ch_contourline, ch_contournib, new int[0], false);
+                }
+            }
+            target.setsquare(false);
+            target.stroke();
+        }
+
+        /// <summary>
+        /// The contour lines of the grid z (rows and columns at grid positions 1, 2, ...) at each
+        /// level, as walks from CH_WALK: one row per point {walk, row position, column position,
+        /// level number}, the positions fractional between grid lines. A grid cell with a missing
+        /// corner has no lines. The line through a cell is found from which of its corners lie
+        /// above the level, the crossings on its sides by linear interpolation; a cell with two
+        /// opposite corners above and two below joins its crossings as the mean of the corners
+        /// says (higher than the level: the high corners are connected).
+        /// </summary>
+        private double[,] CH_ISOLINES(double[,] z, double[] levels)
+        {
+            int rows = SharpArrays.Rows(z);
+            int cols = SharpArrays.Cols(z);
+            // Segments, one per row {level number, start row, start column, end row, end column}.
+            System.Collections.Generic.List<double[]> segments = new System.Collections.Generic.List<double[]>();
+            for (int level = 1; level <= levels.Length; level++)
+            {
+                double at = levels[level - 1];
+                for (int i = 0; i < rows - 1; i++)
+                {
+                    for (int j = 0; j < cols - 1; j++)
+                    {
+                        // Corners in order round the cell, and the sides between them: side k
+                        // runs from corner k to corner k+1, each side always from its lower grid
+                        // position, so both cells that share a side find the same crossing.
+                        double[] corner = { z[i, j], z[i + 1, j], z[i + 1, j + 1], z[i, j + 1] };
+                        if (SharpArrays.OrReduce(isMissing(corner)))
+                        {
+                            continue;
+                        }
+                        double[][] cross = new double[4][];
+                        cross[0] = CH_CROSSING(at, i, j, i + 1, j, corner[0], corner[1]);
+                        cross[1] = CH_CROSSING(at, i + 1, j, i + 1, j + 1, corner[1], corner[2]);
+                        cross[2] = CH_CROSSING(at, i, j + 1, i + 1, j + 1, corner[3], corner[2]);
+                        cross[3] = CH_CROSSING(at, i, j, i, j + 1, corner[0], corner[3]);
+                        int[] sides = SharpArrays.Compress(new bool[] { null != cross[0], null != cross[1], null != cross[2], null != cross[3] }, new int[] { 0, 1, 2, 3 });
+                        int[] pairs;
+                        if (2 == sides.Length)
+                        {
+                            pairs = sides;
+                        }
+                        else if (4 == sides.Length)
+                        {
+                            bool high = corner[0] > at;
+                            pairs = (0.25 * SharpArrays.PlusReduce(corner) > at) == high ? new int[] { 0, 1, 2, 3 } : new int[] { 3, 0, 1, 2 };
+                        }
+                        else
+                        {
+                            continue;
+                        }
+                        for (int p = 0; p < pairs.Length; p += 2)
+                        {
+                            double[] from = cross[pairs[p]];
+                            double[] to = cross[pairs[p + 1]];
+                            if (from[0] != to[0] || from[1] != to[1])
+                            {
+                                segments.Add(new double[] { level, from[0], from[1], to[0], to[1] });
+                            }
+                        }
+                    }
+                }
+            }
+            double[,] table = SharpArrays.Reshape(new int[] { segments.Count, 5 }, 0d);
+            for (int s = 0; s < segments.Count; s++)
+            {
+                for (int k = 0; k < 5; k++)
+                {
+                    table[s, k] = segments[s][k];
+                }
+            }
+            if (0 == segments.Count)
+            {
+                return SharpArrays.Reshape(new int[] { 0, 4 }, 0d);
+            }
+            // Walks may start on the far edges of the grid.
+            return CH_WALK(table, SharpArrays.Promote(SharpArrays.Range(levels.Length)), new int[] { rows, cols });
+        }
+
+        /// <summary>
+        /// Where the level crosses the side of a grid cell from grid point {r1,c1} (0-based, value
+        /// z1) to {r2,c2} (value z2), as 1-based fractional grid positions {row, column}; null when
+        /// one end is not above the level while the other is.
+        /// </summary>
+        private static double[] CH_CROSSING(double level, int r1, int c1, int r2, int c2, double z1, double z2)
+        {
+            if ((z1 > level) == (z2 > level))
+            {
+                return null;
+            }
+            double t = (level - z1) / (z2 - z1);
+            return new double[] { 1 + r1 + t * (r2 - r1), 1 + c1 + t * (c2 - c1) };
+        }
+
+        /// <summary>
+        /// The values at fractional 1-based positions in values, interpolated linearly between
+        /// neighbours: {10,20,40} at 1.5 and 2.25 gives 15 and 25.
+        /// </summary>
+        private static double[] CH_ATINDEX(double[] values, double[] at)
+        {
+            double[] result = new double[at.Length];
+            for (int i = 0; i < at.Length; i++)
+            {
+                int low = SharpArrays.Max(1, SharpArrays.Min(values.Length - 1, (int)Math.Floor(at[i])));
+                if (1 == values.Length)
+                {
+                    result[i] = values[0];
+                    continue;
+                }
+                result[i] = values[low - 1] + (at[i] - low) * (values[low] - values[low - 1]);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Adds the scale bar of the altitude colours to target, outside any 3-D transform: the
+        /// colours stacked from the bottom to the top of the available area in a strip at its right
+        /// end (ContourbarWidth wide, which the chart keeps clear), with the z axis ticks labelled
+        /// beside it in the z label font. A single colour makes no scale, so nothing is drawn.
+        /// </summary>
         private void AddContourbar(psb target, System.Drawing.Color[] colours)
         {
-            throw new NotImplementedException("issue 9");
+            if (2 > colours.Length)
+            {
+                return;
+            }
+            double[] area = getAvailableArea();
+            double width = 10;
+            double left = area[0] - ContourbarWidth();
+            double step = area[1] / colours.Length;
+            target.note("Contour bar");
+            target.newpath();
+            for (int k = 0; k < colours.Length; k++)
+            {
+                // A hair of overlap keeps the back ends from leaving seams between the boxes.
+                double[,] box = new double[,] { { left, k * step, left + width, SharpArrays.Min(area[1], (k + 1) * step + 0.3) } };
+                target.pB(box, colours[k], 15, 0, new int[0]);
+            }
+            target.newpath();
+            target.Box(new double[] { left, 0, left + width, area[1] }, ch_axescolour, 1, 0.5 * ch_axesnib);
+            double first = ch_ztickcalc[0];
+            double span = SharpArrays.First(SharpArrays.Reverse(ch_ztickcalc)) - first;
+            double[] at = SharpArrays.Times(area[1] / (0 == span ? 1 : span), SharpArrays.Minus(ch_ztickcalc, first));
+            double[,] marks = SharpArrays.Reshape(new int[] { at.Length, 4 }, 0d);
+            double[,] points = SharpArrays.Reshape(new int[] { at.Length, 2 }, 0d);
+            for (int k = 0; k < at.Length; k++)
+            {
+                marks[k, 0] = left + width;
+                marks[k, 1] = at[k];
+                marks[k, 2] = left + width + 3;
+                marks[k, 3] = at[k];
+                points[k, 0] = left + width + 5;
+                points[k, 1] = at[k] - 0.35 * ch_zlabelfontsize;
+            }
+            target.pT(marks, ch_axescolour, 1, 0.5 * ch_axesnib, true);
+            target.settext(ch_zlabelfontcolour, ch_zlabelfontsize, ch_zlabelfontid);
+            target.ptxt(CH_ZTEXT(), points, 0, 0, ch_zlabelfontsize);
         }
+
+        /// <summary>
+        /// The width of the strip at the right of the available area that AddContourbar draws in:
+        /// the bar, its tick marks and the widest z label.
+        /// </summary>
+        private double ContourbarWidth()
+        {
+            double widest = 0;
+            foreach (string label in CH_ZTEXT())
+            {
+                widest = SharpArrays.Max(widest, PSB.Measure(label, ch_zlabelfontid, ch_zlabelfontsize));
+            }
+            return 10 + 5 + widest + 4;
+        }
+
+        /// <summary>
+        /// The labels of the z axis ticks: the z labels set, or the tick values in the z label
+        /// format and factor, as CH_LAB3D labels them.
+        /// </summary>
+        private string[] CH_ZTEXT()
+        {
+            if (SharpArrays.IsEmpty(ch_zlabels))
+            {
+                return _numtosv(ch_zformat, SharpArrays.Divide(ch_ztickcalc, ch_zfactor));
+            }
+            return SharpArrays.Reshape(ch_ztickcalc.Length, xfmt(ch_zformat, ch_zlabels, ch_labelfontid, ch_labelfontsize, 0));
+        }
+
+        /// <summary>
+        /// Draws the contours of a contour plot for the points data (one row {x,y} each, in data
+        /// units) whose heights are ch_zvalues: the heights are set on a grid (the points' own
+        /// grid when they fill one, otherwise by CH_GRIDDATA), refined by interpolate, and then
+        /// shaded in the altitude colours (AltitudeShading, the colours kept in ch_altitudecalc
+        /// for the scale bar) and crossed by a contour line at every z tick, each line tagged with
+        /// its level in the contour tag font (unless NoTags), as curves for the Curves style.
+        /// Without one height per point there is nothing to contour.
+        /// </summary>
         private psb CH_FLATCON(double[,] data)
         {
-            throw new NotImplementedException("issue 9");
+            psb b = new psb();
+            int count = SharpArrays.Rows(data);
+            if (ch_zvalues.Length != count || 3 > count)
+            {
+                b.note("No contours: the points need one z value each");
+                return b;
+            }
+            double[] x = SharpArrays.Index(data, null, 1);
+            double[] y = SharpArrays.Index(data, null, 2);
+            double[] z = (double[])ch_zvalues.Clone();
+            double[] xg = SharpArrays.Nub(x);
+            double[] yg = SharpArrays.Nub(y);
+            xg = SharpArrays.Index(xg, SharpArrays.GradeUp(xg));
+            yg = SharpArrays.Index(yg, SharpArrays.GradeUp(yg));
+            double[,] zg;
+            int density;
+            if (xg.Length * yg.Length == count && 1 < xg.Length && 1 < yg.Length)
+            {
+                // The points fill a grid (each x with each y once) that is taken as it is.
+                zg = SharpArrays.Reshape(new int[] { xg.Length, yg.Length }, ch_missingvalue);
+                int[] row = SharpArrays.IndexOf(xg, x);
+                int[] col = SharpArrays.IndexOf(yg, y);
+                for (int k = 0; k < count; k++)
+                {
+                    zg[row[k] - 1, col[k] - 1] = z[k];
+                }
+                density = 1;
+            }
+            else
+            {
+                // Scattered points: a grid of about two lines per point along each axis, at most
+                // 25, between the extremes of the points.
+                int lines = SharpArrays.Max(6, SharpArrays.Min(25, 2 * SharpArrays.Ceiling(Math.Sqrt(count))));
+                xg = CH_SPREAD(SharpArrays.MinReduce(x), SharpArrays.MaxReduce(x), lines);
+                yg = CH_SPREAD(SharpArrays.MinReduce(y), SharpArrays.MaxReduce(y), lines);
+                zg = CH_GRIDDATA(x, y, z, xg, yg);
+                density = SharpArrays.Ceiling(count / (double)(lines * lines));
+            }
+            interpolate(density, ref zg, ref xg, ref yg);
+            double[] px = SharpArrays.Times(ch_Xscl, SharpArrays.Minus(xg, ch_xtickcalc[0]));
+            double[] py = SharpArrays.Times(ch_Yscl, SharpArrays.Minus(yg, ch_ytickcalc[0]));
+            b.note("Contour plot");
+            if (has(ch_contourstyle, 1024))
+            {
+                CH_ALTITUDE(b, px, py, zg);
+            }
+            double[] levels = SharpArrays.Compress(SharpArrays.And(SharpArrays.GT(ch_ztickcalc, SharpArrays.MinReduce(z)), SharpArrays.LT(ch_ztickcalc, SharpArrays.MaxReduce(z))), ch_ztickcalc);
+            double[,] walks = CH_ISOLINES(zg, levels);
+            if (SharpArrays.IsEmpty(walks))
+            {
+                return b;
+            }
+            double[] walk = SharpArrays.Index(walks, null, 1);
+            double[,] flat = SharpArrays.Laminate(1.5, CH_ATINDEX(px, SharpArrays.Index(walks, null, 2)), CH_ATINDEX(py, SharpArrays.Index(walks, null, 3)));
+            CH_CONTOURLINES(b, walk, flat, has(ch_contourstyle, 512));
+            if (!has(ch_contourstyle, 16))
+            {
+                // Each walk long enough to carry it gets its level written across its middle
+                // point, on an opaque ground that breaks the line.
+                double[] level = SharpArrays.Index(walks, null, 4);
+                string[] texts = new string[0];
+                double[,] points = SharpArrays.Reshape(new int[] { 0, 2 }, 0d);
+                string[] text = _numtosv(ch_zformat, SharpArrays.Divide(levels, ch_zfactor));
+                foreach (double id in SharpArrays.Nub(walk))
+                {
+                    bool[] mine = SharpArrays.EQ(walk, id);
+                    double[,] line = SharpArrays.CompressFirst(mine, flat);
+                    double length = 0;
+                    for (int k = 1; k < SharpArrays.Rows(line); k++)
+                    {
+                        length += Math.Sqrt(Math.Pow(line[k, 0] - line[k - 1, 0], 2) + Math.Pow(line[k, 1] - line[k - 1, 1], 2));
+                    }
+                    if (length < 6 * ch_contourfontsize)
+                    {
+                        continue;
+                    }
+                    int middle = 1 + SharpArrays.Rows(line) / 2;
+                    texts = SharpArrays.Join(texts, text[(int)SharpArrays.First(SharpArrays.Compress(mine, level)) - 1]);
+                    points = SharpArrays.JoinFirst(points, new double[] { line[middle - 1, 0], line[middle - 1, 1] - 0.35 * ch_contourfontsize });
+                }
+                if (0 < texts.Length)
+                {
+                    b.note("Contour tags");
+                    b.settext(ch_contourfontcolour, ch_contourfontsize, ch_contourfontid);
+                    b.ptxt(texts, points, 0.5, 1 + ch_contourfontdecor, ch_contourfontsize);
+                }
+            }
+            return b;
+        }
+
+        /// <summary>
+        /// Shades each cell of the grid zg (corners at x positions px and y positions py, in page
+        /// units) in the altitude colour of the mean of its corners: CH_STEPCLRS spreads the
+        /// altitude colours (SetAltitudeColors) over the z axis from its first tick to its last.
+        /// The colours are kept in ch_altitudecalc for the scale bar.
+        /// </summary>
+        private void CH_ALTITUDE(psb target, double[] px, double[] py, double[,] zg)
+        {
+            System.Drawing.Color[] hues = CH_STEPCLRS(ch_altitude);
+            ch_altitudecalc = (System.Drawing.Color[])hues.Clone();
+            int mark = hues.Length;
+            double first = ch_ztickcalc[0];
+            double span = SharpArrays.First(SharpArrays.Reverse(ch_ztickcalc)) - first;
+            double[] bounds = SharpArrays.Plus(first, SharpArrays.Times(span, SharpArrays.Divide(SharpArrays.Range(mark), mark)));
+            double[,] means = SharpArrays.Times(0.25, PlusPairwise(2, PlusPairwiseFirst(2, zg)));
+            int rows = SharpArrays.Rows(means);
+            int cols = SharpArrays.Cols(means);
+            target.note("Altitude shading");
+            // One box list per colour.
+            System.Collections.Generic.List<double[]>[] boxes = new System.Collections.Generic.List<double[]>[mark];
+            for (int i = 0; i < rows; i++)
+            {
+                for (int j = 0; j < cols; j++)
+                {
+                    // A cell with a missing corner is left clear.
+                    if (SharpArrays.OrReduce(isMissing(new double[] { zg[i, j], zg[i + 1, j], zg[i, j + 1], zg[i + 1, j + 1] })))
+                    {
+                        continue;
+                    }
+                    int k = SharpArrays.Max(1, SharpArrays.Min(mark, SharpArrays.PlusReduce(SharpArrays.GT(means[i, j], bounds)))) - 1;
+                    if (null == boxes[k])
+                    {
+                        boxes[k] = new System.Collections.Generic.List<double[]>();
+                    }
+                    // A hair of overlap, short of the far edges, keeps the back ends from
+                    // leaving seams between the boxes.
+                    boxes[k].Add(new double[] { px[i], py[j], SharpArrays.Min(px[rows], px[i + 1] + 0.3), SharpArrays.Min(py[cols], py[j + 1] + 0.3) });
+                }
+            }
+            for (int k = 0; k < mark; k++)
+            {
+                if (null == boxes[k])
+                {
+                    continue;
+                }
+                double[,] list = new double[boxes[k].Count, 4];
+                for (int n = 0; n < boxes[k].Count; n++)
+                {
+                    for (int c = 0; c < 4; c++)
+                    {
+                        list[n, c] = boxes[k][n][c];
+                    }
+                }
+                target.pB(list, hues[k], 15, 0, new int[0]);
+            }
+        }
+
+        /// <summary>
+        /// count values evenly spread from low to high, both included.
+        /// </summary>
+        private static double[] CH_SPREAD(double low, double high, int count)
+        {
+            return SharpArrays.Plus(low, SharpArrays.Times((high - low) / (count - 1), SharpArrays.Promote(SharpArrays.Plus(-1, SharpArrays.Range(count)))));
+        }
+
+        /// <summary>
+        /// Sets the heights z of scattered points {x,y} on the grid of x positions xg by y
+        /// positions yg (one row per x): each grid point takes the mean of the heights weighted
+        /// by the inverse square of the distance to each point, the distances measured with each
+        /// axis scaled to the spread of the points; a grid point on a data point takes its height.
+        /// </summary>
+        private static double[,] CH_GRIDDATA(double[] x, double[] y, double[] z, double[] xg, double[] yg)
+        {
+            double sx = SharpArrays.MaxReduce(x) - SharpArrays.MinReduce(x);
+            double sy = SharpArrays.MaxReduce(y) - SharpArrays.MinReduce(y);
+            sx = 0 == sx ? 1 : sx;
+            sy = 0 == sy ? 1 : sy;
+            double[,] zg = new double[xg.Length, yg.Length];
+            for (int i = 0; i < xg.Length; i++)
+            {
+                for (int j = 0; j < yg.Length; j++)
+                {
+                    double sum = 0, weights = 0;
+                    bool exact = false;
+                    for (int k = 0; k < x.Length; k++)
+                    {
+                        double d2 = Math.Pow((xg[i] - x[k]) / sx, 2) + Math.Pow((yg[j] - y[k]) / sy, 2);
+                        if (d2 < 1e-18)
+                        {
+                            zg[i, j] = z[k];
+                            exact = true;
+                            break;
+                        }
+                        sum += z[k] / d2;
+                        weights += 1 / d2;
+                    }
+                    if (!exact)
+                    {
+                        zg[i, j] = sum / weights;
+                    }
+                }
+            }
+            return zg;
         }
 	}
 }

@@ -72,7 +72,7 @@ namespace Garvirel
 			{
 				fill = has(ch_contourstyle, 64);
 				line = has(ch_contourstyle, 256);
-				cross = true;
+				cross = has(ch_contourstyle, 32);
 				stacked = new bool[]{false, false};
 				stack = false;
 				

@@ -675,13 +675,45 @@ namespace Garvirel
         {
             throw new NotImplementedException("issue 10");
         }
+        /// <summary>
+        /// Table of left[i] &gt; right[j], one row per element of left. Summing a row counts the
+        /// elements of right that left[i] exceeds: {1,5} against {0,2,4} gives rows 1 0 0 and
+        /// 1 1 1.
+        /// </summary>
         private bool[,] OuterGT(double[] left, double[] right)
         {
-            throw new NotImplementedException("issue 9");
+            bool[,] result = new bool[left.Length, right.Length];
+            for (int lx = 0; lx < left.Length; lx++)
+            {
+                for (int rx = 0; rx < right.Length; rx++)
+                {
+                    result[lx, rx] = left[lx] > right[rx];
+                }
+            }
+            return result;
         }
+        /// <summary>
+        /// Sums neighbouring rows, giving one row fewer than the input: rows {1,2},{3,4},{5,6}
+        /// give {4,6},{8,10}. Apart from the guard, the window argument is not used, as in
+        /// PlusPairwise.
+        /// </summary>
         private double[,] PlusPairwiseFirst(int window, double[,] data)
         {
-            throw new NotImplementedException("issue 9");
+            int rows = SharpArrays.Rows(data);
+            int cols = SharpArrays.Cols(data);
+            if (window > rows + 1)
+            {
+                throw new Exception("Window is wider than data array!");
+            }
+            double[,] answer = new double[SharpArrays.Max(0, rows - 1), cols];
+            for (int i = 0; i < rows - 1; i++)
+            {
+                for (int j = 0; j < cols; j++)
+                {
+                    answer[i, j] = data[i, j] + data[i + 1, j];
+                }
+            }
+            return answer;
         }
         /// <summary>
         /// Sets the effects queued for the named chart element on what follows in target; with none
