@@ -691,8 +691,8 @@ SharpArrays.GradeUp(cols));
      if(file!=null)
      {
       // A bare file name is relative to the Windows Fonts folder, found as a sibling of the System
-      // folder.
-      if(!SharpArrays.MemberOf('\\',file))
+      // folder; a rooted path (as Mono's registry holds on Linux) is taken as it stands.
+      if(!SharpArrays.MemberOf('\\',file) && !System.IO.Path.IsPathRooted(file))
        file = fpath+file;
       inb    = TruetypeSubsetGenerator.GetTruetypeSubset(file,Charset);
       outb   = Compression.GetAscii85Encoding(Compression.Deflate(inb));

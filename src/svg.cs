@@ -77,11 +77,11 @@ namespace Garvirel
             return doc.Append(SVG.ToString() + Block(_backend) + "</svg>" + lf).ToString();
         }
 
-        /// <summary>Text for the document as it is when it is markup, otherwise as a comment.</summary>
+        /// <summary>Text for the document as it is when it is markup, otherwise as a description that ReadComment finds.</summary>
         string Block(string text)
         {
             text = (text ?? "").Trim();
-            return text.Length == 0 ? "" : (text.StartsWith("<") ? text : Comment(text)) + lf;
+            return text.Length == 0 ? "" : (text.StartsWith("<") ? text : "<desc>" + Esc(text) + "</desc>") + lf;
         }
 
         /// <summary>Resets the drawing state and the output; the header tables are replaced by CreateGlobals.</summary>
