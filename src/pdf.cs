@@ -872,6 +872,7 @@ SharpArrays.GradeUp(cols));
  void header(int np)
  {
   cat("%PDF-1.1" + lf);                      // header
+  Source(_include);                          // text included with IncludeSource
   
   MakeInfo();                                // Document information
 
@@ -3452,8 +3453,19 @@ SharpArrays.GradeUp(cols));
  void trailer()
  {
   MakeAnnotations();
+  Source(_backend);                          // text included at the end
   MakeXref(rootnode);
   cat("%%EOF");
+ }
+
+ /// <summary>
+ /// Writes included source text as comment lines between the objects, where ReadComment finds it.
+ /// </summary>
+ void Source(string text)
+ {
+  foreach(string line in text.Split('\n'))
+   if(0<line.Length)
+    cat("% "+line);
  }
 
  void vshow(string txt,double align,int blk,double fs)
