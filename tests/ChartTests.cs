@@ -1,4 +1,6 @@
 using System;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using Garvirel;
 using Xunit;
@@ -55,5 +57,27 @@ public class ChartTests
         chart.Reset();
         Assert.DoesNotContain("Peak in March", chart.RenderChartLog(false));
         Assert.Contains("Boundingbox = 0 0 600 400", chart.RenderChartLog(false));
+    }
+
+    [Fact]
+    public void ScannedOutputsDrawTheFrameAndKeepTextSevenBit()
+    {
+        SharpPlot chart = new SharpPlot(400, 300);
+        chart.Heading = "Café";
+        chart.SetBackground(Color.AliceBlue, FillStyle.Solid);
+        chart.FrameStyle = FrameStyles.Boxed | FrameStyles.Filled;
+        chart.SetFrameBackground(Color.LightYellow, FillStyle.Solid);
+        chart.DrawFrame();
+        string file = Path.Combine(Path.GetTempPath(), "garvirel-test.png");
+        chart.SaveImage(file, ImageFormat.Png);
+        using (Bitmap png = new Bitmap(file))
+        {
+            // 400 by 300 points at 96 dpi; the middle is inside the frame, the corner is paper.
+            Assert.Equal(new Size(533, 400), png.Size);
+            Assert.Equal(Color.LightYellow.ToArgb(), png.GetPixel(266, 250).ToArgb());
+            Assert.Equal(Color.AliceBlue.ToArgb(), png.GetPixel(1, 1).ToArgb());
+        }
+        Assert.Contains("text = \"Caf&#233;\"", chart.RenderChartLog(true));
+        Assert.StartsWith("%PDF", chart.RenderPdf());
     }
 }
