@@ -67,7 +67,7 @@ namespace Garvirel
                 ? "width=\"100%\" height=\"100%\" " + view + " preserveAspectRatio=\"" + (_mode == SvgMode.Stretchable ? "none" : "xMidYMid meet") + '"'
                 : "width=\"" + F(w) + "pt\" height=\"" + F(h) + "pt\" " + view;
             StringBuilder doc = new StringBuilder("<?xml version=\"1.0\" encoding=\"us-ascii\" standalone=\"no\"?>" + lf);
-            doc.Append(prolog ? head + lf : inside ? "" : Block(head));
+            doc.Append(prolog ? head + lf : inside || head.Length == 0 ? "" : Comment(head) + lf);
             doc.Append("<svg xmlns=\"http://www.w3.org/2000/svg\" xmlns:xlink=\"http://www.w3.org/1999/xlink\" version=\"1.1\" " + size + '>' + lf);
             if (title.Length > 0 && title != "(untitled)")
                 doc.Append("<title>" + Esc(title) + "</title>" + lf);
