@@ -1,4 +1,5 @@
 using System;
+using System.Drawing.Imaging;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -13,7 +14,7 @@ static class Program
     {
         if (args.Length < 2)
         {
-            Console.Error.WriteLine("usage: example OUTPUT.(htm|svg|log) NUMBER...");
+            Console.Error.WriteLine("usage: example OUTPUT.(htm|svg|pdf|eps|ps|xaml|png|bmp|jpg|gif|tif|emf|log) NUMBER...");
             return 2;
         }
         string output = args[0];
@@ -23,8 +24,8 @@ static class Program
         chart.Heading = "Example";
         chart.Subheading = data.Length + " values";
         chart.Footnote = "Garvirel example";
-        chart.DrawFrame();
-        chart.DrawNote(string.Join(", ", args.Skip(1)), 10, 50);
+        chart.BarChartStyle = BarChartStyles.ValueTags;
+        chart.DrawBarChart(data);
 
         switch (Path.GetExtension(output).ToLowerInvariant())
         {
@@ -34,6 +35,36 @@ static class Program
                 break;
             case ".svg":
                 chart.SaveSvg(output);
+                break;
+            case ".pdf":
+                chart.SavePdf(output);
+                break;
+            case ".eps":
+                chart.SaveEps(output);
+                break;
+            case ".ps":
+                chart.SavePS(output);
+                break;
+            case ".xaml":
+                chart.SaveXaml(output);
+                break;
+            case ".png":
+                chart.SaveImage(output, ImageFormat.Png);
+                break;
+            case ".bmp":
+                chart.SaveImage(output, ImageFormat.Bmp);
+                break;
+            case ".jpg":
+                chart.SaveImage(output, ImageFormat.Jpeg);
+                break;
+            case ".gif":
+                chart.SaveImage(output, ImageFormat.Gif);
+                break;
+            case ".tif":
+                chart.SaveImage(output, ImageFormat.Tiff);
+                break;
+            case ".emf":
+                chart.SaveImage(output, ImageFormat.Emf);
                 break;
             case ".log":
             case ".txt":
