@@ -1890,7 +1890,7 @@ SharpArrays.GradeUp(cols));
     else if(SharpArrays.MemberOf(CFILL,new int[]{9,10,11,12,13,14}))
      CLR=Mix(CLR,4);
     else if(SharpArrays.MemberOf(CFILL,SharpArrays.Plus(15,SharpArrays.Range(8))))
-     CLR=Mix(CLR,CFILL-15);
+     CLR=Mix(CLR,Math.Min(7,CFILL-15));
     if(FC!=CLR)
     {
      FC=CLR;
@@ -2004,7 +2004,7 @@ SharpArrays.GradeUp(cols));
     rv = path+op;
     break;
    case 16: case 17: case 18: case 19: case 20: case 21: case 22: case 23:
-    catclr(Mix(clr,tileid-15),1);
+    catclr(Mix(clr,Math.Min(7,tileid-15)),1);
     rv = path+op;
     break;
    case 24: case 25: case 26: case 27: case 28: case 29: case 30: case 31:
