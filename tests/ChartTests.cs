@@ -138,15 +138,24 @@ public class ChartTests
         chart.SetBackground(Color.AliceBlue, FillStyle.Solid);
         chart.FrameStyle = FrameStyles.Boxed | FrameStyles.Filled;
         chart.SetFrameBackground(Color.LightYellow, FillStyle.Solid);
-        chart.DrawFrame();
+        chart.SetColors(Color.Red);
+        chart.DrawBarChart(new double[] { 10, 0 });
         string file = Path.Combine(Path.GetTempPath(), "garvirel-test.png");
         chart.SaveImage(file, ImageFormat.Png);
         using (Bitmap png = new Bitmap(file))
         {
-            // 400 by 300 points at 96 dpi; the middle is inside the frame, the corner is paper.
+            // 400 by 300 points at 96 dpi: the first bar fills the left half of the plot up to
+            // its top, the empty second slot shows the frame, the corner is paper.
             Assert.Equal(new Size(533, 400), png.Size);
-            Assert.Equal(Color.LightYellow.ToArgb(), png.GetPixel(266, 250).ToArgb());
+            Assert.Equal(Color.Red.ToArgb(), png.GetPixel(160, 250).ToArgb());
+            Assert.Equal(Color.LightYellow.ToArgb(), png.GetPixel(400, 250).ToArgb());
             Assert.Equal(Color.AliceBlue.ToArgb(), png.GetPixel(1, 1).ToArgb());
+        }
+        foreach (ImageFormat format in new[] { ImageFormat.Bmp, ImageFormat.Jpeg, ImageFormat.Gif, ImageFormat.Tiff })
+        {
+            chart.SaveImage(file, format);
+            using (Image image = Image.FromFile(file))
+                Assert.Equal(format.Guid, image.RawFormat.Guid);
         }
         Assert.Contains("text = \"Caf&#233;\"", chart.RenderChartLog(true));
         Assert.StartsWith("%PDF", chart.RenderPdf());
