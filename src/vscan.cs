@@ -65,8 +65,8 @@ namespace Garvirel
             sevenBit = on;
         }
 
-        public string GetMap(int dpi, ArrayList page) { throw new NotImplementedException("issue 14"); }
-        public PageMap GetPageMap(int dpi, ArrayList page) { throw new NotImplementedException("issue 14"); }
+        public string GetMap(int dpi, ArrayList page) { return new PageMap(dpi, PS(page)).ImageMap(); }
+        public PageMap GetPageMap(int dpi, ArrayList page) { return new PageMap(dpi, PS(page)); }
 
         string[] Texts(string[] texts)
         {
