@@ -182,7 +182,16 @@ namespace Garvirel
 			if (Splot == null) {
 				return;
 			}
-			picBox.Image = Splot.RenderMetafile();
+			Metafile metafile = Splot.RenderMetafile();
+			// A metafile recorded under libgdiplus (Mono) stays empty: its header has no size, and
+			// painting it throws. The chart is shown as a 96 dpi bitmap then, the size the
+			// metafile would have on screen.
+			if (metafile.GetMetafileHeader().MetafileSize > 0) {
+				picBox.Image = metafile;
+			} else {
+				metafile.Dispose();
+				picBox.Image = Splot.RenderBitmap();
+			}
 			Map = Splot.RenderPageMap();
 			picBox.Invalidate();
 		}

@@ -113,7 +113,11 @@ namespace Garvirel
 
 		private void zoomSliderZoomChanged(object sender, EventArgs e)
 		{
-			chartViewer.Zoom = zoomSlider.Zoom;
+			// In fit mode the fitted zoom stands: the slider, which rounds the zoom to its
+			// positions, only follows it.
+			if (!chartViewer.FitToPage) {
+				chartViewer.Zoom = zoomSlider.Zoom;
+			}
 		}
 
 		internal void SetupMenu()
