@@ -3,18 +3,21 @@ using System.Drawing.Imaging;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Garvirel;
 
 // Draws the numbers given on the command line and saves the chart in the format that the output
-// file's extension names.
+// file's extension names, or, with --view (or -) for the output, shows it in a window.
 //   mono example.exe OUTPUT.ext NUMBER...
+//   mono example.exe --view NUMBER...
 static class Program
 {
+    [STAThread]
     static int Main(string[] args)
     {
         if (args.Length < 2)
         {
-            Console.Error.WriteLine("usage: example OUTPUT.(htm|svg|pdf|eps|ps|xaml|png|bmp|jpg|gif|tif|emf|log) NUMBER...");
+            Console.Error.WriteLine("usage: example OUTPUT.(htm|svg|pdf|eps|ps|xaml|png|bmp|jpg|gif|tif|emf|log)|--view NUMBER...");
             return 2;
         }
         string output = args[0];
@@ -25,7 +28,15 @@ static class Program
         chart.Subheading = data.Length + " values";
         chart.Footnote = "Garvirel example";
         chart.BarChartStyle = BarChartStyles.ValueTags;
+        // A hint on each bar: the viewer shows it under the pointer, SVG as a title, an image map on its area.
+        chart.AddHints(args.Skip(1).Select((a, i) => "Bar " + (i + 1) + ": " + a).ToArray());
         chart.DrawBarChart(data);
+
+        if (output == "--view" || output == "-")
+        {
+            Application.Run(new SharpPlotViewer { SharpPlot = chart });
+            return 0;
+        }
 
         switch (Path.GetExtension(output).ToLowerInvariant())
         {
