@@ -28,7 +28,7 @@ static class Program
         chart.Subheading = data.Length + " values";
         chart.Footnote = "Garvirel example";
         chart.BarChartStyle = BarChartStyles.ValueTags;
-        // Each bar's hint shows where the pointer is over it: in the viewer, as SVG titles and in image maps.
+        // A hint on each bar: the viewer shows it under the pointer, SVG as a title, an image map on its area.
         chart.AddHints(args.Skip(1).Select((a, i) => "Bar " + (i + 1) + ": " + a).ToArray());
         chart.DrawBarChart(data);
 

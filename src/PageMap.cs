@@ -84,10 +84,7 @@ namespace Garvirel
             for (int b = ptr[0]; b < stop; b += (int)page[b + 1])
             {
                 string op = (string)page[b];
-                if (op == "showpage")
-                {
-                    break;
-                }
+                if (op == "showpage") { break; }
                 object r = page[b + 1] is int n && n > 2 ? page[b + 2] : null;
                 if (ctm == null && op != "setbbx" && op != "%%")
                 {
@@ -125,10 +122,7 @@ namespace Garvirel
             }
             width = unit * (bbx[2] - bbx[0]);
             height = unit * (bbx[3] - bbx[1]);
-            if (name.Length == 0)
-            {
-                name = charts.Count > 0 ? charts[0] : "chart";
-            }
+            if (name.Length == 0) { name = charts.Count > 0 ? charts[0] : "chart"; }
         }
 
         /// <summary>Width of the page in map units.</summary>
@@ -145,10 +139,7 @@ namespace Garvirel
         {
             for (int i = spots.Count - 1; i >= 0; i--)
             {
-                if (Holds(spots[i], x, y))
-                {
-                    return i + 1;
-                }
+                if (Holds(spots[i], x, y)) { return i + 1; }
             }
             return 0;
         }
@@ -182,22 +173,13 @@ namespace Garvirel
                 }
                 double[] m = t.Ctm, os = t.OriginScale;
                 double det = m[0] * m[3] - m[1] * m[2];
-                if (det == 0)
-                {
-                    continue;
-                }
+                if (det == 0) { continue; }
                 // The point in the chart's drawing units, then in data units from the first ticks.
                 double lx = (m[3] * (x - m[4]) - m[2] * (y - m[5])) / det;
                 double ly = (-m[1] * (x - m[4]) + m[0] * (y - m[5])) / det;
                 List<string> parts = new List<string>();
-                if (t.XFormat.Length > 0 && os[2] != 0)
-                {
-                    parts.Add(SharpArrays.Format(os[0] + lx / os[2], t.XFormat));
-                }
-                if (t.YFormat.Length > 0 && os[3] != 0)
-                {
-                    parts.Add(SharpArrays.Format(os[1] + ly / os[3], t.YFormat));
-                }
+                if (t.XFormat.Length > 0 && os[2] != 0) { parts.Add(SharpArrays.Format(os[0] + lx / os[2], t.XFormat)); }
+                if (t.YFormat.Length > 0 && os[3] != 0) { parts.Add(SharpArrays.Format(os[1] + ly / os[3], t.YFormat)); }
                 return string.Join(", ", parts.ToArray());
             }
             return "";
@@ -218,10 +200,7 @@ namespace Garvirel
                 string title = p.Hint.Length > 0 && p.Tip.Length > 0 ? p.Hint + "\n" + p.Tip : p.Hint + p.Tip;
                 string attrs = (p.Href.Length > 0 ? " href=\"" + Esc(p.Href) + "\"" : "") + (p.Target.Length > 0 ? " target=\"" + Esc(p.Target) + "\"" : "")
                     + (title.Length > 0 ? " title=\"" + Esc(title) + "\"" : "") + " alt=\"" + Esc(title) + "\"" + p.Script;
-                foreach (string area in Areas(p))
-                {
-                    s.Append("<area ").Append(area).Append(attrs).Append(" />\n");
-                }
+                foreach (string area in Areas(p)) { s.Append("<area ").Append(area).Append(attrs).Append(" />\n"); }
             }
             return s.Append("</map>\n").ToString();
         }
@@ -341,10 +320,7 @@ namespace Garvirel
         /// <summary>The item number of the next shape of the series (0, the whole series, once they run out).</summary>
         int NextItem()
         {
-            if (items.Count == 0)
-            {
-                return 0;
-            }
+            if (items.Count == 0) { return 0; }
             int item = items[0];
             items.RemoveAt(0);
             return item;
@@ -355,10 +331,7 @@ namespace Garvirel
         {
             int cut = key.IndexOf('~');
             string chart = cut < 0 ? key : key.Substring(0, cut);
-            if (!charts.Contains(chart))
-            {
-                charts.Add(chart);
-            }
+            if (!charts.Contains(chart)) { charts.Add(chart); }
             return chart;
         }
 
@@ -372,20 +345,14 @@ namespace Garvirel
             int k = Array.IndexOf(jskey, series);
             for (int j = 0; k >= 0 && k < jsrc.Length && j < jsrc[k].Length && j < jsprp[k].Length && j < jsval[k].Length; j++)
             {
-                if (jsrc[k][j] == 0 || jsrc[k][j] == item)
-                {
-                    s.Script += Handler(jsprp[k][j], jsval[k][j]);
-                }
+                if (jsrc[k][j] == 0 || jsrc[k][j] == item) { s.Script += Handler(jsprp[k][j], jsval[k][j]); }
             }
             Add(s, series, item, (HotspotType)seriesType);
         }
 
         void Add(Spot s, string key, int item, HotspotType type)
         {
-            if (s.Hint.Length + s.Tip.Length + s.Href.Length + s.Script.Length == 0)
-            {
-                return;
-            }
+            if (s.Hint.Length + s.Tip.Length + s.Href.Length + s.Script.Length == 0) { return; }
             s.Info = new HotspotInfo(key, item, type, s.At);
             spots.Add(s);
         }
@@ -397,21 +364,12 @@ namespace Garvirel
         static string Text(string[] keys, int[][] rcs, string[][] texts, string key, int item)
         {
             int k = Array.IndexOf(keys, key);
-            if (k < 0 || k >= rcs.Length || k >= texts.Length)
-            {
-                return "";
-            }
+            if (k < 0 || k >= rcs.Length || k >= texts.Length) { return ""; }
             string found = null, whole = null;
             for (int j = 0; j < rcs[k].Length && j < texts[k].Length; j++)
             {
-                if (item != 0 && rcs[k][j] == item)
-                {
-                    found = found == null ? texts[k][j] : found + "\n" + texts[k][j];
-                }
-                else if (rcs[k][j] == 0 && whole == null)
-                {
-                    whole = texts[k][j];
-                }
+                if (item != 0 && rcs[k][j] == item) { found = found == null ? texts[k][j] : found + "\n" + texts[k][j]; }
+                else if (rcs[k][j] == 0 && whole == null) { whole = texts[k][j]; }
             }
             return found ?? whole ?? "";
         }
@@ -426,10 +384,7 @@ namespace Garvirel
         /// <summary>A link: "url;frame" opens in that frame; blank links are ignored.</summary>
         static void SetHref(Spot s, string link)
         {
-            if (link.Trim().Length == 0)
-            {
-                return;
-            }
+            if (link.Trim().Length == 0) { return; }
             int semi = link.IndexOf(';');
             s.Href = semi < 0 ? link : link.Substring(0, semi);
             s.Target = semi < 0 ? "" : link.Substring(semi + 1);
@@ -457,10 +412,7 @@ namespace Garvirel
                 return;
             }
             Tracker t;
-            if (!trackers.TryGetValue(chart, out t))
-            {
-                trackers[chart] = t = new Tracker();
-            }
+            if (!trackers.TryGetValue(chart, out t)) { trackers[chart] = t = new Tracker(); }
             switch (objtype)
             {
                 case 100: t.Region = Polygon(box[0], box[1], box[2], box[3]); break;
@@ -530,10 +482,7 @@ namespace Garvirel
         /// <summary>Markers: each row {scale,x,y} takes the next item, a circle as large as the marker; a scale of 0 or less hides it.</summary>
         void Markers(double[,] sxy)
         {
-            if (marker == 0)
-            {
-                return;
-            }
+            if (marker == 0) { return; }
             for (int i = 0; i < sxy.GetLength(0); i++)
             {
                 int item = NextItem();
@@ -549,17 +498,11 @@ namespace Garvirel
         void Wedge(double x, double y, double r, double from, double to)
         {
             int item = NextItem();
-            if (!recording || r <= 0)
-            {
-                return;
-            }
+            if (!recording || r <= 0) { return; }
             bool full = Math.Abs(to - from) >= 360;
             int steps = Math.Max(2, (int)Math.Ceiling(Math.Abs(to - from) / 5));
             List<double> p = new List<double>();
-            if (!full)
-            {
-                p.AddRange(Map(x, y));
-            }
+            if (!full) { p.AddRange(Map(x, y)); }
             for (int i = 0; i <= steps; i++)
             {
                 double a = (from + (to - from) * i / steps) * Math.PI / 180;
@@ -574,10 +517,7 @@ namespace Garvirel
             int item = NextItem();
             List<List<double>> parts = path;
             path = new List<List<double>>();
-            if (!recording || lineStyle == 0 || lineStyle == 6)
-            {
-                return;
-            }
+            if (!recording || lineStyle == 0 || lineStyle == 6) { return; }
             double reach = unit * LineReach + lineWidth * Size() / 2;
             List<string> seen = new List<string>();
             foreach (List<double> part in parts)
@@ -605,10 +545,7 @@ namespace Garvirel
             }
             for (int i = 0; i + 3 < a.Length; i += 2)
             {
-                if (Distance(x, y, a[i], a[i + 1], a[i + 2], a[i + 3]) <= s.Reach)
-                {
-                    return true;
-                }
+                if (Distance(x, y, a[i], a[i + 1], a[i + 2], a[i + 3]) <= s.Reach) { return true; }
             }
             return false;
         }

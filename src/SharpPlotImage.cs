@@ -183,9 +183,9 @@ namespace Garvirel
 				return;
 			}
 			Metafile metafile = Splot.RenderMetafile();
-			// A metafile recorded under libgdiplus (Mono) stays empty: its header has no size and
-			// it draws nothing. The chart is shown as a 96 dpi bitmap then, the size the metafile
-			// would have on screen.
+			// A metafile recorded under libgdiplus (Mono) stays empty: its header has no size, and
+			// painting it throws. The chart is shown as a 96 dpi bitmap then, the size the
+			// metafile would have on screen.
 			if (metafile.GetMetafileHeader().MetafileSize > 0) {
 				picBox.Image = metafile;
 			} else {

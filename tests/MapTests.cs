@@ -9,6 +9,13 @@ using System.Windows.Forms;
 using Garvirel;
 using Xunit;
 
+// libgdiplus draws text through fontconfig and pango, which now and then crash the test host when
+// several threads draw at once (seen in full runs with and without these tests). The map and viewer
+// tests run after the others, alone, so at least they add nothing to that.
+[CollectionDefinition("Alone", DisableParallelization = true)]
+public class AloneCollection { }
+
+[Collection("Alone")]
 public class MapTests
 {
     internal static SharpPlot HintedBars(string trackFormat = "")
@@ -134,7 +141,7 @@ public class MapTests
         var markers = Areas(line.RenderImageMap(72)).Where(a => a.Item1 == "circle").Reverse().ToList();
         Assert.Equal(3, markers.Count);
         Assert.Equal("second", page.FindHint(page.FindHotspot(markers[1].Item2[0] + 1, page.Height - markers[1].Item2[1] - 1)));
-        // Halfway between the first two markers lies the line, whose hint is the series' first.
+        // Markers alone draw no line: halfway between two of them there is nothing.
         double x = (markers[0].Item2[0] + markers[1].Item2[0]) / 2f, y = page.Height - (markers[0].Item2[1] + markers[1].Item2[1]) / 2f;
         Assert.Equal(0, page.FindHotspot(x, y));
 
@@ -171,12 +178,7 @@ public class MapTests
     }
 }
 
-// WinForms under Mono shares its window system connection and GDI+ with every thread: a window
-// shown while other tests draw in parallel can hang, so the viewer test runs on its own.
-[CollectionDefinition("Viewer", DisableParallelization = true)]
-public class ViewerCollection { }
-
-[Collection("Viewer")]
+[Collection("Alone")]
 public class ViewerTests
 {
     /// <summary>Runs the action on a thread of its own, as WinForms wants one thread for a window and its messages.</summary>
