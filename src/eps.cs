@@ -815,25 +815,10 @@ namespace Garvirel
         {
             markType = type;
             markHalo = halo;
-            markKind = "Draw";
-            double[] shape = new double[0];
-            switch (type)
-            {
-                case 1: shape = SharpArrays.Times(0.8, new double[] { -1, 1, 1, -1, 0, 0, -1, -1, 1, 1, 0, 0, -1, 1 }); break;
-                case 2: shape = new double[] { -1, 0, 1, 0, 0, 0, 0, 1, 0, -1, 0, 0, -1, 0 }; break;
-                case 3: shape = SharpArrays.Times(0.8, new double[] { 0, 1, 1, 0, 0, -1, -1, 0, 0, 1 }); break;
-                case 4: shape = SharpArrays.Times(0.75, new double[] { 1.5, 0, -0.5, 1.25, -0.5, -1.25, 1.5, 0 }); markKind = "Fill"; break;
-                case 5: shape = SharpArrays.Times(0.75, new double[] { -1.5, 0, 0.5, 1.25, 0.5, -1.25, -1.5, 0 }); markKind = "Fill"; break;
-                case 6: shape = new double[] { 0, 1, 1, 0, 0, -1, -1, 0, 0, 1 }; markKind = "Fill"; break;
-                case 7: shape = new double[] { -1, -1, 1, -1, 1, 1, -1, 1, -1, -1 }; markKind = "Fill"; break;
-                case 16: shape = new double[] { 0, -1.5, 0, 0 }; break;
-                case 17: shape = new double[] { 0, 1.5, 0, 0 }; break;
-                case 18: shape = new double[] { 1.5, 0, 0, 0 }; break;
-                case 19: shape = new double[] { -1.5, 0, 0, 0 }; break;
-                case 20: shape = new double[] { 0, -1, 0, 1 }; break;
-                case 21: shape = new double[] { -1, 0, 1, 0 }; break;
-                default: markKind = type >= 9 && type <= 15 ? "Circle" : "Invisible"; break;
-            }
+            bool filled;
+            double[] shape = psb.MarkerOutline(type, out filled);
+            markKind = shape == null ? (type >= 9 && type <= 15 ? "Circle" : "Invisible") : filled ? "Fill" : "Draw";
+            shape = shape ?? new double[0];
             // The tables hold y x pairs (the pdf and VML back ends reverse each pair), drawn 2.4 times their unit
             // size per unit of marker scale as in the pdf back end.
             markShape = SharpArrays.Ravel(SharpArrays.Reverse(SharpArrays.Reshape(new[] { shape.Length / 2, 2 }, SharpArrays.Times(2.4, shape))));

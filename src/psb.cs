@@ -795,6 +795,35 @@ namespace Garvirel
             return double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out double d) ? d : otherwise;
         }
 
+        /// <summary>
+        /// The outline of a built-in marker (1-7, 16-21) in marker units, as the pairs the pdf and VML
+        /// back ends list them; filled is true for the solid shapes 4-7. Circles (9-15), the
+        /// invisible marker (8) and any other id have no outline: null.
+        /// </summary>
+        internal static double[] MarkerOutline(int type, out bool filled)
+        {
+            string kind = "Draw";
+            double[] shape = null;
+            switch (type)
+            {
+                case 1: shape = SharpArrays.Times(0.8, new double[] { -1, 1, 1, -1, 0, 0, -1, -1, 1, 1, 0, 0, -1, 1 }); break;
+                case 2: shape = new double[] { -1, 0, 1, 0, 0, 0, 0, 1, 0, -1, 0, 0, -1, 0 }; break;
+                case 3: shape = SharpArrays.Times(0.8, new double[] { 0, 1, 1, 0, 0, -1, -1, 0, 0, 1 }); break;
+                case 4: shape = SharpArrays.Times(0.75, new double[] { 1.5, 0, -0.5, 1.25, -0.5, -1.25, 1.5, 0 }); kind = "Fill"; break;
+                case 5: shape = SharpArrays.Times(0.75, new double[] { -1.5, 0, 0.5, 1.25, 0.5, -1.25, -1.5, 0 }); kind = "Fill"; break;
+                case 6: shape = new double[] { 0, 1, 1, 0, 0, -1, -1, 0, 0, 1 }; kind = "Fill"; break;
+                case 7: shape = new double[] { -1, -1, 1, -1, 1, 1, -1, 1, -1, -1 }; kind = "Fill"; break;
+                case 16: shape = new double[] { 0, -1.5, 0, 0 }; break;
+                case 17: shape = new double[] { 0, 1.5, 0, 0 }; break;
+                case 18: shape = new double[] { 1.5, 0, 0, 0 }; break;
+                case 19: shape = new double[] { -1.5, 0, 0, 0 }; break;
+                case 20: shape = new double[] { 0, -1, 0, 1 }; break;
+                case 21: shape = new double[] { -1, 0, 1, 0 }; break;
+            }
+            filled = kind == "Fill";
+            return shape;
+        }
+
         /// <summary>{width, height} of a marker in points at scale 1.</summary>
         public double[] GetMarkerSize(int markerId)
         {

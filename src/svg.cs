@@ -1052,30 +1052,14 @@ namespace Garvirel
             CMARK = type;
             if (type < 22)
             {
-                double[] mark = new double[] { };
-                string kind = "Draw";
-                switch (type)
+                bool filled;
+                double[] mark = psb.MarkerOutline(type, out filled);
+                if (mark == null)
                 {
-                    case 1: mark = SharpArrays.Times(0.8, new double[] { -1, 1, 1, -1, 0, 0, -1, -1, 1, 1, 0, 0, -1, 1 }); break;
-                    case 2: mark = new double[] { -1, 0, 1, 0, 0, 0, 0, 1, 0, -1, 0, 0, -1, 0 }; break;
-                    case 3: mark = SharpArrays.Times(0.8, new double[] { 0, 1, 1, 0, 0, -1, -1, 0, 0, 1 }); break;
-                    case 4: mark = SharpArrays.Times(0.75, new double[] { 1.5, 0, -0.5, 1.25, -0.5, -1.25, 1.5, 0 }); kind = "Fill"; break;
-                    case 5: mark = SharpArrays.Times(0.75, new double[] { -1.5, 0, 0.5, 1.25, 0.5, -1.25, -1.5, 0 }); kind = "Fill"; break;
-                    case 6: mark = new double[] { 0, 1, 1, 0, 0, -1, -1, 0, 0, 1 }; kind = "Fill"; break;
-                    case 7: mark = new double[] { -1, -1, 1, -1, 1, 1, -1, 1, -1, -1 }; kind = "Fill"; break;
-                    case 16: mark = new double[] { 0, -1.5, 0, 0 }; break;
-                    case 17: mark = new double[] { 0, 1.5, 0, 0 }; break;
-                    case 18: mark = new double[] { 1.5, 0, 0, 0 }; break;
-                    case 19: mark = new double[] { -1.5, 0, 0, 0 }; break;
-                    case 20: mark = new double[] { 0, -1, 0, 1 }; break;
-                    case 21: mark = new double[] { -1, 0, 1, 0 }; break;
-                    case 9: case 10: case 11: case 12: case 13: case 14: case 15:
-                        currmarker = new object[] { "Circle", type, halo };
-                        return;
-                    default:
-                        currmarker = new object[] { "Invisible", type, halo };
-                        return;
+                    currmarker = new object[] { type >= 9 && type <= 15 ? "Circle" : "Invisible", type, halo };
+                    return;
                 }
+                string kind = filled ? "Fill" : "Draw";
                 // The outlines list y,x pairs, in units of 2.4 points at marker scale 1.
                 mark = SharpArrays.Ravel(SharpArrays.Reverse(SharpArrays.Reshape(new int[] { mark.Length / 2, 2 }, SharpArrays.Times(2.4, mark))));
                 currmarker = new object[] { kind, mark, halo };
