@@ -1570,7 +1570,7 @@ namespace Garvirel
 	        comment("Start of in-line graphic");
 	        if (_showpaper)
 	        {
-	            cat("<div style='margin-top:" + fmtpx(12) + jotter + "'>" + anchor + lf + tag);
+	            cat("<div style='margin-top:" + fmtpx(12) + ';' + jotter + "'>" + anchor + lf + tag);
 	            cat(" <!-- Paper is white with a simple drop-shadow -->");
 	            cat(" <v:rect style='width:" + fmt10(bbx[2]) + ";height:" + fmt10(bbx[3]) + "' fillcolor=\"white\">");
 	            cat("  <v:shadow on=\"true\" offset=\"" + fmtpx(4) + ',' + fmtpx(3) + "\" color=\"#666666\" opacity=\"0.5\" />");
@@ -2176,7 +2176,7 @@ namespace Garvirel
 	        switch (CFILL)
 	        {
 	            case 0:
-	                tiles = "strokecolor=" + hex(CSCOL) + " strokeweight=\"" + fmtsw(CWIDTH) + '"';
+	                tiles = "strokecolor=" + hex(CSCOL) + " strokeweight=\"" + fmtsw(CWIDTH) + "\" >" + lf;
 	                tiles = tiles + "  <v:fill on=\"false\" /> " + lf;
 	                tiles += " </v:polyline>";
 	                break;
@@ -2781,7 +2781,7 @@ namespace Garvirel
 	    switch (sdow)
 	    {
 	        case 0:
-	            aux = "strokecolor=" + obkC + " fill=\"false\" strokeweight=\"" + fmtsw(awd) + "\" >";
+	            aux = "strokecolor=" + obkC + " filled=\"false\" strokeweight=\"" + fmtsw(awd) + "\" >";
 	            break;
 	        case 1:
 	        case 2:
@@ -2848,7 +2848,7 @@ namespace Garvirel
 	    if (ha == 0)
 	        xy4 = SharpArrays.Plus(SharpArrays.Reshape(4, xy), SharpArrays.Join(new int[2], SharpArrays.Times(new int[] { 1, -1 }, SharpArrays.Times(szfw[1], SharpArrays.CosSin(rtn)))));
 	    else if (ha == 0.5)
-	        xy4 = SharpArrays.Plus(SharpArrays.Reshape(4, xy), SharpArrays.Ravel(OuterTimes(new double[] { -0.5, 0.5 }, SharpArrays.Times(new double[] { 0.5, -0.5 }, SharpArrays.Times(szfw[1], SharpArrays.CosSin(rtn))))));
+	        xy4 = SharpArrays.Plus(SharpArrays.Reshape(4, xy), SharpArrays.Ravel(OuterTimes(new double[] { -0.5, 0.5 }, SharpArrays.Times(new double[] { 1, -1 }, SharpArrays.Times(szfw[1], SharpArrays.CosSin(rtn))))));
 	    else
 	        xy4 = SharpArrays.Plus(SharpArrays.Reshape(4, xy), SharpArrays.Join(SharpArrays.Times(new int[] { -1, 1 }, SharpArrays.Times(szfw[1], SharpArrays.CosSin(rtn))), new int[2]));
 	    // va 4 moves the baseline down by 0.65 of the size, va 1 leaves it as is, and any other

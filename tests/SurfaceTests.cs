@@ -181,4 +181,18 @@ public class SurfaceTests
         // Each chart restores what it saved, so the second leaves as much open as the first.
         Assert.Equal(Open(1), Open(2));
     }
+
+    [Fact]
+    public void UnfilledWallsAreWellFormedVml()
+    {
+        SharpPlot chart = new SharpPlot();
+        chart.TowerChartStyle = TowerChartStyles.WallShading;
+        chart.SetWallFillStyles(FillStyle.FromName("unfilled"));
+        chart.DrawTowerChart(new double[][] { new double[] { 3, 5, 4 }, new double[] { 2, 6, 1 } });
+        string vml = chart.RenderVml(true);
+        // Each <v:fill> child follows a start tag closed with '>'.
+        Assert.Contains("<v:fill on=\"false\" />", vml);
+        Assert.DoesNotMatch("\"\\s*<v:fill", vml);
+        Assert.DoesNotContain("pxposition", vml);
+    }
 }
