@@ -75,6 +75,7 @@ namespace Garvirel
 					boing = new LineStyle((int) LineStyles.DashDot, "DashDot");
 					break;
 				case "dashdashdot":
+				case "dashdotdot":
 				case "5":
 					boing = new LineStyle((int) LineStyles.DashDotDot, "DashDotDot");
 					break;
