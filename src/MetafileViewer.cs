@@ -60,7 +60,7 @@ namespace Garvirel
 							float scaleFactor_x = dpix / header.DpiX;
 							float scaleFactor_y = dpiy / header.DpiY;
 							stream = new MemoryStream();
-							metafile = new Metafile(stream, hdc, new RectangleF(0,0, bbx.Width * scaleFactor_x, bbx.Height * scaleFactor_y), MetafileFrameUnit.Point);
+							metafile = new Metafile(stream, hdc, new RectangleF(0,0, bbx.Width * scaleFactor_x, bbx.Height * scaleFactor_y), MetafileFrameUnit.Point, EmfType);
 						}
 					}
 					finally
