@@ -1401,7 +1401,7 @@ namespace Garvirel
 		{
 			// Both flags go through ToAplBool so that % works on numbers. C# % keeps the sign of
 			// the dividend, which here is b.
-			return SharpArrays.ToAplBool(b) % SharpArrays.ToAplBool(a);
+			return a ? SharpArrays.ToAplBool(b) % SharpArrays.ToAplBool(a) : SharpArrays.ToAplBool(b);
 		}
 
 		public static int[] Remainder(bool a, bool[] b)
@@ -1678,7 +1678,7 @@ namespace Garvirel
 		/// </summary>
 		public static int Remainder(bool a, int b)
 		{
-			return b % SharpArrays.ToAplBool(a);
+			return a ? b % SharpArrays.ToAplBool(a) : b;
 		}
 
 		/// <summary>
