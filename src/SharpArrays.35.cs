@@ -980,9 +980,9 @@ namespace Garvirel
 			var result = new global::System.Int32[bCols];
 			for (var col = 0; col < bCols; col++)
 			{
-				// Each column is seeded with its bottom cell and summed upward. The bottom row is
-				// read directly.
-				var x = Plus(0, Times(a, b[bRows - 1, col]));
+				// Each column is seeded with its bottom cell, or 0 when b has no rows, and summed
+				// upward. The bottom row is read directly.
+				var x = bRows == 0 ? 0 : Plus(0, Times(a, b[bRows - 1, col]));
 				for (var row = bRows - 2; row >= 0; row--)
 				{
 					x = Plus(x, Times(a, b[row, col]));
@@ -1000,8 +1000,8 @@ namespace Garvirel
 			var result = new global::System.Int32[aRows];
 			for (var row = 0; row < aRows; row++)
 			{
-				// Each row is seeded with its rightmost cell and summed leftward.
-				var x = Plus(0, Times(a[row, aCols - 1], b));
+				// Each row is seeded with its rightmost cell, or 0 when a has no columns, and summed leftward.
+				var x = aCols == 0 ? 0 : Plus(0, Times(a[row, aCols - 1], b));
 				for (var col = aCols - 2; col >= 0; col--)
 				{
 					x = Plus(x, Times(a[row, col], b));
@@ -1177,7 +1177,7 @@ namespace Garvirel
 			for (var col = 0; col < bCols; col++)
 			{
 				// Each column of b is scaled by a and summed from the bottom row up.
-				var x = Plus(0, Times(a, b[bRows - 1, col]));
+				var x = bRows == 0 ? 0 : Plus(0, Times(a, b[bRows - 1, col]));
 				for (var row = bRows - 2; row >= 0; row--)
 				{
 					x = Plus(x, Times(a, b[row, col]));
@@ -1194,7 +1194,7 @@ namespace Garvirel
 			var result = new global::System.Double[aRows];
 			for (var row = 0; row < aRows; row++)
 			{
-				var x = Plus(0, Times(a[row, aCols - 1], b));
+				var x = aCols == 0 ? 0 : Plus(0, Times(a[row, aCols - 1], b));
 				for (var col = aCols - 2; col >= 0; col--)
 				{
 					x = Plus(x, Times(a[row, col], b));
@@ -1359,7 +1359,7 @@ namespace Garvirel
 			var result = new global::System.Double[bCols];
 			for (var col = 0; col < bCols; col++)
 			{
-				var x = Plus(0, Times(a, b[bRows - 1, col]));
+				var x = bRows == 0 ? 0 : Plus(0, Times(a, b[bRows - 1, col]));
 				for (var row = bRows - 2; row >= 0; row--)
 				{
 					x = Plus(x, Times(a, b[row, col]));
@@ -1376,7 +1376,7 @@ namespace Garvirel
 			var result = new global::System.Double[aRows];
 			for (var row = 0; row < aRows; row++)
 			{
-				var x = Plus(0, Times(a[row, aCols - 1], b));
+				var x = aCols == 0 ? 0 : Plus(0, Times(a[row, aCols - 1], b));
 				for (var col = aCols - 2; col >= 0; col--)
 				{
 					x = Plus(x, Times(a[row, col], b));

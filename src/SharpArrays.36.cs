@@ -53,7 +53,7 @@ namespace Garvirel
 			int n1,n2; GetMatBounds(b,out n1,out n2);
 			double[] result=new double[n2];
 			for(int j=0;j<n2;j++){
-				double sumResult=Plus(0,Times(a,b[n1-1,j]));
+				double sumResult=n1==0 ? 0 : Plus(0,Times(a,b[n1-1,j]));
 				for(int i=(n1-2);i>=0;i--){
 					sumResult=Plus(sumResult,Times(a,b[i,j]));
 				}
@@ -69,7 +69,7 @@ namespace Garvirel
 			int n1,n2; GetMatBounds(a,out n1,out n2);
 			double[] result=new double[n1];
 			for(int j=0;j<n1;j++){
-				double sumResult=Plus(0,Times(a[j,n2-1],b));
+				double sumResult=n2==0 ? 0 : Plus(0,Times(a[j,n2-1],b));
 				for(int i=(n2-2);i>=0;i--){
 					sumResult=Plus(sumResult,Times(a[j,i],b));
 				}
