@@ -435,7 +435,7 @@ namespace Garvirel {
 				}
 				case 1: {
 					double[] ret = new double[1];
-					ret[0] = Min(int.MaxValue, data[0]);
+					ret[0] = Min(double.PositiveInfinity, data[0]);
 					return ret;
 				}
 				default: {
@@ -472,7 +472,7 @@ namespace Garvirel {
             {
                 for (int i = 0; i < rows; i++)
                 {
-                    ret[i, 0] = Min(int.MaxValue, data[i, 0]);
+                    ret[i, 0] = Min(double.PositiveInfinity, data[i, 0]);
                 }
                 return ret;
             }
@@ -510,7 +510,7 @@ namespace Garvirel {
             {
                 for (int i = 0; i < cols; i++)
                 {
-                    ret[0, i] = Min(int.MaxValue, data[0, i]);
+                    ret[0, i] = Min(double.PositiveInfinity, data[0, i]);
                 }
                 return ret;
             }
