@@ -197,7 +197,7 @@ namespace Garvirel
                         // on, xTicks is in degrees again, and the same angle conversion is
                         // reapplied.
                         xTicks = Plus(Drop(-1, xTicks), Times(0.5, MinusPaired(-2, xTicks)));
-                        tickAngles = Times(Minus(90, Times(xTicks, angleScale)), Divide(PITimes(1), 180));
+                        tickAngles = Times(Minus(90, xTicks), Divide(PITimes(1), 180));
                     }
                     pts = Plus(centre, Times(tickRadii[2], Transpose(CosSin(tickAngles))), 2);
                     xLabels = Reshape(Rows(pts), xLabels);
@@ -405,7 +405,15 @@ namespace Garvirel
             {
                 // Flips the values so that the top y tick is at the centre. This happens after the
                 // y axis is drawn, so only the data is reversed.
-                DATA = Minus(First(Reverse(ch_ytickcalc)), DATA);
+                double topValue = First(Reverse(ch_ytickcalc)) - ch_ytickcalc[0];
+                double[,] keep = Times(1.0d, Not(MemberOf(DATA, ch_missingvalue)));
+                for (int r = 0; r < DATA.GetLength(0); r++)
+                {
+                    for (int c = 0; c < DATA.GetLength(1); c++)
+                    {
+                        if (keep[r, c] != 0.0d) { DATA[r, c] = topValue - DATA[r, c]; }
+                    }
+                }
             }
             for (int series = 1; series <= seriesCount; series++)
             {

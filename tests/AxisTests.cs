@@ -287,6 +287,31 @@ public class AxisTests
     }
 
     [Fact]
+    public void ClockFaceMiddleLabelsRunRoundTheDialInOrder()
+    {
+        SharpPlot chart = new SharpPlot();
+        chart.PolarChartStyle = PolarChartStyles.ClockFace;
+        chart.XAxisStyle = XAxisStyles.MiddleLabels;
+        chart.DrawPolarChart(new double[] { 3, 5, 2, 8, 6, 4 }, new double[] { 0, 4, 8, 12, 16, 20 });
+        string log = chart.RenderChartLog(false);
+        // 01:00 to 11:00 sit on the right half of the dial (text starts at its spot), 12:00 to 23:00 on the left.
+        string[] align = Regex.Matches(log, "^ ptxt .*align = (\\S+) .*text = \"\\d\\d:00\"", RegexOptions.Multiline).Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
+        Assert.Equal(Enumerable.Repeat("0", 11).Concat(Enumerable.Repeat("1", 12)), align);
+    }
+
+    [Fact]
+    public void InvertedPolarChartPutsTheTopTickAtTheCentreAndSkipsMissingValues()
+    {
+        SharpPlot chart = new SharpPlot();
+        chart.PolarChartStyle = PolarChartStyles.Markers;
+        chart.YAxisStyle = YAxisStyles.InvertAxis;
+        chart.SetYRange(10, 50);
+        chart.DrawPolarChart(new double[] { 50, 10, 50, chart.MissingValue });
+        // Three markers, and both values of 50 at the same spot, the centre.
+        Assert.Matches("(?m)^ pM +Shape = 3 3  Values = 1 (\\S+ \\S+) 1 \\S+ \\S+ 1 \\1\\s*$", chart.RenderChartLog(false));
+    }
+
+    [Fact]
     public void ARangeOfOneValueRunsFromZeroToIt()
     {
         SharpPlot chart = new SharpPlot();
