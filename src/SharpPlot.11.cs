@@ -546,9 +546,9 @@ namespace Garvirel {
                             f = SharpArrays.Ravel(SharpArrays.Transpose(SharpArrays.Times(0.25, this.PlusPairwise(2, this.PlusPairwiseFirst(2, comp)))));
                             order = SharpArrays.Max(1, SharpArrays.Min(mark, SharpArrays.PlusReduce(this.OuterGT(f, e))));
                             z = SharpArrays.Times(this.ch_Zscl, SharpArrays.Minus(comp, this.ch_ztickcalc[0]));
-                            // rows and cols are still taken from the raw grid after interpolation,
-                            // so the tile count does not follow the finer grid.
-                            int[] vqw = SharpArrays.Plus(-1, SharpArrays.Shape(zValuesRaw));
+                            // rows and cols are taken from the interpolated grid, so the tile
+                            // count follows the finer grid.
+                            int[] vqw = SharpArrays.Plus(-1, SharpArrays.Shape(comp));
                             rows = vqw[0];
                             cols = vqw[1];
                             max = (rows * cols);

@@ -195,4 +195,15 @@ public class SurfaceTests
         Assert.DoesNotMatch("\"\\s*<v:fill", vml);
         Assert.DoesNotContain("pxposition", vml);
     }
+
+    [Fact]
+    public void FineAltitudeResponsePlotTilesTheInterpolatedGrid()
+    {
+        SharpPlot chart = new SharpPlot();
+        chart.ResponsePlotStyle = ResponsePlotStyles.AltitudeShading | ResponsePlotStyles.Fine;
+        chart.DrawResponsePlot(new double[][] { new double[] { 0, 2, 4, 6 }, new double[] { 1, 3, 5, 7 }, new double[] { 2, 4, 6, 8 } });
+        // Fine puts a point between each pair, so four by three points become seven by five: six by four tiles.
+        Assert.Equal(24, Rows(chart.RenderChartLog(false), "pTile").Sum());
+    }
+
 }
