@@ -163,9 +163,8 @@ namespace Garvirel {
         // count.
         chainSpans = SharpArrays.Reshape(SharpArrays.PlusReduce(SharpArrays.Drop(1, 
                          SharpArrays.Index(ethg, 1, (int[])null))),0);
-        // Style 1 groups column headings into spanning levels. Top-level headings that span no
-        // further columns lose their label flag, and spanned columns get zero width before each
-        // remaining width is divided across 1+span columns.
+        // Style 1 groups column headings into spanning levels. Spanned columns get zero width
+        // before each remaining width is divided across 1+span columns.
         if (has(ch_tablestyle, 1)) {
           object [] r4_1 = CH_SPANLEVEL(SharpArrays.Drop(1, 
                            xheadcoordinates));
@@ -179,12 +178,8 @@ namespace Garvirel {
                       (string[][])spanLabels.Clone());
 //
           toplevel = SharpArrays.EQ(dh, 1);
-          inx = SharpArrays.Where(SharpArrays.Compress(toplevel, 
-                        SharpArrays.EQ(0, chainSpans)),
-                        SharpArrays.PlusReduce(SharpArrays.Promote(toplevel)));
-          MatrixAmend(needlabel, 1, inx, false);
-          spanned = SharpArrays.Compress(toplevel, SharpArrays.NE(0, chainSpans));
-          inx = SharpArrays.Where(spanned, spanned.Length);
+          spanned = SharpArrays.Compress(toplevel, SharpArrays.NE(0, spanShadow));
+          inx = SharpArrays.Plus(1, SharpArrays.Where(spanned, spanned.Length));
           VectorAmend(columnx, inx, 0);
           idxneedlabel = SharpArrays.EQ(0, SharpArrays.Compress(toplevel, spanShadow));
           inx = SharpArrays.Drop(1, SharpArrays.Range(columnx.Length));
@@ -537,13 +532,14 @@ namespace Garvirel {
       // example, 200/250 gives 0.8.
       shrink = SharpArrays.First(_sigfig(3, SharpArrays.Divide(leafn, 
                  SharpArrays.MinusReduce(SharpArrays.Index(bbx, new int[]{3,1})))));
+      box = (double[])bbx.Clone();
       if (force_header_box) {
         bbx = CH_THEAD(psg, bbx);
       }
       // Scaling is about the top-left corner. Translating by (1-shrink) times that point keeps it
       // fixed: x' = shrink*x + (1-shrink)*x = x.
       if (has(ch_tablestyle, 4) || (below && 0 < shrink)) {
-        rowy = SharpArrays.Index(bbx, 
+        rowy = SharpArrays.Index(box, 
                   new int[]{1,4});
         column = SharpArrays.Times(rowy, 
                    1.0 - shrink);

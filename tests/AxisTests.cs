@@ -423,4 +423,52 @@ public class AxisTests
         chart.RedrawAxes();
         Assert.Equal(new[] { "2019-03-01", "2020-01-01", "2021-01-01", "2022-01-01" }, XLabels(chart.RenderChartLog(false)));
     }
+
+    [Fact]
+    public void SpannedTableKeepsItsCaptionAndColumnTitles()
+    {
+        SharpPlot chart = new SharpPlot();
+        chart.YCaption = "Region";
+        chart.TableStyle = TableStyles.Spanned;
+        chart.SetXLabels(new[] { "Alpha", "Beta" });
+        chart.DrawTable(new double[][] { new double[] { 1, 2 }, new double[] { 3, 4 } });
+        string log = chart.RenderChartLog(false);
+        Assert.Equal(new[] { "Region" }, TextsAfter(log, "Y Caption"));
+        chart = new SharpPlot();
+        chart.TableStyle = TableStyles.Spanned;
+        chart.SetXLabels(new[] { "Alpha", "Beta" });
+        chart.DrawTable(new double[][] { new double[] { 1, 2 }, new double[] { 3, 4 } });
+        Assert.Equal(new[] { "Alpha", "Beta" }, TextsAfter(chart.RenderChartLog(false), "Column titles"));
+    }
+
+    [Fact]
+    public void SpanningTableHeadingSharesItsWidthAcrossItsColumns()
+    {
+        SharpPlot spanned = new SharpPlot();
+        spanned.TableStyle = TableStyles.Spanned;
+        spanned.SetXLabels(new[] { "A long group heading\nQ1", "A long group heading\nQ2" });
+        spanned.DrawTable(new double[][] { new double[] { 1, 2 }, new double[] { 3, 4 } });
+        SharpPlot plain = new SharpPlot();
+        plain.SetXLabels(new[] { "A long group heading\nQ1", "A long group heading\nQ2" });
+        plain.DrawTable(new double[][] { new double[] { 1, 2 }, new double[] { 3, 4 } });
+        double Width(SharpPlot chart) => double.Parse(Regex.Match(chart.RenderChartLog(false), "setbbx +new papersize = (\\S+)").Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);
+        Assert.True(Width(spanned) < Width(plain) - 50);
+    }
+
+    [Fact]
+    public void TableShrunkToItsWidthKeepsItsTopUnderTheHeading()
+    {
+        SharpPlot chart = new SharpPlot();
+        chart.Heading = "Heading";
+        chart.SetTablePosition(20, 300, 100);
+        chart.TableStyle = TableStyles.Absolute;
+        chart.SetXLabels(new[] { "Alpha", "Beta", "Gamma" });
+        chart.SetYLabels(new[] { "North", "South" });
+        chart.DrawTable(new double[][] { new double[] { 1, 2 }, new double[] { 3, 4 }, new double[] { 5, 6 } });
+        string log = chart.RenderChartLog(false);
+        double scale = double.Parse(Regex.Match(log, "scale +\\(x,y\\) = (\\S+)").Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);
+        double y = double.Parse(Regex.Matches(log, "translate +\\(x,y\\) = \\S+ (\\S+)").Cast<Match>().Last().Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);
+        Assert.True(scale < 1);
+        Assert.Equal((1 - scale) * 300, y, 1);
+    }
 }
