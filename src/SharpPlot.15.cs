@@ -572,14 +572,14 @@ namespace Garvirel
             // least 1; for example a window of 0 5 keeps from row 1 to row 5.
             bounds = SharpArrays.Max(new int[] { 1 }, SharpArrays.Take(-2, ch_window));
             // A last row of zero means the window runs to the final row.
-            if (bounds[1] == 0)
+            if (ch_window[ch_window.Length - 1] == 0)
             {
                 bounds[1] = shape[0];
             }
-            // The first bound is compared with the column count, not the row count; when it
+            // The first bound is compared with the row count; when it
             // exceeds it, when the bounds are reversed, or when no columns lie beyond flg, data is
             // returned as given.
-            if (bounds[0] > shape[1] || bounds[0] > bounds[1] || flg >= shape[1])
+            if (bounds[0] > shape[0] || bounds[0] > bounds[1] || flg >= shape[1])
             {
                 return data;
             }

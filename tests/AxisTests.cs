@@ -471,4 +471,17 @@ public class AxisTests
         Assert.True(scale < 1);
         Assert.Equal((1 - scale) * 300, y, 1);
     }
+
+    [Fact]
+    public void DataWindowBlanksTheRowsOutsideIt()
+    {
+        SharpPlot chart = new SharpPlot();
+        chart.SetDataWindow(new[] { 3, 6 });
+        chart.DrawLineGraph(new double[] { 1, 3, 2, 5, 4, 6, 5, 7, 6, 8 });
+        Assert.Contains(4, Rows(chart.RenderChartLog(false), "pL"));
+        chart = new SharpPlot();
+        chart.SetDataWindow(new[] { 3, 0 });
+        chart.DrawLineGraph(new double[] { 1, 3, 2, 5, 4, 6, 5, 7, 6, 8 });
+        Assert.Contains(8, Rows(chart.RenderChartLog(false), "pL"));
+    }
 }
