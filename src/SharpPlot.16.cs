@@ -311,7 +311,7 @@ rowcount=labels.Length;
         {
         for(int col=1;col<=rowcount;++col)
         {
-        lines=SharpArrays.Reverse(labels[col-1]);
+        lines=(string[])labels[col-1].Clone();
         // For labels above the axis, the run of leading non-empty lines is reversed, so lines
         // stacked upward read in the same order as lines below.
         order=SharpArrays.Range(SharpArrays.PlusReduce(SharpArrays.AndScan(SharpArrays.LT(0,SharpArrays.Index(ldata,null,col)))));

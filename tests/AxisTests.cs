@@ -484,4 +484,15 @@ public class AxisTests
         chart.DrawLineGraph(new double[] { 1, 3, 2, 5, 4, 6, 5, 7, 6, 8 });
         Assert.Contains(8, Rows(chart.RenderChartLog(false), "pL"));
     }
+
+    [Fact]
+    public void LabelsAboveTheAxisReadDownInTheirOwnOrder()
+    {
+        SharpPlot chart = new SharpPlot();
+        chart.XAxisStyle = XAxisStyles.DuplicateAxes;
+        chart.SetXLabels(new[] { "Jan\n2020", "Feb\n2020", "Mar\n2021", "Apr\n2021" });
+        chart.DrawBarChart(new double[] { 3, 5, 2, 6 });
+        string[] x = XLabels(chart.RenderChartLog(false));
+        Assert.Equal(new[] { "", "2020", "2020", "2021", "2021", "", "Jan", "Feb", "Mar", "Apr" }, x.Skip(x.Length - 10));
+    }
 }
