@@ -145,6 +145,7 @@ namespace Garvirel
                     ch_groupinto = SharpArrays.Compress(bUsed, ch_groupinto);
                     // locate next highest value down into any missing value, eg  1 3 5 => 1 2 3
                     int[] abUnused = SharpArrays.Compress(SharpArrays.Not(bUsed), ugs);
+                    Array.Reverse(abUnused);
                     foreach (int u in abUnused)
                     {
                         ch_groupby = SharpArrays.Minus(ch_groupby, SharpArrays.Promote(SharpArrays.GT(ch_groupby, u)));
