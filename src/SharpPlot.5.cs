@@ -250,7 +250,7 @@ namespace Garvirel
 			NS = ch_Series.Length;
 			STT = Reshape(COUNT, new string[]{attrName});
 			// Default series names are "series" followed by numbers counting up from ch_SID.
-			STRS = JoinEach(new string[]{"series"}, FormatEach(Plus(ch_SID, Plus(-1, Range(text[0].Length)))));
+			STRS = JoinEach(new string[]{"series"}, FormatEach(Plus(ch_SID, Plus(-1, Range(Math.Max(COUNT, text.Length))))));
 			if (NS > 0)
 			{
 				// Named series come first, and the list is cut or cycled to one name per text row.
