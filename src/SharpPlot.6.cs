@@ -338,12 +338,15 @@ namespace Garvirel
 			string[] texts;
 			psb keyPsb;
 			double[] swatchWidths;
+			double baseWrapWidth = wrapWidth;
+			double baseTopY = topY;
+			double baseLeftX = leftX;
 			// Lays out all entries; if they overflow and shrinkToFit is set, tries again with a
 			// font 0.25 smaller, down to a minimum of 3.
 			while (true)
 			{
-				yPos = topY;
-				xPos = leftX;
+				yPos = topY = baseTopY;
+				xPos = leftX = baseLeftX;
 				if (keyRaised)
 				{
 					// A raised legend moves its top up by one line instead of moving the first
@@ -385,7 +388,7 @@ namespace Garvirel
 					// in the same column.
 					swatchWidths = SharpArrays.Max(swatchWidths, SharpArrays.MaxReduce(swatchWidths));
 				}
-				wrapWidth = wrapWidth - (0.5 * fontSize + SharpArrays.MaxReduce(swatchWidths));
+				wrapWidth = baseWrapWidth - (0.5 * fontSize + SharpArrays.MaxReduce(swatchWidths));
 				bool overflow = false;
 				bool finished = false;
 				for (int i = 1; i <= keyCount; i++)

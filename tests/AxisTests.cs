@@ -495,4 +495,16 @@ public class AxisTests
         string[] x = XLabels(chart.RenderChartLog(false));
         Assert.Equal(new[] { "", "2020", "2020", "2021", "2021", "", "Jan", "Feb", "Mar", "Apr" }, x.Skip(x.Length - 10));
     }
+
+    [Fact]
+    public void ShrunkKeyWrapsAtTheFrameWidth()
+    {
+        SharpPlot chart = new SharpPlot();
+        chart.SetKeyText(new[] { "North region sales figures", "South region sales figures", "East region sales figures", "West region sales figures" });
+        chart.KeyStyle = KeyStyles.Vertical | KeyStyles.AutofitText;
+        chart.SetKeyFrame(300, 300, 120, 60);
+        chart.DrawLineGraph(new double[][] { new double[] { 1, 3, 2 }, new double[] { 2, 4, 3 }, new double[] { 3, 1, 4 }, new double[] { 4, 2, 1 } });
+        chart.DrawKey();
+        Assert.Contains("fs = 8.5  text = \"North region sales figures\"", chart.RenderChartLog(false));
+    }
 }
