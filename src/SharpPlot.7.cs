@@ -57,7 +57,7 @@ namespace Garvirel {
 				cm = CH_LINESPACING (ch_labellinespacing, by);
 				a = has (ch_xstyle, 128);
 				if (SharpArrays.IsEmpty (ch_xlabels))
-					fs = CH_LABNUM (1, SharpArrays.Divide (ch_xtickcalc, ch_xfactor), 0);
+					fs = CH_LABNUM (1, ch_xtickcalc, 0);
 				else
 					fs = SharpArrays.Reshape (ch_xtickcalc.Length, CH_LABTEXT (9, ch_xlabels, 0));
 				e = 0;
@@ -141,7 +141,7 @@ namespace Garvirel {
 				cm = CH_LINESPACING (ch_labellinespacing, bf);
 				a = has (ch_ystyle, 0x4000000);
 				if (SharpArrays.IsEmpty (ch_ylabels))
-					ha = CH_LABNUM (2, SharpArrays.Divide (ch_ytickcalc, ch_yfactor), 0);
+					ha = CH_LABNUM (2, ch_ytickcalc, 0);
 				else
 					ha = SharpArrays.Reshape (ch_ytickcalc.Length, CH_LABTEXT (2, ch_ylabels, 0));
 				x = 5 + (0.2 * bf + SharpArrays.First (SharpArrays.Reverse (cr)));

@@ -206,4 +206,13 @@ public class SurfaceTests
         Assert.Equal(24, Rows(chart.RenderChartLog(false), "pTile").Sum());
     }
 
+    [Fact]
+    public void CloudChartAxisLabelsAreDividedByTheFactorOnce()
+    {
+        SharpPlot chart = new SharpPlot();
+        chart.XFactor = 1000;
+        chart.DrawCloudChart(new double[] { 3, 7, 5, 9 }, new double[] { 1000, 2000, 3000, 4000 }, new double[] { 5, 3, 4, 1 });
+        string[] labels = Regex.Matches(string.Join("\n", Section(chart.RenderChartLog(false), "3D axes")), "show3D +txt = \"([^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
+        Assert.Equal(new[] { "1", "1.5", "2", "2.5", "3", "3.5", "4" }, labels.Take(7));
+    }
 }
