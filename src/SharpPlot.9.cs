@@ -568,11 +568,12 @@ namespace Garvirel
 			
 				if(error)
 				{
-					double[,] i_td = SharpArrays.CompressFirst(SharpArrays.And(SharpArrays.GE(SharpArrays.Index(a_tempdata, (int[])null, 1), i_plotmargins[0]), SharpArrays.LE(SharpArrays.Index(a_tempdata, (int[])null, 1), i_plotmargins[2])), a_tempdata);
+					bool[] i_xin = SharpArrays.And(SharpArrays.GE(SharpArrays.Index(a_tempdata, (int[])null, 1), i_plotmargins[0]), SharpArrays.LE(SharpArrays.Index(a_tempdata, (int[])null, 1), i_plotmargins[2]));
+					double[,] i_td = SharpArrays.CompressFirst(i_xin, a_tempdata);
 					MatrixAmendDown(i_td, (int[])null, 2, SharpArrays.Min(SharpArrays.Index(i_td, (int[])null, 2), i_plotmargins[3]));
 					// Each row becomes x, y, x and the fitted value, which gives one error bar
 					// from the point to the fit.
-					i_td = SharpArrays.Join(i_td, SharpArrays.Join(SharpArrays.Index(i_td, (int[])null, new int[]{1}), i_le)); 
+					i_td = SharpArrays.Join(i_td, SharpArrays.Join(SharpArrays.Index(i_td, (int[])null, new int[]{1}), SharpArrays.Compress(i_xin, i_le))); 
 					pl_vals.pT(i_td, thiscol, 1, thisnib, true);
 					
 					// Arrows added to error bars...
@@ -739,7 +740,8 @@ namespace Garvirel
 						
 						if(SharpArrays.AndReduce(jitteraccept)==false)
 						{
-							k_maxima = SharpArrays.Index(i_tmp2, SharpArrays.Rows(i_tmp2), (int[])null);
+							double[,] k_path = ((line || SharpArrays.OrReduce(stacked)) && !curved) ? i_tmp2 : CH_CLIP(jitterplot, a_tempdata, SharpArrays.First(stacked));
+							k_maxima = SharpArrays.Index(k_path, SharpArrays.Rows(k_path), (int[])null);
 						}
 						else
 						{

@@ -312,6 +312,25 @@ public class AxisTests
     }
 
     [Fact]
+    public void PointsBeyondASetXRangeGetNoRisersAndTheInlineKeyStillFindsItsSeries()
+    {
+        SharpPlot chart = new SharpPlot();
+        chart.ScatterPlotStyle = ScatterPlotStyles.Risers;
+        chart.SetXRange(0, 5);
+        chart.DrawScatterPlot(new double[] { 1, 3, 2, 5, 4, 6 }, new double[] { 1, 2, 3, 4, 6, 8 });
+        Assert.Contains(4, Rows(chart.RenderChartLog(false), "pT"));
+
+        chart = new SharpPlot();
+        chart.KeyStyle = KeyStyles.InlineWithData;
+        chart.SetKeyText(new[] { "North" });
+        chart.ScatterPlotStyle = ScatterPlotStyles.Clipped;
+        chart.SetXRange(0, 5);
+        chart.DrawScatterPlot(new double[] { 2, 1, 3, 2, 4, 2 }, new double[] { 1, 2, 3, 4, 6, 8 });
+        chart.DrawKey();
+        Assert.Contains("text = \"North\"", chart.RenderChartLog(false));
+    }
+
+    [Fact]
     public void ARangeOfOneValueRunsFromZeroToIt()
     {
         SharpPlot chart = new SharpPlot();
