@@ -270,7 +270,7 @@ TCOL= Garvirel.SharpArrays.Join(ALLONEPROP, Garvirel.SharpArrays.Ceiling(
   Garvirel.SharpArrays.Drop(1, Garvirel.SharpArrays.Divide(SHIFT, ch_Xscl))));
 ch_xtickcalc= TCOL;
 //
-ch_HFS=Garvirel.SharpArrays.Divide(GRPSZ*(1+SNUMS), CLUST);
+ch_HFS=Garvirel.SharpArrays.Divide(GRPSZ*(1+SPMX), CLUST);
 return new psb[]{RUNPSB, PSBX};
 }
 
