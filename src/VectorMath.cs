@@ -86,9 +86,9 @@ namespace Garvirel {
 		/// are not pulled toward zero.
 		/// </summary>
 		public static double[] ExponentialSmooth(double[] vector, double alpha) {
-			// Rejects alpha outside (0, 1]; the clamp below then raises anything under 0.25 to
+			// Rejects alpha outside (0, 1); the clamp below then raises anything under 0.25 to
 			// 0.25.
-			if (alpha <= 0d || alpha > 1) {
+			if (alpha <= 0d || alpha >= 1) {
 				throw new ArgumentException("Smoothing constant must lie between zero and one");
 			}
 			// The first value is repeated this many times in front of the series, so the first
@@ -102,8 +102,7 @@ namespace Garvirel {
 			int[] rrng;
 			{
 				// Number of weights is floor(log of 0.05 in base alpha). Example: alpha 0.7 gives
-				// floor(8.4) = 8 weights, 1, 0.7, 0.49 and so on. With alpha 1 the logarithm
-				// cannot be finite, so the range length is undefined.
+				// floor(8.4) = 8 weights, 1, 0.7, 0.49 and so on.
 				double[] raisedAlpha = SharpArrays.Power(alpha, SharpArrays.Range(SharpArrays.Floor(SharpArrays.Logarithm(alpha, .05D))));
 				warmed = raisedAlpha.Length;
 				// Works on the reversed series, so rotating by a power shifts each point onto one
