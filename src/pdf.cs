@@ -196,7 +196,7 @@ class pdf
   fontres     = new int[0];
   rootnode    = 0;
   pageroot    = 0;
-  pagect      = 1;
+  pagect      = 0;
   currpg      = 0;
 
   defbbx       = new double[4]{0,0,612,792} ;
@@ -1286,7 +1286,7 @@ SharpArrays.GradeUp(cols));
 
   string    txt;
   s=new string[0,2];r=new string[0,2];
-  currpg++;
+  currpg++;pagect++;
   if(_deflate)
   {
    txt=Compression.GetAscii85Encoding(Compression.Deflate(m));
@@ -1612,7 +1612,7 @@ SharpArrays.GradeUp(cols));
   {
    sshadow=makeShadow(SHADOW[2],CBCOL);
    shdow=new double[]{SHADOW[0],SHADOW[1]};
-   setpattern(15);catclr(sshadow,1);
+   int fill=CFILL;setpattern(15);catclr(sshadow,1);CFILL=fill;
    // The shadow is drawn first and offset by SHADOW, so the box then covers it. SHADOW's default y
    // offset is -6, which puts the shadow below in PDF coordinates.
    if(radius>0)
@@ -2937,8 +2937,8 @@ SharpArrays.GradeUp(cols));
 
  void pT(double[,] xyxy)
  {
-  // Styles 0 and 5 draw no lines.
-  if(SharpArrays.Rows(xyxy)==0 || SharpArrays.MemberOf(CSTYLE,new int[]{0,5}))
+  // Styles 0 and 6 draw no lines.
+  if(SharpArrays.Rows(xyxy)==0 || SharpArrays.MemberOf(CSTYLE,new int[]{0,6}))
    return;
   CloseText();
   xyxy = Limit(xyxy);
@@ -3126,8 +3126,8 @@ SharpArrays.GradeUp(cols));
  {
   CloseText();
   double [] xyrl = new double[]{xyxy[0],xyxy[1],xyxy[2]-xyxy[0],xyxy[3]-xyxy[1]};
-  // Saves the state after building the rectangle, so the clip can be removed by setclipoff's Q.
-  catpg(pfmt(xyrl)+" re q W n");
+  // Saves the state before building the rectangle, so the clip can be removed by setclipoff's Q.
+  catpg("q "+pfmt(xyrl)+" re W n");
  }
 
  void setcolour(Color clr)

@@ -69,4 +69,32 @@ public class PdfTests
                 fonts.DeleteValue(name, false);
         }
     }
+
+    [Fact]
+    public void DashDotDotAxesAreStrokedAndInvisibleOnesAreNot()
+    {
+        SharpPlot chart = new SharpPlot();
+        chart.SetAxisStyle(Color.Red, LineStyle.DashDotDot, 1);
+        chart.DrawBarChart(new double[] { 3, 5, 2 });
+        Assert.Contains("0.996 0 0 RG", chart.RenderPdf(false));
+        chart = new SharpPlot();
+        chart.SetAxisStyle(Color.Red, LineStyle.Invisible, 1);
+        chart.DrawBarChart(new double[] { 3, 5, 2 });
+        Assert.DoesNotContain("0.996 0 0 RG", chart.RenderPdf(false));
+    }
+
+    [Fact]
+    public void ShadowedKeyBoxKeepsItsFillPattern()
+    {
+        SharpPlot chart = new SharpPlot();
+        chart.KeyStyle = KeyStyles.Boxed | KeyStyles.Shadowed;
+        chart.SetKeyBackground(Color.Red, FillStyle.Halftone);
+        chart.SetKeyText(new[] { "North", "South" });
+        chart.DrawBarChart(new double[][] { new double[] { 3, 5, 2 }, new double[] { 1, 2, 3 } });
+        chart.DrawKey();
+        string pdf = chart.RenderPdf(false);
+        // Halftone red is a tint, not solid red.
+        Assert.Contains("0.996 0.664 0.664 rg", pdf);
+        Assert.DoesNotContain("0.996 0 0 rg", pdf);
+    }
 }
