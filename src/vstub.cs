@@ -1804,7 +1804,7 @@ namespace Garvirel
       private double[] stringwidth(string txt)
       {
          // The vstub doesn't have a pseudo-page context to supply metrics
-         return SharpArrays.Take(2, SharpArrays.Take(-1, measure(txt)));
+         return SharpArrays.Take(2, SharpArrays.Take(1, measure(txt)));
       }
 
       private void stroke()
