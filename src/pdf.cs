@@ -2203,20 +2203,20 @@ SharpArrays.GradeUp(cols));
    return;
   }
   // First the parent node
-  string [] dopey = new string[]{"/Type","/Count","/First","/Last"};
-  catobj("Outlines",MakeDict(SharpArrays.Laminate(1.5,dopey,new string[]{"/Outlines",np.ToString(),(2+XREF.Length) +" 0 R",(1+(XREF.Length+np))+" 0 R"})));
+  string [] keys = new string[]{"/Type","/Count","/First","/Last"};
+  catobj("Outlines",MakeDict(SharpArrays.Laminate(1.5,keys,new string[]{"/Outlines",np.ToString(),(2+XREF.Length) +" 0 R",(1+(XREF.Length+np))+" 0 R"})));
   
 
   // Next the leaf nodes
   int n1 = XREF.Length;
-  dopey  = new string[] {"/Parent",        "/Dest", "/Title"      };
-  string [] nopey = new string[]{n1+" 0 R",     "", "" };
+  keys  = new string[] {"/Parent",        "/Dest", "/Title"      };
+  string [] values = new string[]{n1+" 0 R",     "", "" };
   for(int j=1;j<=np;j++)
   {
    // Leaf j points at page j's dictionary, 2j objects past the page tree root.
-   nopey[1] = "["+(n1+np+2*j)+" 0 R /XYZ null null null]" ;
-   nopey[2] = "(Page "+j+")" ;
-   string [,] ii = SharpArrays.Laminate(1.5,dopey,nopey);
+   values[1] = "["+(n1+np+2*j)+" 0 R /XYZ null null null]" ;
+   values[2] = "(Page "+j+")" ;
+   string [,] ii = SharpArrays.Laminate(1.5,keys,values);
    if(j!=1)
 	ii  = SharpArrays.JoinFirst( ii , new string[]{"/Prev",(n1+(j-1))+" 0 R"});
    if(j!=np)
