@@ -847,19 +847,19 @@ SharpArrays.GradeUp(cols));
  {
   // We can do better using a .Net call for the date but at the moment we feel it
   // doesn't justify the increase in complexity and dependences.
-  string [,] di2
+  string [,] info
    = SharpArrays.Laminate(1.5, new string[]{"/Creator" ,"/Producer"},new string[]{_creator,_producer});
 
   // Builds the date from the first five timestamp fields, each reduced to two digits. For example,
   // a year 2024 gives "24", and the "20" prefix restores the century.
-  di2 = SharpArrays.JoinFirst(di2,
+  info = SharpArrays.JoinFirst(info,
    new string[]{"/CreationDate","(D:20"+SharpArrays.Enlist(SharpArrays.Format(SharpArrays.Remainder(100,SharpArrays.Take(5,SharpArrays.GetTimeStamp())),"00"))+")"});
 
   if(0<title.Length)
   {
-   di2 = SharpArrays.JoinFirst(di2,new string[]{"/Title"   ,fixparens(title)     });
+   info = SharpArrays.JoinFirst(info,new string[]{"/Title"   ,fixparens(title)     });
   }
-  catobj("document info",MakeDict(di2));
+  catobj("document info",MakeDict(info));
  }
  
  
@@ -1115,19 +1115,19 @@ SharpArrays.GradeUp(cols));
  int MakePages(double[] bbx,int np)
  {
   // Page tree root listing each page object
-  string [,] didi2
+  string [,] pageTree
    = new string[,]{{"/Type","/Pages"}}; 
 
    // /Kids lists XREF.Length + 2, + 4, ...: each page dictionary is followed by its content
    // stream. For example, with XREF.Length 10 and 3 pages the kids are 12, 14 and 16.
-   didi2 = (string[,])SharpArrays.JoinFirst(didi2,new string[]{"/MediaBox","["+pfmt(bbx)+"]"}).Clone();
+   pageTree = (string[,])SharpArrays.JoinFirst(pageTree,new string[]{"/MediaBox","["+pfmt(bbx)+"]"}).Clone();
 
-  didi2 = (string[,])SharpArrays.JoinFirst(didi2,new string[]{"/Count",np.ToString()}).Clone();
-  didi2 = (string[,])SharpArrays.JoinFirst(didi2,
+  pageTree = (string[,])SharpArrays.JoinFirst(pageTree,new string[]{"/Count",np.ToString()}).Clone();
+  pageTree = (string[,])SharpArrays.JoinFirst(pageTree,
    new string[]{
    "/Kids","[" + SharpArrays.Enlist(JoinEach(FormatEach(SharpArrays.Plus(XREF.Length,SharpArrays.Times(2,SharpArrays.Range(np)))),new string[]{" 0 R "})) + "]" 
    }).Clone();
-  catobj("Page list",MakeDict(didi2));
+  catobj("Page list",MakeDict(pageTree));
   return SharpArrays.Rows(XREF);
  }
 
@@ -1171,18 +1171,18 @@ SharpArrays.GradeUp(cols));
  int MakeRoot(int npg,bool bmk)
  {
   int rn = 1 + XREF.Length;
-  string [,] di8;
+  string [,] catalog;
   if(_pagemode==PdfMode.ShowOutlines || npg>1 || bmk)
-   di8 = (string[,])SharpArrays.Laminate(1.5, new string[]{"/Type","/Outlines","/Pages"},new string[]{"/Catalog", 1 + rn+" 0 R",2+npg + rn+" 0 R" }).Clone();
+   catalog = SharpArrays.Laminate(1.5, new string[]{"/Type","/Outlines","/Pages"},new string[]{"/Catalog", 1 + rn+" 0 R",2+npg + rn+" 0 R" });
   else
-   di8 = (string[,])SharpArrays.Laminate(1.5, new string[]{"/Type","/Pages"},new string[]{"/Catalog", 1 + rn+" 0 R"}) .Clone();
+   catalog = SharpArrays.Laminate(1.5, new string[]{"/Type","/Pages"},new string[]{"/Catalog", 1 + rn+" 0 R"});
     
   if(_pagemode==PdfMode.FullScreen)
-  di8 = (string[,])SharpArrays.JoinFirst(di8,new string[]{"/PageMode","/FullScreen"}).Clone();
+  catalog = SharpArrays.JoinFirst(catalog,new string[]{"/PageMode","/FullScreen"});
   else if(_pagemode==PdfMode.ShowOutlines)
-  di8 = (string[,])SharpArrays.JoinFirst(di8,new string[]{"/PageMode","/UseOutlines"}).Clone();
+  catalog = SharpArrays.JoinFirst(catalog,new string[]{"/PageMode","/UseOutlines"});
 
-  catobj("Root node",MakeDict(di8));
+  catobj("Root node",MakeDict(catalog));
   return SharpArrays.Rows(XREF);
  }
 
