@@ -1909,7 +1909,7 @@ SharpArrays.GradeUp(cols));
   }
  }
 
- string catparkhouse(Color clr,double[] xyr)
+ string cathighlight(Color clr,double[] xyr)
  {
   // Radial highlight shading for a circular marker in box xyr (x y diameter)
   double[] xy = SharpArrays.Index(xyr,new int[]{1,2});
@@ -2759,7 +2759,7 @@ SharpArrays.GradeUp(cols));
          catpg(pfmt(rad*0.2)+" w "+p+" S");
         }
         double[] box = SharpArrays.Join(SharpArrays.Minus(SharpArrays.Index(pts,k,null),SharpArrays.Times(new int[]{1,1},rad)),2d*rad);
-        catpg(p+catparkhouse(CFCOL,box));
+        catpg(p+cathighlight(CFCOL,box));
        }
       }
      }
