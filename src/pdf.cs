@@ -628,8 +628,8 @@ SharpArrays.GradeUp(cols));
   char   []    Charset;
 
   res          = new int[0];
-  string sysn=System.Environment.GetFolderPath(System.Environment.SpecialFolder.System);
-  string fpath = sysn+"\\..\\Fonts\\" ;
+  string systemDir=System.Environment.GetFolderPath(System.Environment.SpecialFolder.System);
+  string fpath = systemDir+"\\..\\Fonts\\" ;
 
   for(j=1;j<=_fid.Length;j++)
   {
@@ -1846,8 +1846,7 @@ SharpArrays.GradeUp(cols));
    pageannottxts  = (string[])SharpArrays.Join(pageannottxts,new string[]{URI});
    pageannotbbxs  = (double[][])SharpArrays.Join(pageannotbbxs,new double[][]{xywh2});
    pageannotbcols = (Color[])inlineJoin(pageannotbcols,CBCOL);
-   Image lkm=null;
-   pageannotpix   = (Image[])inlineJoin(pageannotpix,lkm);
+   pageannotpix   = inlineJoin(pageannotpix,(Image)null);
   }
  }
 
@@ -2565,8 +2564,7 @@ SharpArrays.GradeUp(cols));
 
  void HTMAlign(double align) {
   // Shifts left by width × align. For example, align 0.5 centres the text.
-  double[] cloo=SharpArrays.Take(2,-1*(_htmwidth*align));
-  rmoveto(cloo) ;
+  rmoveto(SharpArrays.Take(2,-1*(_htmwidth*align))) ;
  }
 
  void HTMClear() {
