@@ -1606,19 +1606,19 @@ SharpArrays.GradeUp(cols));
   CloseText();
   double [] xyrl = new double[]{xyxy[0],xyxy[1],xyxy[2]-xyxy[0],xyxy[3]-xyxy[1]};
   string q;
-  Color sshadow;
-  double[] shdow;
+  Color shadowColour;
+  double[] shadowOffset;
   if(shadow)
   {
-   sshadow=makeShadow(SHADOW[2],CBCOL);
-   shdow=new double[]{SHADOW[0],SHADOW[1]};
-   int fill=CFILL;setpattern(15);catclr(sshadow,1);CFILL=fill;
+   shadowColour=makeShadow(SHADOW[2],CBCOL);
+   shadowOffset=new double[]{SHADOW[0],SHADOW[1]};
+   int fill=CFILL;setpattern(15);catclr(shadowColour,1);CFILL=fill;
    // The shadow is drawn first and offset by SHADOW, so the box then covers it. SHADOW's default y
    // offset is -6, which puts the shadow below in PDF coordinates.
    if(radius>0)
-    catpg(roundrect(radius,SharpArrays.Plus(xyrl,new double[]{shdow[0],shdow[1],0,0}))+"F");
+    catpg(roundrect(radius,SharpArrays.Plus(xyrl,new double[]{shadowOffset[0],shadowOffset[1],0,0}))+"F");
    else
-    catpg(pfmt(SharpArrays.Plus(xyrl,new double[]{shdow[0],shdow[1],0,0}))+" re F");
+    catpg(pfmt(SharpArrays.Plus(xyrl,new double[]{shadowOffset[0],shadowOffset[1],0,0}))+" re F");
   }
 
   catclr(CSCOL,0);catclr(CFCOL,1);
@@ -2292,8 +2292,8 @@ SharpArrays.GradeUp(cols));
   // number in PATH in pairs.
   if(SharpArrays.AndEQ(0,gradientbox))
   {
-   double[,] pims= fill_d1(SharpArrays.FixInput(SharpArrays.Intersection(PATH,"0123456789.- ")));
-   box = SharpArrays.Join(SharpArrays.MinReduceFirst(pims),SharpArrays.Minus(SharpArrays.MaxReduceFirst(pims),SharpArrays.MinReduceFirst(pims)));
+   double[,] points= fill_d1(SharpArrays.FixInput(SharpArrays.Intersection(PATH,"0123456789.- ")));
+   box = SharpArrays.Join(SharpArrays.MinReduceFirst(points),SharpArrays.Minus(SharpArrays.MaxReduceFirst(points),SharpArrays.MinReduceFirst(points)));
   }
   else
   {
@@ -3327,8 +3327,8 @@ SharpArrays.GradeUp(cols));
   double [] box;
   if(SharpArrays.AndEQ(0,gradientbox))
   {
-   double[,] pims= fill_d1(SharpArrays.FixInput(SharpArrays.Intersection(PATH,"0123456789.- ")));
-   box = SharpArrays.Join(SharpArrays.MinReduceFirst(pims),SharpArrays.Minus(SharpArrays.MaxReduceFirst(pims),SharpArrays.MinReduceFirst(pims)));
+   double[,] points= fill_d1(SharpArrays.FixInput(SharpArrays.Intersection(PATH,"0123456789.- ")));
+   box = SharpArrays.Join(SharpArrays.MinReduceFirst(points),SharpArrays.Minus(SharpArrays.MaxReduceFirst(points),SharpArrays.MinReduceFirst(points)));
   }
   else
   {
