@@ -494,9 +494,9 @@ namespace Garvirel
 	        if (!loc_record)
 	            return;
 	        int[] atlist, ptx, show;
-	        bool[] onleft;
+	        bool[] inBatch;
 	        string str, series, jsid, add;
-	        string[] mapkey, items, actions, liketoplot, props;
+	        string[] mapkey, items, actions, hints, props, pointProps;
 	        int atpos, i, j;
 	        // The next pts entries of loc_inx are the point numbers of the items about to be
 	        // drawn. Drop then removes them, so the shapes of a series must be drawn in the order
@@ -527,11 +527,11 @@ namespace Garvirel
 	            // Row codes in *rc are point numbers. Each one is looked up in atlist, and a
 	            // position past the end means that point is not drawn in this batch.
 	            ptx = SharpArrays.IndexOf(atlist, show);
-	            onleft = SharpArrays.LE(ptx, atlist.Length);
-	            if (SharpArrays.OrReduce(onleft))
+	            inBatch = SharpArrays.LE(ptx, atlist.Length);
+	            if (SharpArrays.OrReduce(inBatch))
 	            {
-	                ptx = SharpArrays.Compress(onleft, ptx);
-	                items = fmtrefsEach(SharpArrays.Compress(onleft, items));
+	                ptx = SharpArrays.Compress(inBatch, ptx);
+	                items = fmtrefsEach(SharpArrays.Compress(inBatch, items));
 	                VectorAmend(href, ptx, (string[])items.Clone());
 	            }
 	            else if (SharpArrays.First(show) == 0)
@@ -541,20 +541,20 @@ namespace Garvirel
 	        {
 	            ptx = SharpArrays.IndexOf(_hintkey, mapkey);
 	            show = _hintrc[SharpArrays.First(ptx) - 1];
-	            liketoplot = _hint[SharpArrays.First(ptx) - 1];
+	            hints = _hint[SharpArrays.First(ptx) - 1];
 	            ptx = SharpArrays.IndexOf(atlist, show);
-	            onleft = SharpArrays.LE(ptx, atlist.Length);
-	            if (SharpArrays.OrReduce(onleft))
+	            inBatch = SharpArrays.LE(ptx, atlist.Length);
+	            if (SharpArrays.OrReduce(inBatch))
 	            {
-	                ptx = SharpArrays.Compress(onleft, ptx);
+	                ptx = SharpArrays.Compress(inBatch, ptx);
 	                i = ptx.Length;
-	                actions = JoinEach(new string[] { " onMouseOver=\"status='" }, JoinEach(SharpArrays.Compress(onleft, liketoplot), new string[] { "';\" onMouseOut=\"status='';\"" }));
+	                actions = JoinEach(new string[] { " onMouseOver=\"status='" }, JoinEach(SharpArrays.Compress(inBatch, hints), new string[] { "';\" onMouseOut=\"status='';\"" }));
 	                // Hints are added to the href entry of each point, so link, status text, title
 	                // and script attributes end up in one string per shape.
 	                VectorAmend(href, ptx, JoinEach(SharpArrays.Index(href, ptx), actions));
 	            }
 	            else if (SharpArrays.First(show) == 0)
-	                href = JoinEach(href, new string[] { " onMouseOver=\"status='" + SharpArrays.First(liketoplot) + "';\" onMouseOut=\"status='';\"" });
+	                href = JoinEach(href, new string[] { " onMouseOver=\"status='" + SharpArrays.First(hints) + "';\" onMouseOut=\"status='';\"" });
 	        }
 
 	        if (SharpArrays.First(SharpArrays.MemberOf(mapkey, _tipkey)))
@@ -563,12 +563,12 @@ namespace Garvirel
 	            show = _tiprc[SharpArrays.First(ptx) - 1];
 	            items = _tip[SharpArrays.First(ptx) - 1];
 	            ptx = SharpArrays.IndexOf(atlist, show);
-	            onleft = SharpArrays.LE(ptx, atlist.Length);
-	            if (SharpArrays.OrReduce(onleft))
+	            inBatch = SharpArrays.LE(ptx, atlist.Length);
+	            if (SharpArrays.OrReduce(inBatch))
 	            {
-	                ptx = SharpArrays.Compress(onleft, ptx);
+	                ptx = SharpArrays.Compress(inBatch, ptx);
 	                i = ptx.Length;
-	                VectorAmend(href, ptx, JoinEach(SharpArrays.Index(href, ptx), JoinEach(SharpArrays.Reshape(i, new string[] { " title=\"" }), JoinEach(SharpArrays.Compress(onleft, items), '"'))));
+	                VectorAmend(href, ptx, JoinEach(SharpArrays.Index(href, ptx), JoinEach(SharpArrays.Reshape(i, new string[] { " title=\"" }), JoinEach(SharpArrays.Compress(inBatch, items), '"'))));
 	            }
 	            else if (SharpArrays.First(show) == 0)
 	                href = JoinEach(href, new string[] { " title=\"" + SharpArrays.First(items) + '"' });
@@ -594,15 +594,15 @@ namespace Garvirel
 	                return;
 	            }
 	            ptx = SharpArrays.IndexOf(atlist, show);
-	            onleft = SharpArrays.LE(ptx, atlist.Length);
-	            liketoplot = new string[] { string.Empty };
-	            if (SharpArrays.OrReduce(onleft))
+	            inBatch = SharpArrays.LE(ptx, atlist.Length);
+	            pointProps = new string[] { string.Empty };
+	            if (SharpArrays.OrReduce(inBatch))
 	            {
-	                ptx = SharpArrays.Compress(onleft, ptx);
-	                actions = fmtjsEach(SharpArrays.Compress(onleft, props), SharpArrays.Compress(onleft, items));
-	                // liketoplot remembers which script properties already have a per-point value,
+	                ptx = SharpArrays.Compress(inBatch, ptx);
+	                actions = fmtjsEach(SharpArrays.Compress(inBatch, props), SharpArrays.Compress(inBatch, items));
+	                // pointProps remembers which script properties already have a per-point value,
 	                // so series-wide defaults never write a second copy of the same attribute.
-	                liketoplot = SharpArrays.Nub(SharpArrays.Compress(onleft, props));
+	                pointProps = SharpArrays.Nub(SharpArrays.Compress(inBatch, props));
 	                for (j = 1; j <= ptx.Length; j++)
 	                {
 	                    i = ptx[j - 1];
@@ -614,7 +614,7 @@ namespace Garvirel
 	                ptx = SharpArrays.Where(SharpArrays.EQ(show, 0), show.Length);
 	                // Series-wide (row 0) script entries are kept only for properties that no
 	                // point overrides.
-	                ptx = SharpArrays.Compress(SharpArrays.Not(SharpArrays.MemberOf(SharpArrays.Index(props, ptx), liketoplot)), ptx);
+	                ptx = SharpArrays.Compress(SharpArrays.Not(SharpArrays.MemberOf(SharpArrays.Index(props, ptx), pointProps)), ptx);
 	                if (!SharpArrays.IsEmpty(ptx))
 	                {
 	                    actions = new string[] { SharpArrays.Enlist(fmtjsEach(SharpArrays.Index(props, ptx), SharpArrays.Index(items, ptx))) };
