@@ -1547,17 +1547,17 @@ namespace Garvirel
 	    }
 	    void initpage(int type, string xml, int pgno)
 	    {
-	        string jotter, tag, anchor;
+	        string divStyle, tag, anchor;
 	        string[] bookmarks;
 	        if (_scalable)
 	        {
 	            tag = "<v:group style='antialias:false;height:100%;width:100%;' ";
-	            jotter = "position:relative;width:100%;height:100%;";
+	            divStyle = "position:relative;width:100%;height:100%;";
 	        }
 	        else
 	        {
 	            tag = "<v:group style='position:relative;antialias:false;height:" + fmtpx(bbx[3]) + ";width:" + fmtpx(bbx[2]) + ";' ";
-	            jotter = "position:relative;";
+	            divStyle = "position:relative;";
 	        }
 	        // coordsize is ten times the page size, which is why geometry elsewhere is written in
 	        // tenths.
@@ -1570,7 +1570,7 @@ namespace Garvirel
 	        comment("Start of in-line graphic");
 	        if (_showpaper)
 	        {
-	            cat("<div style='margin-top:" + fmtpx(12) + ';' + jotter + "'>" + anchor + lf + tag);
+	            cat("<div style='margin-top:" + fmtpx(12) + ';' + divStyle + "'>" + anchor + lf + tag);
 	            cat(" <!-- Paper is white with a simple drop-shadow -->");
 	            cat(" <v:rect style='width:" + fmt10(bbx[2]) + ";height:" + fmt10(bbx[3]) + "' fillcolor=\"white\">");
 	            cat("  <v:shadow on=\"true\" offset=\"" + fmtpx(4) + ',' + fmtpx(3) + "\" color=\"#666666\" opacity=\"0.5\" />");
@@ -1580,7 +1580,7 @@ namespace Garvirel
 	        {
 	            // Without paper, an invisible full-size rectangle is still drawn so that the group
 	            // takes up the whole page area.
-	            cat("<div style='" + jotter + "'>" + anchor + lf + tag);
+	            cat("<div style='" + divStyle + "'>" + anchor + lf + tag);
 	            cat(" <!-- Paper is not edged, but must be drawn -->");
 	            cat(" <v:rect style='width:" + fmt10(bbx[2]) + ";height:" + fmt10(bbx[3]) + "' stroked=\"0\" filled=\"0\" />" + lf);
 	        }
@@ -2104,7 +2104,7 @@ namespace Garvirel
 	        // pT;eff;m_int;np;tiled;tiles
 	        int m_int;
 	        string eff, tiled, tiles;
-	        string darcos;
+	        string polyline;
 	        int np = SharpArrays.Rows(xyxy);
 	        // Styles 0 and 6 draw no segments, as in stroke.
 	        if (SharpArrays.MemberOf(CSTYLE, new int[] { 0, 6 }) || np == 0)
@@ -2152,11 +2152,11 @@ namespace Garvirel
 	        tiled = " <v:polyline points=\"";
 	        for (m_int = 1; m_int <= SharpArrays.Rows(xyxy); m_int++)
 	        {
-	            darcos = tiled + SharpArrays.Format(SharpArrays.Floor(SharpArrays.Plus(0.5, SharpArrays.Times(10, SharpArrays.Index(xyxy, m_int, null))))) + '"' + tiles;
+	            polyline = tiled + SharpArrays.Format(SharpArrays.Floor(SharpArrays.Plus(0.5, SharpArrays.Times(10, SharpArrays.Index(xyxy, m_int, null))))) + '"' + tiles;
 	            if (!SharpArrays.IsEmpty(eff))
-	                cat(darcos + '>' + lf + eff + " </v:polyline>");
+	                cat(polyline + '>' + lf + eff + " </v:polyline>");
 	            else
-	                cat(darcos + "/>");
+	                cat(polyline + "/>");
 	        }
 	    }
 	    void pTile(double[,] mat)
