@@ -2761,27 +2761,23 @@ namespace Garvirel
 	}
 	    void shade()
 	{
-	    // shade;atpos;aux;awd;mixed;obkC;pfx;pfx4;sdow
-	    int sdow;
-	    double awd;
+	    // shade;atpos;aux;mixed;obkC;pfx;pfx4
 	    string atpos, aux, obkC, pfx, pfx4;
 	    Color mixed;
-	    awd = CWIDTH;
-	    sdow = CFILL;
 	    pfx4 = "";
 	    // Shapes are antialiased unless crisp drawing is on.
 	    if (SharpArrays.EQ(0, CCRISP))
 	        pfx4 = "antialias:true;";
 	    // Pattern fills of 15 and above get a darker outline than the flat tints.
-	    if (sdow < 15)
+	    if (CFILL < 15)
 	        obkC = hex(CSCOL);
 	    else
 	        obkC = hex(Darken(CSCOL));
 	    pfx = " <v:shape style='" + pfx4 + "width:" + fmt10(bbx[2]) + ";height:" + fmt10(bbx[3]) + "' ";
-	    switch (sdow)
+	    switch (CFILL)
 	    {
 	        case 0:
-	            aux = "strokecolor=" + obkC + " filled=\"false\" strokeweight=\"" + fmtsw(awd) + "\" >";
+	            aux = "strokecolor=" + obkC + " filled=\"false\" strokeweight=\"" + fmtsw(CWIDTH) + "\" >";
 	            break;
 	        case 1:
 	        case 2:
@@ -2791,20 +2787,20 @@ namespace Garvirel
 	        case 6:
 	        case 7:
 	            mixed = Mix(CFCOL, CFILL);
-	            aux = "strokecolor=" + obkC + " fillcolor=" + hex(mixed) + " strokeweight=\"" + fmtsw(awd) + "\" >";
+	            aux = "strokecolor=" + obkC + " fillcolor=" + hex(mixed) + " strokeweight=\"" + fmtsw(CWIDTH) + "\" >";
 	            break;
 	        case 8:
-	            aux = "strokecolor=" + obkC + " fillcolor=" + hex(CBCOL) + " strokeweight=\"" + fmtsw(awd) + "\" >";
+	            aux = "strokecolor=" + obkC + " fillcolor=" + hex(CBCOL) + " strokeweight=\"" + fmtsw(CWIDTH) + "\" >";
 	            break;
 	        case 15:
-	            aux = "strokecolor=" + obkC + " fillcolor=" + hex(CFCOL) + " strokeweight=\"" + fmtsw(awd) + "\" >";
+	            aux = "strokecolor=" + obkC + " fillcolor=" + hex(CFCOL) + " strokeweight=\"" + fmtsw(CWIDTH) + "\" >";
 	            break;
 	        default:
 	            aux = UseTile(CFCOL, CFILL, CWIDTH, "");
 	            break;
 	    }
 	    atpos = PATH + " E ";
-	    if (awd == 0)
+	    if (CWIDTH == 0)
 	        aux = aux + lf + "  <v:stroke on=\"false\" /> ";
 	    cat(doPath(pfx + aux, atpos, " </v:shape>"));
 	    // Filling or stroking uses up the current path, so the next drawing starts empty.
