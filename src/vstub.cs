@@ -767,12 +767,12 @@ namespace Garvirel
          result = "";
          closed = false;
 
-         foreach (string cryptid in tkns)
+         foreach (string token in tkns)
          {
             // first separate the operator from the numbers that follow it
-            j = SharpArrays.IndexOf(SharpArrays.MemberOf(cryptid, " 1234567890-."), 1);
-            op = SharpArrays.Take(j - 1, cryptid);
-            pdata = SharpArrays.Drop(j - 1, cryptid);
+            j = SharpArrays.IndexOf(SharpArrays.MemberOf(token, " 1234567890-."), 1);
+            op = SharpArrays.Take(j - 1, token);
+            pdata = SharpArrays.Drop(j - 1, token);
             odata = SharpArrays.Times(scale, SharpArrays.FixInput(pdata));
 
             op = SharpArrays.Without(op, ' ');
@@ -1034,12 +1034,12 @@ namespace Garvirel
       private string MakeTitle(string title)
       {
          int z;
-         char[] titv = SharpArrays.Ravel(title);
+         char[] titleChars = SharpArrays.Ravel(title);
          // Titles over 60 characters are cut to 54 plus " ... ", giving 59 characters.
-         z = SharpArrays.Rows(titv);
+         z = SharpArrays.Rows(titleChars);
          if (z > 60)
          {
-            title = SharpArrays.Join(SharpArrays.Take(54, titv), " ... ");
+            title = SharpArrays.Join(SharpArrays.Take(54, titleChars), " ... ");
          }
 
          return title;
@@ -1824,12 +1824,12 @@ namespace Garvirel
 
       private void translate(double[] xy)
       {
-         double[,] tcatm;
+         double[,] translation;
 
          // Builds a 3x3 identity with the last row replaced by x, y, 1, then premultiplies the CTM
          // by it.
-         tcatm = SharpArrays.Reshape(new int[] { 3, 3 }, SharpArrays.Plus(SharpArrays.Reshape(9, SharpArrays.Take(4, 1)), SharpArrays.Take(9, SharpArrays.Take(-8, xy))));
-         CTM = SharpArrays.SumTimes(tcatm, CTM);
+         translation = SharpArrays.Reshape(new int[] { 3, 3 }, SharpArrays.Plus(SharpArrays.Reshape(9, SharpArrays.Take(4, 1)), SharpArrays.Take(9, SharpArrays.Take(-8, xy))));
+         CTM = SharpArrays.SumTimes(translation, CTM);
          Log("translate     (x,y) = " + cf(xy));
       }
 
