@@ -230,8 +230,8 @@ namespace Garvirel
       {
          // Blends rgb with prop parts of white and rounds to the nearest integer. Example: prop 1
          // and red 0 gives (0+255)/2 + 0.5 floored = 128.
-         int[] nix = SharpArrays.Floor(SharpArrays.Plus(0.5, SharpArrays.Divide(SharpArrays.Plus(rgb, prop * 255.0), prop + 1.0)));
-         return nix;
+         int[] blended = SharpArrays.Floor(SharpArrays.Plus(0.5, SharpArrays.Divide(SharpArrays.Plus(rgb, prop * 255.0), prop + 1.0)));
+         return blended;
       }
 
       private void Assert(string msg, bool ok)
@@ -922,11 +922,10 @@ namespace Garvirel
       private void HTMWidth(string txt)
       {
          Log("HTMWidth   txt to measure = \"" + txt + "\"");
-         double[] sws = stringwidth(txt);
-         double zip = SharpArrays.First(sws);
-         double zspace = zip;
+         double[] extent = stringwidth(txt);
+         double width = SharpArrays.First(extent);
          // it's the width of a string
-         _htmwidth = _htmwidth + zspace;
+         _htmwidth = _htmwidth + width;
       }
 
       private void InitGlobals()
