@@ -28,17 +28,17 @@ namespace Garvirel
 		/// </summary>
 		internal double IdealWidth(psb mypsb, double fsize)
 		{
-			double foo;
+			double width;
 			switch (this.Type)
 			{
 				case 1:
 				case 3:
 					if (this.Line > 0)
 					{
-						foo = 1.7 * fsize;
+						width = 1.7 * fsize;
 						// Adds ScaledBy only when it is above 1; the comparison acts as a 0/1
 						// factor.
-						foo += SharpArrays.Times(ScaledBy > 1, ScaledBy);
+						width += SharpArrays.Times(ScaledBy > 1, ScaledBy);
 						if (this.Line > 1 && this.Nib > 1)
 						{
 							if (this.Line > 6)
@@ -47,13 +47,13 @@ namespace Garvirel
 								// to show one dash repeat, leaving out its final gap, at the nib
 								// width.
 								double[] Rep = mypsb.GetDashRepeat(this.Line);
-								foo = SharpArrays.Max(foo, this.Nib * SharpArrays.PlusReduce(SharpArrays.Drop(-1, Rep)));
+								width = SharpArrays.Max(width, this.Nib * SharpArrays.PlusReduce(SharpArrays.Drop(-1, Rep)));
 							}
 							else
 							{
 								// Signum of a value that is at least 0.4 is always 1, so this adds
 								// exactly one unit.
-								foo += SharpArrays.Signum(SharpArrays.Max(.4D, SharpArrays.Power(this.Nib, .75D)));
+								width += SharpArrays.Signum(SharpArrays.Max(.4D, SharpArrays.Power(this.Nib, .75D)));
 							}
 						}
 						// Markers numbered 21 or less leave the width unchanged here; the first
@@ -61,31 +61,31 @@ namespace Garvirel
 						if (this.Marker > 0 && this.Marker > 21)
 						{
 							// don't overlap markers with descenders on the line below
-							foo = SharpArrays.Max(foo, fsize + SharpArrays.First(mypsb.GetMarkerSize(this.Marker)));
+							width = SharpArrays.Max(width, fsize + SharpArrays.First(mypsb.GetMarkerSize(this.Marker)));
 						}
 					}
 					else if (this.Marker > 21)
 					{
 						// no lines; just markers that don't overlap horribly
-						foo = fsize + SharpArrays.First(mypsb.GetMarkerSize(this.Marker));
+						width = fsize + SharpArrays.First(mypsb.GetMarkerSize(this.Marker));
 					}
 					else
 					{
 						// No line and a small or no marker: the width grows with the scale, never
 						// falling below the scale-1 size.
-						foo = 4.8D * SharpArrays.Max(1, this.ScaledBy) + fsize * .2D;
+						width = 4.8D * SharpArrays.Max(1, this.ScaledBy) + fsize * .2D;
 					}
 					break;
 				case 2:
-					foo = 1.7 * fsize;
+					width = 1.7 * fsize;
 					break;
 				case 9:
-					foo = 0;
+					width = 0;
 					break;
 				default:
 					throw new ArgumentException("Invalid key type " + this.Type);
 			}
-			return foo;
+			return width;
 		}
 		public KeyDefinition(int type, Color color)
 		: this(type, color, 15, LineStyle.Solid.dashtype, 1d, 0, false, new int[] { }, 1, 0d, 0)
@@ -143,45 +143,45 @@ namespace Garvirel
 		}
 		public override String ToString()
 		{
-			String foo;
+			String effectText;
 			if (this.Effect.Length == 0)
-				foo = "[none]";
+				effectText = "[none]";
 			else
-				foo = SharpArrays.Format(this.Effect);
-			String bar;
-			if (this.Halo) bar = "true"; else bar = "false";
-			String foobar;
-			if (this.Edged) foobar = "true"; else foobar = "false";
-			String bazinga;
+				effectText = SharpArrays.Format(this.Effect);
+			String haloText;
+			if (this.Halo) haloText = "true"; else haloText = "false";
+			String edgedText;
+			if (this.Edged) edgedText = "true"; else edgedText = "false";
+			String text;
 			switch (this.Type)
 			{
 				case 1: // Line
-					bazinga = "Type=" + this.Type + " Colour=" + SharpArrays.Format(this.Color)
+					text = "Type=" + this.Type + " Colour=" + SharpArrays.Format(this.Color)
 						+ " Line=" + this.Line + " Nib=" + this.Nib
 						+ " Marker=" + this.Marker + " Scale=" + this.ScaledBy
-						+ " Halo=" + bar + " Effect=" + foo;
+						+ " Halo=" + haloText + " Effect=" + effectText;
 					break;
 				case 2: // Fill
-					bazinga = "Type=" + this.Type + " Colour=" + SharpArrays.Format(this.Color)
+					text = "Type=" + this.Type + " Colour=" + SharpArrays.Format(this.Color)
 						+ " Pattern=" + this.Pattern
-						+ " Edged=" + foobar;
+						+ " Edged=" + edgedText;
 					break;
 				case 3: // Nib
-					bazinga = "Type=" + this.Type + " Colour=" + SharpArrays.Format(this.Color)
+					text = "Type=" + this.Type + " Colour=" + SharpArrays.Format(this.Color)
 						+ " Line=" + this.Line + " Nib=" + this.Nib;
 					break;
 				case 9: // Label
-					bazinga = "Type=" + this.Type + " Colour=" + SharpArrays.Format(this.Color)
+					text = "Type=" + this.Type + " Colour=" + SharpArrays.Format(this.Color)
 						+ " Xpos=" + this.Xpos + " Ypos=" + this.Ypos;
 					break;
 				default:
-					bazinga = "Type=" + this.Type + " Colour=" + SharpArrays.Format(this.Color)
+					text = "Type=" + this.Type + " Colour=" + SharpArrays.Format(this.Color)
 						+ " Pattern=" + this.Pattern + " Line=" + this.Line + " Nib=" + this.Nib
 						+ " Marker=" + this.Marker
-						+ " Halo=" + bar + " Effect=" + foo;
+						+ " Halo=" + haloText + " Effect=" + effectText;
 					break;
 			}
-			return bazinga;
+			return text;
 		}
 	}
 }
