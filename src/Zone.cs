@@ -16,15 +16,15 @@ namespace Garvirel
 		internal int RegionStyle;
 		public override String ToString()
 		{
-			String foo = "StartValue=" + StartValue + " StopValue=" + StopValue + " RegionColour=" + SharpArrays.Format(RegionColor);
-			foo += " RegionPattern=" + SharpArrays.Format(RegionPattern);
+			String text = "StartValue=" + StartValue + " StopValue=" + StopValue + " RegionColour=" + SharpArrays.Format(RegionColor);
+			text += " RegionPattern=" + SharpArrays.Format(RegionPattern);
 			// ZoneStyles.None is omitted from the text; only a positive style is formatted.
 			if (RegionStyle > 0)
 			{
-				ZoneStyles foobar = (ZoneStyles)RegionStyle;
-				foo += " RegionStyle=" + SharpArrays.Format(foobar);
+				ZoneStyles style = (ZoneStyles)RegionStyle;
+				text += " RegionStyle=" + SharpArrays.Format(style);
 			}
-			return foo;
+			return text;
 		}
 		
 		public Zone(double startValue, double stopValue, Color regionColor, FillStyle regionPattern)
