@@ -18,32 +18,32 @@ namespace Garvirel
 		/// </summary>
 		internal static LineStyle FromId(int id)
 		{
-			LineStyle boing;
+			LineStyle style;
 			switch (id)
 			{
 				case (int) LineStyles.Solid:
-					boing = new LineStyle((int) LineStyles.Solid, "Solid");
+					style = new LineStyle((int) LineStyles.Solid, "Solid");
 					break;
 				case (int) LineStyles.Dash:
-					boing = new LineStyle((int) LineStyles.Dash, "Dash");
+					style = new LineStyle((int) LineStyles.Dash, "Dash");
 					break;
 				case (int) LineStyles.Dot:
-					boing = new LineStyle((int) LineStyles.Dot, "Dot");
+					style = new LineStyle((int) LineStyles.Dot, "Dot");
 					break;
 				case (int) LineStyles.DashDot:
-					boing = new LineStyle((int) LineStyles.DashDot, "DashDot");
+					style = new LineStyle((int) LineStyles.DashDot, "DashDot");
 					break;
 				case (int) LineStyles.DashDotDot:
-					boing = new LineStyle((int) LineStyles.DashDotDot, "DashDotDot");
+					style = new LineStyle((int) LineStyles.DashDotDot, "DashDotDot");
 					break;
 				case (int) LineStyles.Invisible:
-					boing = new LineStyle((int) LineStyles.Invisible, "Invisible");
+					style = new LineStyle((int) LineStyles.Invisible, "Invisible");
 					break;
 				default:
-					boing = new LineStyle((int) LineStyles.Custom | (int) LineStyles.Solid, "Custom");
+					style = new LineStyle((int) LineStyles.Custom | (int) LineStyles.Solid, "Custom");
 					break;
 			}
-			return boing;
+			return style;
 		}
 		/// <summary>
 		/// Looks up a predefined style by name or number; spaces and hyphens are ignored and
@@ -51,42 +51,42 @@ namespace Garvirel
 		/// </summary>
 		public static LineStyle FromName(String name)
 		{
-			LineStyle boing;
+			LineStyle style;
 			// Example: "Dash-Dot" becomes "dashdot". A null name fails here.
 			switch (lc(SharpArrays.Without(name, " -")))
 			{
 				case "solid":
 				case "1":
-					boing = new LineStyle((int) LineStyles.Solid, "Solid");
+					style = new LineStyle((int) LineStyles.Solid, "Solid");
 					break;
 				case "dash":
 				case "dashed":
 				case "2":
-					boing = new LineStyle((int) LineStyles.Dash, "Dash");
+					style = new LineStyle((int) LineStyles.Dash, "Dash");
 					break;
 				case "dot":
 				case "dotted":
 				case "3":
-					boing = new LineStyle((int) LineStyles.Dot, "Dot");
+					style = new LineStyle((int) LineStyles.Dot, "Dot");
 					break;
 				case "dashdot":
 				case "dotdash":
 				case "4":
-					boing = new LineStyle((int) LineStyles.DashDot, "DashDot");
+					style = new LineStyle((int) LineStyles.DashDot, "DashDot");
 					break;
 				case "dashdashdot":
 				case "dashdotdot":
 				case "5":
-					boing = new LineStyle((int) LineStyles.DashDotDot, "DashDotDot");
+					style = new LineStyle((int) LineStyles.DashDotDot, "DashDotDot");
 					break;
 				case "invisible":
 				case "6":
-					boing = new LineStyle((int) LineStyles.Invisible, "Invisible");
+					style = new LineStyle((int) LineStyles.Invisible, "Invisible");
 					break;
 				default:
 					throw new ArgumentException(name + " is not a valid LineStyle");
 			}
-			return boing;
+			return style;
 		}
 		private LineStyle(int dtype, String dname)
 		{
@@ -172,13 +172,13 @@ namespace Garvirel
 		}
 		public override string ToString()
 		{
-			String foo = "LineStyle [" + this.dashtype + ',' + this.name;
+			String text = "LineStyle [" + this.dashtype + ',' + this.name;
 			if (!SharpArrays.IsEmpty(definition))
 			{
-				foo += ",(" + SharpArrays.Format(definition) + ')';
+				text += ",(" + SharpArrays.Format(definition) + ')';
 			}
-			foo += ']';
-			return foo;
+			text += ']';
+			return text;
 		}
 		private static LineStyle getDash()
 		{
