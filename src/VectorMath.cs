@@ -284,22 +284,22 @@ namespace Garvirel {
 		/// can overflow for extreme bounds.
 		/// </summary>
 		public static int[] Range(int from, int to) {
-			int[] slop;
+			int[] run;
 			switch (SharpArrays.Signum(to - from)) {
 			case 0:
-				slop = SharpArrays.Ravel(to);
+				run = SharpArrays.Ravel(to);
 				break;
 			case 1:
-				slop = SharpArrays.Plus(from - 1, SharpArrays.Range(to - from + 1));
+				run = SharpArrays.Plus(from - 1, SharpArrays.Range(to - from + 1));
 				break;
 			case -1:
-				slop = SharpArrays.Minus(from + 1, SharpArrays.Range(from - to + 1));
+				run = SharpArrays.Minus(from + 1, SharpArrays.Range(from - to + 1));
 				break;
 			default:
-				slop = new int[0];
+				run = new int[0];
 				break;
 			}
-			return slop;
+			return run;
 		}
 		public static double[] Reciprocal(double[] vector) {
 			return SharpArrays.Reciprocal(vector);
