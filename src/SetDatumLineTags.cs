@@ -9,7 +9,7 @@ namespace Garvirel { public partial class SharpPlot {
       SetDatumLineTags(label.Split(','));
    }
    public void SetDatumLineTags(string[][] labels) {
-      ch_datumtags = _spincycle(labels);
+      ch_datumtags = _transposeRows(labels);
    }
    public void SetDatumLineTags(int[] values) {
       // Numeric tags are formatted with the current datum tag format, so set that format first.

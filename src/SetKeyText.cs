@@ -9,7 +9,7 @@ namespace Garvirel { public partial class SharpPlot {
       SetKeyText(label.Split(','));
    }
    public void SetKeyText(string[][] labels) {
-      ch_keys = _spincycle(labels);
+      ch_keys = _transposeRows(labels);
    }
    public void SetKeyText(int[] values) {
       // Numbers are formatted with the current key format, so set that format first.

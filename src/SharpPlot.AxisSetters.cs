@@ -289,7 +289,7 @@ namespace Garvirel
 
 		public void SetXLabels(string[][] labels)
 		{
-			ch_xlabels=(_spincycle(labels));
+			ch_xlabels=(_transposeRows(labels));
 			return;
 		}//end function
 
@@ -881,7 +881,7 @@ namespace Garvirel
 
 		public void SetYLabels(string[][] labels)
 		{
-			ch_ylabels=(_spincycle(labels));
+			ch_ylabels=(_transposeRows(labels));
 			return;
 		}//end function
 

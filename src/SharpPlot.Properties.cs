@@ -292,7 +292,7 @@ namespace Garvirel {
         /// Transposes a rectangular array of string rows. Row d of the result is column d of the
         /// input.
         /// </summary>
-        private string[][] _spincycle(string[][] vvtv) {
+        private string[][] _transposeRows(string[][] vvtv) {
             int a = vvtv.Length;
             int b = ((a == 0) ? 0 : vvtv[0].Length);
             // An empty input throws ArgumentException. If the first row is empty, the rows pass

@@ -1193,7 +1193,7 @@ namespace Garvirel {
 	/// </summary>
 	/// <param name="labels">List of lists of value tags.</param>
 	public void SetValueTags(string[][] labels) {
-		ch_valuetags = _spincycle(labels);
+		ch_valuetags = _transposeRows(labels);
 	}
 
 	/// <summary>
