@@ -123,9 +123,9 @@ namespace Garvirel
 		internal void SetupMenu()
 		{
 			MainMenu mainMenu = new MainMenu();
-			MenuItem importMenu = new MenuItem("&File");
-			AddMenuItem(importMenu, "&Exit", new EventHandler(ExitMenuClick));
-			mainMenu.MenuItems.Add(importMenu);
+			MenuItem fileMenu = new MenuItem("&File");
+			AddMenuItem(fileMenu, "&Exit", new EventHandler(ExitMenuClick));
+			mainMenu.MenuItems.Add(fileMenu);
 			mainMenu.MenuItems.Add(NewZoomMenu());
 
 			this.Menu = mainMenu;
