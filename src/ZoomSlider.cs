@@ -30,7 +30,7 @@ namespace Garvirel
 			zoomScroll.Minimum = zoomScrollMin;
 			zoomScroll.Maximum = zoomScrollMax;
 			// Ticks fall only at -100, 0 and 100; the middle one marks 100%.
-			zoomScroll.TickFrequency = zoomScrollMax;
+			zoomScroll.TickFrequency = tickFreq;
 			zoomScroll.TickStyle = System.Windows.Forms.TickStyle.TopLeft;
 			zoomScroll.LargeChange = 10;
 			zoomScroll.SmallChange = 1;
