@@ -292,10 +292,10 @@ namespace Garvirel {
 		static string[] JoinEach (string[] mylarg, string[] myrarg) {
 			// Pairs the two arrays position by position and wraps the shorter one. An empty side
 			// gives an empty result, so no text is written for it.
-			int mylna = mylarg.Length, myrna = myrarg.Length; if (mylna == 0 || myrna == 0) return new string[0];
-			int maxdim = mylna > myrna ? mylna : myrna;
+			int leftCount = mylarg.Length, rightCount = myrarg.Length; if (leftCount == 0 || rightCount == 0) return new string[0];
+			int maxdim = leftCount > rightCount ? leftCount : rightCount;
 			string[] res = new string[maxdim];
-			for (int i = 0; i < maxdim; i++) res[i] = SharpArrays.Join(mylarg[i % mylna], myrarg[i % myrna]);
+			for (int i = 0; i < maxdim; i++) res[i] = SharpArrays.Join(mylarg[i % leftCount], myrarg[i % rightCount]);
 			return res;
 		}
 		// ---------------------------------------------------------------------	
