@@ -91,45 +91,45 @@ namespace Garvirel
 			int[] data = new int[sel.Length];
 			if (data.Length == 0)
 				return data;
-			Type fail;
+			Type columnType;
 			try
 			{
 				// The column type is read once from the first row's table, and every row is
 				// converted as that type. Rows from another table with a different type could fail
 				// in the casts below.
-				fail = sel[0].Table.Columns[col].DataType;
+				columnType = sel[0].Table.Columns[col].DataType;
 			}
 			catch (Exception)
 			{
 				throw new ArgumentException("Column name \"" + col + "\" not matched in selection");
 			}
-			object foo;
+			object cell;
 			for (int i = 0; i < data.Length; i++)
 			{
-				foo = sel[i][col];
+				cell = sel[i][col];
 				// Null cells take the filler and skip the conversion entirely.
-				if (DBNull.Value == foo)
+				if (DBNull.Value == cell)
 				{
 					data[i] = nullFiller;
 					continue;
 				}
-				if ((typeof(Double) == fail) || (typeof(Single) == fail))
+				if ((typeof(Double) == columnType) || (typeof(Single) == columnType))
 				{
 					// Adding 0.5 and truncating rounds positive values half up. Negative values
 					// move toward zero, for example -1.7 becomes -1. Values beyond the int range
 					// give an unspecified result.
-					data[i] = (int)(Convert.ToDouble(foo) + .5);
+					data[i] = (int)(Convert.ToDouble(cell) + .5);
 				}
-				else if (typeof(DateTime) == fail)
+				else if (typeof(DateTime) == columnType)
 				{
 					// Keeps the whole-day part of the OLE Automation date, so the time of day is
 					// lost; dates before the OLE epoch move toward zero.
-					data[i] = (int)((DateTime)foo).ToOADate();
+					data[i] = (int)((DateTime)cell).ToOADate();
 				}
-				else if (typeof(TimeSpan) == fail)
+				else if (typeof(TimeSpan) == columnType)
 				{
 					// Whole seconds, with the fraction truncated.
-					data[i] = (int)((TimeSpan)foo).TotalSeconds;
+					data[i] = (int)((TimeSpan)cell).TotalSeconds;
 				}
 				else
 				{
@@ -137,7 +137,7 @@ namespace Garvirel
 					{
 						// For other types the conversion may fail; any failure is reported as an
 						// ArgumentException naming the column.
-						data[i] = Convert.ToInt32(foo);
+						data[i] = Convert.ToInt32(cell);
 					}
 					catch (Exception)
 					{
@@ -222,39 +222,39 @@ namespace Garvirel
 			double[] data = new double[sel.Length];
 			if (data.Length == 0)
 				return data;
-			Type fail;
+			Type columnType;
 			try
 			{
-				fail = sel[0].Table.Columns[col].DataType;
+				columnType = sel[0].Table.Columns[col].DataType;
 			}
 			catch (Exception)
 			{
 				throw new ArgumentException("Column name \"" + col + "\" not matched in selection");
 			}
-			object foo;
+			object cell;
 			for (int i = 0; i < data.Length; i++)
 			{
-				foo = sel[i][col];
-				if (DBNull.Value == foo)
+				cell = sel[i][col];
+				if (DBNull.Value == cell)
 				{
 					data[i] = nullFiller;
 					continue;
 				}
-				else if (typeof(DateTime) == fail)
+				else if (typeof(DateTime) == columnType)
 				{
 					// Unlike the integer version, the time of day is kept as the fractional part
 					// of the day count.
-					data[i] = ((DateTime)foo).ToOADate();
+					data[i] = ((DateTime)cell).ToOADate();
 				}
-				else if (typeof(TimeSpan) == fail)
+				else if (typeof(TimeSpan) == columnType)
 				{
-					data[i] = ((TimeSpan)foo).TotalSeconds;
+					data[i] = ((TimeSpan)cell).TotalSeconds;
 				}
 				else
 				{
 					try
 					{
-						data[i] = Convert.ToDouble(foo);
+						data[i] = Convert.ToDouble(cell);
 					}
 					catch (Exception)
 					{
@@ -347,11 +347,11 @@ namespace Garvirel
 			{
 				throw new ArgumentException("Column name \"" + col + "\" not matched in selection");
 			}
-			object foo;
+			object cell;
 			for (int i = 0; i < data.Length; i++)
 			{
-				foo = sel[i][col];
-				if (DBNull.Value == foo)
+				cell = sel[i][col];
+				if (DBNull.Value == cell)
 				{
 					data[i] = nullFiller;
 					continue;
@@ -360,7 +360,7 @@ namespace Garvirel
 				{
 					// Uses the value's own ToString, so numbers and dates follow the current
 					// culture's format.
-					data[i] = foo.ToString();
+					data[i] = cell.ToString();
 				}
 			}
 			return data;
