@@ -315,25 +315,25 @@ namespace Garvirel
             Color oBarColour = Color.Black;
             Color oValueColour = Color.Black;
             sTextValue = SharpArrays.Reshape(0, new string[][] { SharpArrays.Reshape(0, new string[] { "" }) });
-            bool reverse_rectangle = has(ch_barstyle, 4096);
+            bool bValueTags = has(ch_barstyle, (int)BarChartStyles.ValueTags);
             // Row 1 accumulates the negative extent of each category and row 2 the positive
             // extent. Both start at the baseline.
-            double[,] coordinates_padding = SharpArrays.Reshape(SharpArrays.Join(2, numcats), bBaseLabel);
+            double[,] dStackEnds = SharpArrays.Reshape(SharpArrays.Join(2, numcats), bBaseLabel);
             for (int b = 1; b <= nummems; b++)
             {
                 double[] dValuesBAR = SharpArrays.Index(DATA, null, b);
                 // A non-negative bar starts at the positive accumulator and a negative bar at the
                 // negative one. Outside delta mode, both stay at the baseline.
-                double[] shifts = SharpArrays.Index(SharpArrays.RotateFirst(SharpArrays.Promote(SharpArrays.GE(dValuesBAR, 0)), coordinates_padding), 1, null);
+                double[] shifts = SharpArrays.Index(SharpArrays.RotateFirst(SharpArrays.Promote(SharpArrays.GE(dValuesBAR, 0)), dStackEnds), 1, null);
                 double[,] dCoordsV = SharpArrays.Laminate(1.5, shifts, SharpArrays.Plus(dStart, SharpArrays.Times(dChainStart, SharpArrays.Join(0, SharpArrays.Range(numcats - 1)))));
                 // masks of negative and non-negative values
-                bool[] hiding_negatives = SharpArrays.LT(dValuesBAR, 0);
-                bool[] unhiding_others = SharpArrays.GE(dValuesBAR, 0);
+                bool[] bNegative = SharpArrays.LT(dValuesBAR, 0);
+                bool[] bNonNegative = SharpArrays.GE(dValuesBAR, 0);
                 if (true == bRawValues)
                 {
                     // With raw values, labels are also limited to cells flagged in NZ.
-                    hiding_negatives = SharpArrays.And(hiding_negatives, SharpArrays.Index(NZ, null, b));
-                    unhiding_others = SharpArrays.And(unhiding_others, SharpArrays.Index(NZ, null, b));
+                    bNegative = SharpArrays.And(bNegative, SharpArrays.Index(NZ, null, b));
+                    bNonNegative = SharpArrays.And(bNonNegative, SharpArrays.Index(NZ, null, b));
                 }
                 // The columns become x0, y0, x1, y1. x1 is then moved by the value, and y1 by the
                 // box width.
@@ -342,8 +342,8 @@ namespace Garvirel
                 MatrixAmendDown(dCoordsV, null, 4, SharpArrays.Plus(SharpArrays.Index(dCoordsV, null, 4), dBoxWid));
                 if (bDelta)
                 {
-                    MatrixAmendAcross(coordinates_padding, 1, null, SharpArrays.Plus(SharpArrays.Index(coordinates_padding, 1, null), SharpArrays.Min(0, dValuesBAR)));
-                    MatrixAmendAcross(coordinates_padding, 2, null, SharpArrays.Plus(SharpArrays.Index(coordinates_padding, 2, null), SharpArrays.Max(0, dValuesBAR)));
+                    MatrixAmendAcross(dStackEnds, 1, null, SharpArrays.Plus(SharpArrays.Index(dStackEnds, 1, null), SharpArrays.Min(0, dValuesBAR)));
+                    MatrixAmendAcross(dStackEnds, 2, null, SharpArrays.Plus(SharpArrays.Index(dStackEnds, 2, null), SharpArrays.Max(0, dValuesBAR)));
                 }
                 // With style 16, the first member only sets the base for the deltas and is not
                 // drawn. It also takes no colour and no gap.
@@ -391,7 +391,7 @@ namespace Garvirel
                             ofsB = SharpArrays.Join(dMidline, SharpArrays.Plus(gZeroPos, SharpArrays.Index(dCoordsV, null, new int[]{2})));
                             dLabelAt = SharpArrays.Index(dCoordsV, null, 1);
                             dLabelFlags = SharpArrays.Reshape(dLabelAt.Length, 1.0);
-                            oLabelSeries.Chain(CH_VALUES(dAccumulatedAll, sTextValue, ofsB, 0.5, bVTrue, dLabelFlags, dBarAngle, dLabelAt, false, oValueColour, reverse_rectangle));
+                            oLabelSeries.Chain(CH_VALUES(dAccumulatedAll, sTextValue, ofsB, 0.5, bVTrue, dLabelFlags, dBarAngle, dLabelAt, false, oValueColour, bValueTags));
                         }
                         else if (true == bAnyLabel)
                         {
@@ -399,11 +399,11 @@ namespace Garvirel
                             ofsB = SharpArrays.Join(SharpArrays.Plus(4, SharpArrays.Index(dCoordsV, null, new int[]{1})), SharpArrays.Plus(gZeroPos, SharpArrays.Index(dCoordsV, null, new int[]{2})));
                             dLabelAt = SharpArrays.Index(dCoordsV, null, 3);
                             dLabelFlags = SharpArrays.Reshape(dLabelAt.Length, 1.0);
-                            oLabelSeries.Chain(CH_VALUES(dAccumulatedAll, sTextValue, ofsB, 0, hiding_negatives, dLabelFlags, dBarAngle, dLabelAt, bBoolLast, oBarColour, reverse_rectangle));
+                            oLabelSeries.Chain(CH_VALUES(dAccumulatedAll, sTextValue, ofsB, 0, bNegative, dLabelFlags, dBarAngle, dLabelAt, bBoolLast, oBarColour, bValueTags));
                             // label at 0-point below 1-range
                             ofsB = SharpArrays.Join(SharpArrays.Plus(-4, SharpArrays.Index(dCoordsV, null, new int[]{3})), SharpArrays.Plus(gZeroPos, SharpArrays.Index(dCoordsV, null, new int[]{2})));
                             dLabelAt = SharpArrays.Index(dCoordsV, null, 1);
-                            oLabelSeries.Chain(CH_VALUES(dAccumulatedAll, sTextValue, ofsB, 1, unhiding_others, dLabelFlags, dBarAngle, dLabelAt, bBoolLast, oBarColour, reverse_rectangle));
+                            oLabelSeries.Chain(CH_VALUES(dAccumulatedAll, sTextValue, ofsB, 1, bNonNegative, dLabelFlags, dBarAngle, dLabelAt, bBoolLast, oBarColour, bValueTags));
                         }
                         else
                         {
@@ -411,11 +411,11 @@ namespace Garvirel
                             ofsB = SharpArrays.Join(SharpArrays.Plus(-3, SharpArrays.Index(dCoordsV, null, new int[]{1})), SharpArrays.Plus(gZeroPos, SharpArrays.Index(dCoordsV, null, new int[]{2})));
                             dLabelAt = SharpArrays.Index(dCoordsV, null, 3);
                             dLabelFlags = SharpArrays.Reshape(dLabelAt.Length, 0.0);
-                            oLabelSeries.Chain(CH_VALUES(dAccumulatedAll, sTextValue, ofsB, 1, hiding_negatives, dLabelFlags, dBarAngle, dLabelAt, bBoolLast, oBarColour, reverse_rectangle));
+                            oLabelSeries.Chain(CH_VALUES(dAccumulatedAll, sTextValue, ofsB, 1, bNegative, dLabelFlags, dBarAngle, dLabelAt, bBoolLast, oBarColour, bValueTags));
                             // label at 0-point above 1-range
                             ofsB = SharpArrays.Join(SharpArrays.Plus(3, SharpArrays.Index(dCoordsV, null, new int[]{3})), SharpArrays.Plus(gZeroPos, SharpArrays.Index(dCoordsV, null, new int[]{2})));
                             dLabelAt = SharpArrays.Index(dCoordsV, null, 1);
-                            oLabelSeries.Chain(CH_VALUES(dAccumulatedAll, sTextValue, ofsB, 0, unhiding_others, dLabelFlags, dBarAngle, dLabelAt, bBoolLast, oBarColour, reverse_rectangle));
+                            oLabelSeries.Chain(CH_VALUES(dAccumulatedAll, sTextValue, ofsB, 0, bNonNegative, dLabelFlags, dBarAngle, dLabelAt, bBoolLast, oBarColour, bValueTags));
                         }
                     }
                     // The next member starts one box plus one inner gap further along.
