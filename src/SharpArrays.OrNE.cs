@@ -22,16 +22,16 @@ namespace Garvirel
             bool[] answer = new bool[mLast];
             for (int m=0; m < mLast; m++)
             {
-                bool way = false;
+                bool anyDiffers = false;
                 // The fold starts at the last row and works up to row 0. With zero rows b[iLast -
                 // 1,m] is out of range, but that is only reached when there is at least one
                 // column.
-                way = SharpArrays.Or(way,SharpArrays.NE(a,b[iLast - 1,m]));
+                anyDiffers = SharpArrays.Or(anyDiffers,SharpArrays.NE(a,b[iLast - 1,m]));
                 for (int i=iLast-2; i >= 0; i--)
                 {
-                    way = SharpArrays.Or(way,SharpArrays.NE(a,b[i,m]));
+                    anyDiffers = SharpArrays.Or(anyDiffers,SharpArrays.NE(a,b[i,m]));
                 }
-                answer[m] = way;
+                answer[m] = anyDiffers;
             }
             return answer;
         }
@@ -49,16 +49,16 @@ namespace Garvirel
             bool[] answer = new bool[iLast];
             for (int i=0; i < iLast; i++)
             {
-                bool way = false;
+                bool anyDiffers = false;
                 // The fold starts at the last column and works back to column 0. A row with no
                 // columns would read column -1; that read happens only when there is at least one
                 // row.
-                way = SharpArrays.Or(way,SharpArrays.NE(a[i,mLast - 1],b));
+                anyDiffers = SharpArrays.Or(anyDiffers,SharpArrays.NE(a[i,mLast - 1],b));
                 for (int m=mLast-2; m >= 0; m--)
                 {
-                    way = SharpArrays.Or(way,SharpArrays.NE(a[i,m],b));
+                    anyDiffers = SharpArrays.Or(anyDiffers,SharpArrays.NE(a[i,m],b));
                 }
-                answer[i] = way;
+                answer[i] = anyDiffers;
             }
             return answer;
         }
@@ -88,15 +88,15 @@ namespace Garvirel
             }
             for (int m=0; m < mLast; m++)
             {
-                bool way = false;
+                bool anyDiffers = false;
                 // The matching pair in the last row seeds the fold, and the loop then adds rows
                 // iLast-2 down to 0. For 3 rows the order is 2, 1, 0.
-                way = SharpArrays.Or(way, SharpArrays.NE(a[iLast - 1],b[iLast - 1,m]));
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[iLast - 1],b[iLast - 1,m]));
                 for (int i=iLast-2; i >= 0; i--)
                 {
-                    way = SharpArrays.Or(way, SharpArrays.NE(a[i],b[i,m]));
+                    anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i],b[i,m]));
                 }
-                answer[m] = way;
+                answer[m] = anyDiffers;
             }
             return answer;
         }
@@ -125,15 +125,15 @@ namespace Garvirel
             }
             for (int i=0; i < iLast; i++)
             {
-                bool way = false;
+                bool anyDiffers = false;
                 // The last column seeds the fold, and the loop covers the columns before it in
                 // descending order.
-                way = SharpArrays.Or(way, SharpArrays.NE(a[i,mLast - 1],b[mLast - 1]));
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i,mLast - 1],b[mLast - 1]));
                 for (int m=mLast-2; m >= 0; m--)
                 {
-                    way = SharpArrays.Or(way, SharpArrays.NE(a[i,m],b[m]));
+                    anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i,m],b[m]));
                 }
-                answer[i] = way;
+                answer[i] = anyDiffers;
             }
             return answer;
         }
@@ -175,15 +175,15 @@ namespace Garvirel
             {
                 for (int m=0; m < mLast; m++)
                 {
-                    bool way = false;
+                    bool anyDiffers = false;
                     // Cell (i,m) pairs row i of a with column m of b. Index j = mLast1 - 1 seeds
                     // the fold, and the loop runs j from mLast1 - 2 down to 0.
-                    way = SharpArrays.Or(way, SharpArrays.NE(a[i,mLast1 - 1],b[mLast1 - 1,m]));
+                    anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i,mLast1 - 1],b[mLast1 - 1,m]));
                     for (int j=mLast1-2; j >= 0; j--)
                     {
-                        way = SharpArrays.Or(way, SharpArrays.NE(a[i,j],b[j,m]));
+                        anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i,j],b[j,m]));
                     }
-                    answer[i,m] = way;
+                    answer[i,m] = anyDiffers;
                 }
             }
             return answer;
@@ -200,15 +200,15 @@ namespace Garvirel
             {
                 return false;
             }
-            bool way = false;
+            bool anyDiffers = false;
             // The last element seeds the fold, and the loop walks the rest from back to front. Or
             // gives the same value in any order.
-            way = SharpArrays.Or(way, SharpArrays.NE(a,b[b.Length - 1]));
+            anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a,b[b.Length - 1]));
             for (int m = b.Length - 2; m >= 0; m--)
             {
-                way = SharpArrays.Or(way, SharpArrays.NE(a,b[m]));
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a,b[m]));
             }
-            return way;
+            return anyDiffers;
         }
 
         /// <summary>
@@ -220,13 +220,13 @@ namespace Garvirel
             {
                 return false;
             }
-            bool way = false;
-            way = SharpArrays.Or(way, SharpArrays.NE(a[a.Length - 1],b));
+            bool anyDiffers = false;
+            anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[a.Length - 1],b));
             for (int m = a.Length - 2; m >= 0; m--)
             {
-                way = SharpArrays.Or(way, SharpArrays.NE(a[m],b));
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[m],b));
             }
-            return way;
+            return anyDiffers;
         }
 
         /// <summary>
@@ -245,15 +245,15 @@ namespace Garvirel
             {
                 return false;
             }
-            bool way = false;
+            bool anyDiffers = false;
             // Both arrays have the same length at this point, so b.Length - 1 names the same index
             // as a.Length - 1.
-            way = SharpArrays.Or(way, SharpArrays.NE(a[a.Length - 1], b[b.Length - 1]));
+            anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[a.Length - 1], b[b.Length - 1]));
             for (int m = a.Length - 2; m >= 0; m--)
             {
-                way = SharpArrays.Or(way, SharpArrays.NE(a[m],b[m]));
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[m],b[m]));
             }
-            return way;
+            return anyDiffers;
         }
 
         /// <summary>
@@ -267,15 +267,15 @@ namespace Garvirel
             bool[] answer = new bool[mLast];
             for (int m=0; m < mLast; m++)
             {
-                bool way = false;
+                bool anyDiffers = false;
                 // The same row-first fold as the int matrix form. A matrix with columns but no
                 // rows would read row -1 here.
-                way = SharpArrays.Or(way,SharpArrays.NE(a,b[iLast - 1,m]));
+                anyDiffers = SharpArrays.Or(anyDiffers,SharpArrays.NE(a,b[iLast - 1,m]));
                 for (int i=iLast-2; i >= 0; i--)
                 {
-                    way = SharpArrays.Or(way,SharpArrays.NE(a,b[i,m]));
+                    anyDiffers = SharpArrays.Or(anyDiffers,SharpArrays.NE(a,b[i,m]));
                 }
-                answer[m] = way;
+                answer[m] = anyDiffers;
             }
             return answer;
         }
@@ -291,15 +291,15 @@ namespace Garvirel
             bool[] answer = new bool[iLast];
             for (int i=0; i < iLast; i++)
             {
-                bool way = false;
+                bool anyDiffers = false;
                 // A matrix with rows but no columns would read column -1 here. Only a shape with
                 // neither enters no loop.
-                way = SharpArrays.Or(way,SharpArrays.NE(a[i,mLast - 1],b));
+                anyDiffers = SharpArrays.Or(anyDiffers,SharpArrays.NE(a[i,mLast - 1],b));
                 for (int m=mLast-2; m >= 0; m--)
                 {
-                    way = SharpArrays.Or(way,SharpArrays.NE(a[i,m],b));
+                    anyDiffers = SharpArrays.Or(anyDiffers,SharpArrays.NE(a[i,m],b));
                 }
-                answer[i] = way;
+                answer[i] = anyDiffers;
             }
             return answer;
         }
@@ -327,13 +327,13 @@ namespace Garvirel
             }
             for (int m=0; m < mLast; m++)
             {
-                bool way = false;
-                way = SharpArrays.Or(way, SharpArrays.NE(a[iLast - 1],b[iLast - 1,m]));
+                bool anyDiffers = false;
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[iLast - 1],b[iLast - 1,m]));
                 for (int i=iLast-2; i >= 0; i--)
                 {
-                    way = SharpArrays.Or(way, SharpArrays.NE(a[i],b[i,m]));
+                    anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i],b[i,m]));
                 }
-                answer[m] = way;
+                answer[m] = anyDiffers;
             }
             return answer;
         }
@@ -360,13 +360,13 @@ namespace Garvirel
             }
             for (int i=0; i < iLast; i++)
             {
-                bool way = false;
-                way = SharpArrays.Or(way, SharpArrays.NE(a[i,mLast - 1],b[mLast - 1]));
+                bool anyDiffers = false;
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i,mLast - 1],b[mLast - 1]));
                 for (int m=mLast-2; m >= 0; m--)
                 {
-                    way = SharpArrays.Or(way, SharpArrays.NE(a[i,m],b[m]));
+                    anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i,m],b[m]));
                 }
-                answer[i] = way;
+                answer[i] = anyDiffers;
             }
             return answer;
         }
@@ -408,14 +408,14 @@ namespace Garvirel
             {
                 for (int m=0; m < mLast; m++)
                 {
-                    bool way = false;
+                    bool anyDiffers = false;
                     // The seed uses the last inner index, and the fold continues toward index 0.
-                    way = SharpArrays.Or(way, SharpArrays.NE(a[i,mLast1 - 1],b[mLast1 - 1,m]));
+                    anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i,mLast1 - 1],b[mLast1 - 1,m]));
                     for (int j=mLast1-2; j >= 0; j--)
                     {
-                        way = SharpArrays.Or(way, SharpArrays.NE(a[i,j],b[j,m]));
+                        anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i,j],b[j,m]));
                     }
-                    answer[i,m] = way;
+                    answer[i,m] = anyDiffers;
                 }
             }
             return answer;
@@ -432,14 +432,14 @@ namespace Garvirel
             {
                 return false;
             }
-            bool way = false;
+            bool anyDiffers = false;
             // The last element seeds the fold.
-            way = SharpArrays.Or(way, SharpArrays.NE(a,b[b.Length - 1]));
+            anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a,b[b.Length - 1]));
             for (int m = b.Length - 2; m >= 0; m--)
             {
-                way = SharpArrays.Or(way, SharpArrays.NE(a,b[m]));
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a,b[m]));
             }
-            return way;
+            return anyDiffers;
         }
 
         /// <summary>
@@ -451,13 +451,13 @@ namespace Garvirel
             {
                 return false;
             }
-            bool way = false;
-            way = SharpArrays.Or(way, SharpArrays.NE(a[a.Length - 1],b));
+            bool anyDiffers = false;
+            anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[a.Length - 1],b));
             for (int m = a.Length - 2; m >= 0; m--)
             {
-                way = SharpArrays.Or(way, SharpArrays.NE(a[m],b));
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[m],b));
             }
-            return way;
+            return anyDiffers;
         }
 
         /// <summary>
@@ -474,13 +474,13 @@ namespace Garvirel
             {
                 return false;
             }
-            bool way = false;
-            way = SharpArrays.Or(way, SharpArrays.NE(a[a.Length - 1], b[b.Length - 1]));
+            bool anyDiffers = false;
+            anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[a.Length - 1], b[b.Length - 1]));
             for (int m = a.Length - 2; m >= 0; m--)
             {
-                way = SharpArrays.Or(way, SharpArrays.NE(a[m],b[m]));
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[m],b[m]));
             }
-            return way;
+            return anyDiffers;
         }
 
         /// <summary>
@@ -494,15 +494,15 @@ namespace Garvirel
             bool[] answer = new bool[mLast];
             for (int m=0; m < mLast; m++)
             {
-                bool way = false;
+                bool anyDiffers = false;
                 // A bool scalar is tested against each column of a double matrix. The empty-row
                 // edge case is the same as in the other scalar-with-matrix forms.
-                way = SharpArrays.Or(way,SharpArrays.NE(a,b[iLast - 1,m]));
+                anyDiffers = SharpArrays.Or(anyDiffers,SharpArrays.NE(a,b[iLast - 1,m]));
                 for (int i=iLast-2; i >= 0; i--)
                 {
-                    way = SharpArrays.Or(way,SharpArrays.NE(a,b[i,m]));
+                    anyDiffers = SharpArrays.Or(anyDiffers,SharpArrays.NE(a,b[i,m]));
                 }
-                answer[m] = way;
+                answer[m] = anyDiffers;
             }
             return answer;
         }
@@ -518,14 +518,14 @@ namespace Garvirel
             bool[] answer = new bool[iLast];
             for (int i=0; i < iLast; i++)
             {
-                bool way = false;
+                bool anyDiffers = false;
                 // Each row of a bool matrix is tested against a double scalar.
-                way = SharpArrays.Or(way,SharpArrays.NE(a[i,mLast - 1],b));
+                anyDiffers = SharpArrays.Or(anyDiffers,SharpArrays.NE(a[i,mLast - 1],b));
                 for (int m=mLast-2; m >= 0; m--)
                 {
-                    way = SharpArrays.Or(way,SharpArrays.NE(a[i,m],b));
+                    anyDiffers = SharpArrays.Or(anyDiffers,SharpArrays.NE(a[i,m],b));
                 }
-                answer[i] = way;
+                answer[i] = anyDiffers;
             }
             return answer;
         }
@@ -552,13 +552,13 @@ namespace Garvirel
             }
             for (int m=0; m < mLast; m++)
             {
-                bool way = false;
-                way = SharpArrays.Or(way, SharpArrays.NE(a[iLast - 1],b[iLast - 1,m]));
+                bool anyDiffers = false;
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[iLast - 1],b[iLast - 1,m]));
                 for (int i=iLast-2; i >= 0; i--)
                 {
-                    way = SharpArrays.Or(way, SharpArrays.NE(a[i],b[i,m]));
+                    anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i],b[i,m]));
                 }
-                answer[m] = way;
+                answer[m] = anyDiffers;
             }
             return answer;
         }
@@ -585,13 +585,13 @@ namespace Garvirel
             }
             for (int i=0; i < iLast; i++)
             {
-                bool way = false;
-                way = SharpArrays.Or(way, SharpArrays.NE(a[i,mLast - 1],b[mLast - 1]));
+                bool anyDiffers = false;
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i,mLast - 1],b[mLast - 1]));
                 for (int m=mLast-2; m >= 0; m--)
                 {
-                    way = SharpArrays.Or(way, SharpArrays.NE(a[i,m],b[m]));
+                    anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i,m],b[m]));
                 }
-                answer[i] = way;
+                answer[i] = anyDiffers;
             }
             return answer;
         }
@@ -632,14 +632,14 @@ namespace Garvirel
             {
                 for (int m=0; m < mLast; m++)
                 {
-                    bool way = false;
+                    bool anyDiffers = false;
                     // The fold over the inner index j runs from mLast1 - 1 down to 0.
-                    way = SharpArrays.Or(way, SharpArrays.NE(a[i,mLast1 - 1],b[mLast1 - 1,m]));
+                    anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i,mLast1 - 1],b[mLast1 - 1,m]));
                     for (int j=mLast1-2; j >= 0; j--)
                     {
-                        way = SharpArrays.Or(way, SharpArrays.NE(a[i,j],b[j,m]));
+                        anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i,j],b[j,m]));
                     }
-                    answer[i,m] = way;
+                    answer[i,m] = anyDiffers;
                 }
             }
             return answer;
@@ -655,13 +655,13 @@ namespace Garvirel
             {
                 return false;
             }
-            bool way = false;
-            way = SharpArrays.Or(way, SharpArrays.NE(a,b[b.Length - 1]));
+            bool anyDiffers = false;
+            anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a,b[b.Length - 1]));
             for (int m = b.Length - 2; m >= 0; m--)
             {
-                way = SharpArrays.Or(way, SharpArrays.NE(a,b[m]));
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a,b[m]));
             }
-            return way;
+            return anyDiffers;
         }
 
         /// <summary>
@@ -673,13 +673,13 @@ namespace Garvirel
             {
                 return false;
             }
-            bool way = false;
-            way = SharpArrays.Or(way, SharpArrays.NE(a[a.Length - 1],b));
+            bool anyDiffers = false;
+            anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[a.Length - 1],b));
             for (int m = a.Length - 2; m >= 0; m--)
             {
-                way = SharpArrays.Or(way, SharpArrays.NE(a[m],b));
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[m],b));
             }
-            return way;
+            return anyDiffers;
         }
 
         /// <summary>
@@ -696,13 +696,13 @@ namespace Garvirel
             {
                 return false;
             }
-            bool way = false;
-            way = SharpArrays.Or(way, SharpArrays.NE(a[a.Length - 1], b[b.Length - 1]));
+            bool anyDiffers = false;
+            anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[a.Length - 1], b[b.Length - 1]));
             for (int m = a.Length - 2; m >= 0; m--)
             {
-                way = SharpArrays.Or(way, SharpArrays.NE(a[m],b[m]));
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[m],b[m]));
             }
-            return way;
+            return anyDiffers;
         }
 
         /// <summary>
@@ -716,15 +716,15 @@ namespace Garvirel
             bool[] answer = new bool[mLast];
             for (int m=0; m < mLast; m++)
             {
-                bool way = false;
+                bool anyDiffers = false;
                 // The same edge case as the other scalar-with-matrix forms: columns present but no
                 // rows reads row -1.
-                way = SharpArrays.Or(way,SharpArrays.NE(a,b[iLast - 1,m]));
+                anyDiffers = SharpArrays.Or(anyDiffers,SharpArrays.NE(a,b[iLast - 1,m]));
                 for (int i=iLast-2; i >= 0; i--)
                 {
-                    way = SharpArrays.Or(way,SharpArrays.NE(a,b[i,m]));
+                    anyDiffers = SharpArrays.Or(anyDiffers,SharpArrays.NE(a,b[i,m]));
                 }
-                answer[m] = way;
+                answer[m] = anyDiffers;
             }
             return answer;
         }
@@ -740,14 +740,14 @@ namespace Garvirel
             bool[] answer = new bool[iLast];
             for (int i=0; i < iLast; i++)
             {
-                bool way = false;
+                bool anyDiffers = false;
                 // The fold runs from the last column to the first.
-                way = SharpArrays.Or(way,SharpArrays.NE(a[i,mLast - 1],b));
+                anyDiffers = SharpArrays.Or(anyDiffers,SharpArrays.NE(a[i,mLast - 1],b));
                 for (int m=mLast-2; m >= 0; m--)
                 {
-                    way = SharpArrays.Or(way,SharpArrays.NE(a[i,m],b));
+                    anyDiffers = SharpArrays.Or(anyDiffers,SharpArrays.NE(a[i,m],b));
                 }
-                answer[i] = way;
+                answer[i] = anyDiffers;
             }
             return answer;
         }
@@ -774,13 +774,13 @@ namespace Garvirel
             }
             for (int m=0; m < mLast; m++)
             {
-                bool way = false;
-                way = SharpArrays.Or(way, SharpArrays.NE(a[iLast - 1],b[iLast - 1,m]));
+                bool anyDiffers = false;
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[iLast - 1],b[iLast - 1,m]));
                 for (int i=iLast-2; i >= 0; i--)
                 {
-                    way = SharpArrays.Or(way, SharpArrays.NE(a[i],b[i,m]));
+                    anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i],b[i,m]));
                 }
-                answer[m] = way;
+                answer[m] = anyDiffers;
             }
             return answer;
         }
@@ -807,13 +807,13 @@ namespace Garvirel
             }
             for (int i=0; i < iLast; i++)
             {
-                bool way = false;
-                way = SharpArrays.Or(way, SharpArrays.NE(a[i,mLast - 1],b[mLast - 1]));
+                bool anyDiffers = false;
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i,mLast - 1],b[mLast - 1]));
                 for (int m=mLast-2; m >= 0; m--)
                 {
-                    way = SharpArrays.Or(way, SharpArrays.NE(a[i,m],b[m]));
+                    anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i,m],b[m]));
                 }
-                answer[i] = way;
+                answer[i] = anyDiffers;
             }
             return answer;
         }
@@ -853,14 +853,14 @@ namespace Garvirel
             {
                 for (int m=0; m < mLast; m++)
                 {
-                    bool way = false;
+                    bool anyDiffers = false;
                     // Seed and fold follow the same pattern as the other matrix-with-matrix forms.
-                    way = SharpArrays.Or(way, SharpArrays.NE(a[i,mLast1 - 1],b[mLast1 - 1,m]));
+                    anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i,mLast1 - 1],b[mLast1 - 1,m]));
                     for (int j=mLast1-2; j >= 0; j--)
                     {
-                        way = SharpArrays.Or(way, SharpArrays.NE(a[i,j],b[j,m]));
+                        anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i,j],b[j,m]));
                     }
-                    answer[i,m] = way;
+                    answer[i,m] = anyDiffers;
                 }
             }
             return answer;
@@ -876,13 +876,13 @@ namespace Garvirel
             {
                 return false;
             }
-            bool way = false;
-            way = SharpArrays.Or(way, SharpArrays.NE(a,b[b.Length - 1]));
+            bool anyDiffers = false;
+            anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a,b[b.Length - 1]));
             for (int m = b.Length - 2; m >= 0; m--)
             {
-                way = SharpArrays.Or(way, SharpArrays.NE(a,b[m]));
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a,b[m]));
             }
-            return way;
+            return anyDiffers;
         }
 
         /// <summary>
@@ -894,13 +894,13 @@ namespace Garvirel
             {
                 return false;
             }
-            bool way = false;
-            way = SharpArrays.Or(way, SharpArrays.NE(a[a.Length - 1],b));
+            bool anyDiffers = false;
+            anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[a.Length - 1],b));
             for (int m = a.Length - 2; m >= 0; m--)
             {
-                way = SharpArrays.Or(way, SharpArrays.NE(a[m],b));
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[m],b));
             }
-            return way;
+            return anyDiffers;
         }
 
         /// <summary>
@@ -917,13 +917,13 @@ namespace Garvirel
             {
                 return false;
             }
-            bool way = false;
-            way = SharpArrays.Or(way, SharpArrays.NE(a[a.Length - 1], b[b.Length - 1]));
+            bool anyDiffers = false;
+            anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[a.Length - 1], b[b.Length - 1]));
             for (int m = a.Length - 2; m >= 0; m--)
             {
-                way = SharpArrays.Or(way, SharpArrays.NE(a[m],b[m]));
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[m],b[m]));
             }
-            return way;
+            return anyDiffers;
         }
 
         /// <summary>
@@ -937,14 +937,14 @@ namespace Garvirel
             bool[] answer = new bool[mLast];
             for (int m=0; m < mLast; m++)
             {
-                bool way = false;
+                bool anyDiffers = false;
                 // The same edge case as the other scalar-with-matrix forms applies.
-                way = SharpArrays.Or(way,SharpArrays.NE(a,b[iLast - 1,m]));
+                anyDiffers = SharpArrays.Or(anyDiffers,SharpArrays.NE(a,b[iLast - 1,m]));
                 for (int i=iLast-2; i >= 0; i--)
                 {
-                    way = SharpArrays.Or(way,SharpArrays.NE(a,b[i,m]));
+                    anyDiffers = SharpArrays.Or(anyDiffers,SharpArrays.NE(a,b[i,m]));
                 }
-                answer[m] = way;
+                answer[m] = anyDiffers;
             }
             return answer;
         }
@@ -960,13 +960,13 @@ namespace Garvirel
             bool[] answer = new bool[iLast];
             for (int i=0; i < iLast; i++)
             {
-                bool way = false;
-                way = SharpArrays.Or(way,SharpArrays.NE(a[i,mLast - 1],b));
+                bool anyDiffers = false;
+                anyDiffers = SharpArrays.Or(anyDiffers,SharpArrays.NE(a[i,mLast - 1],b));
                 for (int m=mLast-2; m >= 0; m--)
                 {
-                    way = SharpArrays.Or(way,SharpArrays.NE(a[i,m],b));
+                    anyDiffers = SharpArrays.Or(anyDiffers,SharpArrays.NE(a[i,m],b));
                 }
-                answer[i] = way;
+                answer[i] = anyDiffers;
             }
             return answer;
         }
@@ -992,13 +992,13 @@ namespace Garvirel
             }
             for (int m=0; m < mLast; m++)
             {
-                bool way = false;
-                way = SharpArrays.Or(way, SharpArrays.NE(a[iLast - 1],b[iLast - 1,m]));
+                bool anyDiffers = false;
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[iLast - 1],b[iLast - 1,m]));
                 for (int i=iLast-2; i >= 0; i--)
                 {
-                    way = SharpArrays.Or(way, SharpArrays.NE(a[i],b[i,m]));
+                    anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i],b[i,m]));
                 }
-                answer[m] = way;
+                answer[m] = anyDiffers;
             }
             return answer;
         }
@@ -1024,13 +1024,13 @@ namespace Garvirel
             }
             for (int i=0; i < iLast; i++)
             {
-                bool way = false;
-                way = SharpArrays.Or(way, SharpArrays.NE(a[i,mLast - 1],b[mLast - 1]));
+                bool anyDiffers = false;
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i,mLast - 1],b[mLast - 1]));
                 for (int m=mLast-2; m >= 0; m--)
                 {
-                    way = SharpArrays.Or(way, SharpArrays.NE(a[i,m],b[m]));
+                    anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i,m],b[m]));
                 }
-                answer[i] = way;
+                answer[i] = anyDiffers;
             }
             return answer;
         }
@@ -1070,13 +1070,13 @@ namespace Garvirel
             {
                 for (int m=0; m < mLast; m++)
                 {
-                    bool way = false;
-                    way = SharpArrays.Or(way, SharpArrays.NE(a[i,mLast1 - 1],b[mLast1 - 1,m]));
+                    bool anyDiffers = false;
+                    anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i,mLast1 - 1],b[mLast1 - 1,m]));
                     for (int j=mLast1-2; j >= 0; j--)
                     {
-                        way = SharpArrays.Or(way, SharpArrays.NE(a[i,j],b[j,m]));
+                        anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i,j],b[j,m]));
                     }
-                    answer[i,m] = way;
+                    answer[i,m] = anyDiffers;
                 }
             }
             return answer;
@@ -1092,13 +1092,13 @@ namespace Garvirel
             {
                 return false;
             }
-            bool way = false;
-            way = SharpArrays.Or(way, SharpArrays.NE(a,b[b.Length - 1]));
+            bool anyDiffers = false;
+            anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a,b[b.Length - 1]));
             for (int m = b.Length - 2; m >= 0; m--)
             {
-                way = SharpArrays.Or(way, SharpArrays.NE(a,b[m]));
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a,b[m]));
             }
-            return way;
+            return anyDiffers;
         }
 
         /// <summary>
@@ -1110,13 +1110,13 @@ namespace Garvirel
             {
                 return false;
             }
-            bool way = false;
-            way = SharpArrays.Or(way, SharpArrays.NE(a[a.Length - 1],b));
+            bool anyDiffers = false;
+            anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[a.Length - 1],b));
             for (int m = a.Length - 2; m >= 0; m--)
             {
-                way = SharpArrays.Or(way, SharpArrays.NE(a[m],b));
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[m],b));
             }
-            return way;
+            return anyDiffers;
         }
 
         /// <summary>
@@ -1133,13 +1133,13 @@ namespace Garvirel
             {
                 return false;
             }
-            bool way = false;
-            way = SharpArrays.Or(way, SharpArrays.NE(a[a.Length - 1], b[b.Length - 1]));
+            bool anyDiffers = false;
+            anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[a.Length - 1], b[b.Length - 1]));
             for (int m = a.Length - 2; m >= 0; m--)
             {
-                way = SharpArrays.Or(way, SharpArrays.NE(a[m],b[m]));
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[m],b[m]));
             }
-            return way;
+            return anyDiffers;
         }
 
         /// <summary>
@@ -1153,13 +1153,13 @@ namespace Garvirel
             bool[] answer = new bool[mLast];
             for (int m=0; m < mLast; m++)
             {
-                bool way = false;
-                way = SharpArrays.Or(way,SharpArrays.NE(a,b[iLast - 1,m]));
+                bool anyDiffers = false;
+                anyDiffers = SharpArrays.Or(anyDiffers,SharpArrays.NE(a,b[iLast - 1,m]));
                 for (int i=iLast-2; i >= 0; i--)
                 {
-                    way = SharpArrays.Or(way,SharpArrays.NE(a,b[i,m]));
+                    anyDiffers = SharpArrays.Or(anyDiffers,SharpArrays.NE(a,b[i,m]));
                 }
-                answer[m] = way;
+                answer[m] = anyDiffers;
             }
             return answer;
         }
@@ -1175,13 +1175,13 @@ namespace Garvirel
             bool[] answer = new bool[iLast];
             for (int i=0; i < iLast; i++)
             {
-                bool way = false;
-                way = SharpArrays.Or(way,SharpArrays.NE(a[i,mLast - 1],b));
+                bool anyDiffers = false;
+                anyDiffers = SharpArrays.Or(anyDiffers,SharpArrays.NE(a[i,mLast - 1],b));
                 for (int m=mLast-2; m >= 0; m--)
                 {
-                    way = SharpArrays.Or(way,SharpArrays.NE(a[i,m],b));
+                    anyDiffers = SharpArrays.Or(anyDiffers,SharpArrays.NE(a[i,m],b));
                 }
-                answer[i] = way;
+                answer[i] = anyDiffers;
             }
             return answer;
         }
@@ -1207,13 +1207,13 @@ namespace Garvirel
             }
             for (int m=0; m < mLast; m++)
             {
-                bool way = false;
-                way = SharpArrays.Or(way, SharpArrays.NE(a[iLast - 1],b[iLast - 1,m]));
+                bool anyDiffers = false;
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[iLast - 1],b[iLast - 1,m]));
                 for (int i=iLast-2; i >= 0; i--)
                 {
-                    way = SharpArrays.Or(way, SharpArrays.NE(a[i],b[i,m]));
+                    anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i],b[i,m]));
                 }
-                answer[m] = way;
+                answer[m] = anyDiffers;
             }
             return answer;
         }
@@ -1239,13 +1239,13 @@ namespace Garvirel
             }
             for (int i=0; i < iLast; i++)
             {
-                bool way = false;
-                way = SharpArrays.Or(way, SharpArrays.NE(a[i,mLast - 1],b[mLast - 1]));
+                bool anyDiffers = false;
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i,mLast - 1],b[mLast - 1]));
                 for (int m=mLast-2; m >= 0; m--)
                 {
-                    way = SharpArrays.Or(way, SharpArrays.NE(a[i,m],b[m]));
+                    anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i,m],b[m]));
                 }
-                answer[i] = way;
+                answer[i] = anyDiffers;
             }
             return answer;
         }
@@ -1284,13 +1284,13 @@ namespace Garvirel
             {
                 for (int m=0; m < mLast; m++)
                 {
-                    bool way = false;
-                    way = SharpArrays.Or(way, SharpArrays.NE(a[i,mLast1 - 1],b[mLast1 - 1,m]));
+                    bool anyDiffers = false;
+                    anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i,mLast1 - 1],b[mLast1 - 1,m]));
                     for (int j=mLast1-2; j >= 0; j--)
                     {
-                        way = SharpArrays.Or(way, SharpArrays.NE(a[i,j],b[j,m]));
+                        anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i,j],b[j,m]));
                     }
-                    answer[i,m] = way;
+                    answer[i,m] = anyDiffers;
                 }
             }
             return answer;
@@ -1306,13 +1306,13 @@ namespace Garvirel
             {
                 return false;
             }
-            bool way = false;
-            way = SharpArrays.Or(way, SharpArrays.NE(a,b[b.Length - 1]));
+            bool anyDiffers = false;
+            anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a,b[b.Length - 1]));
             for (int m = b.Length - 2; m >= 0; m--)
             {
-                way = SharpArrays.Or(way, SharpArrays.NE(a,b[m]));
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a,b[m]));
             }
-            return way;
+            return anyDiffers;
         }
 
         /// <summary>
@@ -1324,13 +1324,13 @@ namespace Garvirel
             {
                 return false;
             }
-            bool way = false;
-            way = SharpArrays.Or(way, SharpArrays.NE(a[a.Length - 1],b));
+            bool anyDiffers = false;
+            anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[a.Length - 1],b));
             for (int m = a.Length - 2; m >= 0; m--)
             {
-                way = SharpArrays.Or(way, SharpArrays.NE(a[m],b));
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[m],b));
             }
-            return way;
+            return anyDiffers;
         }
 
         /// <summary>
@@ -1348,13 +1348,13 @@ namespace Garvirel
             {
                 return false;
             }
-            bool way = false;
-            way = SharpArrays.Or(way, SharpArrays.NE(a[a.Length - 1], b[b.Length - 1]));
+            bool anyDiffers = false;
+            anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[a.Length - 1], b[b.Length - 1]));
             for (int m = a.Length - 2; m >= 0; m--)
             {
-                way = SharpArrays.Or(way, SharpArrays.NE(a[m],b[m]));
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[m],b[m]));
             }
-            return way;
+            return anyDiffers;
         }
 
         /// <summary>
@@ -1368,14 +1368,14 @@ namespace Garvirel
             bool[] answer = new bool[mLast];
             for (int m=0; m < mLast; m++)
             {
-                bool way = false;
+                bool anyDiffers = false;
                 // Each column of b is tested against the char scalar.
-                way = SharpArrays.Or(way,SharpArrays.NE(a,b[iLast - 1,m]));
+                anyDiffers = SharpArrays.Or(anyDiffers,SharpArrays.NE(a,b[iLast - 1,m]));
                 for (int i=iLast-2; i >= 0; i--)
                 {
-                    way = SharpArrays.Or(way,SharpArrays.NE(a,b[i,m]));
+                    anyDiffers = SharpArrays.Or(anyDiffers,SharpArrays.NE(a,b[i,m]));
                 }
-                answer[m] = way;
+                answer[m] = anyDiffers;
             }
             return answer;
         }
@@ -1391,13 +1391,13 @@ namespace Garvirel
             bool[] answer = new bool[iLast];
             for (int i=0; i < iLast; i++)
             {
-                bool way = false;
-                way = SharpArrays.Or(way,SharpArrays.NE(a[i,mLast - 1],b));
+                bool anyDiffers = false;
+                anyDiffers = SharpArrays.Or(anyDiffers,SharpArrays.NE(a[i,mLast - 1],b));
                 for (int m=mLast-2; m >= 0; m--)
                 {
-                    way = SharpArrays.Or(way,SharpArrays.NE(a[i,m],b));
+                    anyDiffers = SharpArrays.Or(anyDiffers,SharpArrays.NE(a[i,m],b));
                 }
-                answer[i] = way;
+                answer[i] = anyDiffers;
             }
             return answer;
         }
@@ -1423,13 +1423,13 @@ namespace Garvirel
             }
             for (int m=0; m < mLast; m++)
             {
-                bool way = false;
-                way = SharpArrays.Or(way, SharpArrays.NE(a[iLast - 1],b[iLast - 1,m]));
+                bool anyDiffers = false;
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[iLast - 1],b[iLast - 1,m]));
                 for (int i=iLast-2; i >= 0; i--)
                 {
-                    way = SharpArrays.Or(way, SharpArrays.NE(a[i],b[i,m]));
+                    anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i],b[i,m]));
                 }
-                answer[m] = way;
+                answer[m] = anyDiffers;
             }
             return answer;
         }
@@ -1455,13 +1455,13 @@ namespace Garvirel
             }
             for (int i=0; i < iLast; i++)
             {
-                bool way = false;
-                way = SharpArrays.Or(way, SharpArrays.NE(a[i,mLast - 1],b[mLast - 1]));
+                bool anyDiffers = false;
+                anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i,mLast - 1],b[mLast - 1]));
                 for (int m=mLast-2; m >= 0; m--)
                 {
-                    way = SharpArrays.Or(way, SharpArrays.NE(a[i,m],b[m]));
+                    anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i,m],b[m]));
                 }
-                answer[i] = way;
+                answer[i] = anyDiffers;
             }
             return answer;
         }
@@ -1500,13 +1500,13 @@ namespace Garvirel
             {
                 for (int m=0; m < mLast; m++)
                 {
-                    bool way = false;
-                    way = SharpArrays.Or(way, SharpArrays.NE(a[i,mLast1 - 1],b[mLast1 - 1,m]));
+                    bool anyDiffers = false;
+                    anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i,mLast1 - 1],b[mLast1 - 1,m]));
                     for (int j=mLast1-2; j >= 0; j--)
                     {
-                        way = SharpArrays.Or(way, SharpArrays.NE(a[i,j],b[j,m]));
+                        anyDiffers = SharpArrays.Or(anyDiffers, SharpArrays.NE(a[i,j],b[j,m]));
                     }
-                    answer[i,m] = way;
+                    answer[i,m] = anyDiffers;
                 }
             }
             return answer;
