@@ -12,18 +12,18 @@ namespace Garvirel
         public static double[] ZDivide(int a, int[] b) //Divide Int Element by Int Vector
         {
             double[] result = new double[b.Length];
-            for (int interim = 0; interim < result.Length; interim++)
+            for (int i = 0; i < result.Length; i++)
             {
-                result[interim] = Garvirel.SharpArrays.ZDivide(a, b[interim]);
+                result[i] = Garvirel.SharpArrays.ZDivide(a, b[i]);
             }
             return result;
         }
         public static double[] ZDivide(int[] a, int b) //Divide Int Vector by Int Element
         {
             double[] result = new double[a.Length];
-            for (int interim = 0; interim < result.Length; interim++)
+            for (int i = 0; i < result.Length; i++)
             {
-                result[interim] = Garvirel.SharpArrays.ZDivide(a[interim], b);
+                result[i] = Garvirel.SharpArrays.ZDivide(a[i], b);
             }
             return result;
         }
@@ -48,9 +48,9 @@ namespace Garvirel
                 throw new Exception("a.length != b.Length");
             }
             double[] result = new double[a.Length];
-            for (int interim = 0; interim < result.Length; interim++)
+            for (int i = 0; i < result.Length; i++)
             {
-                result[interim] = Garvirel.SharpArrays.ZDivide(a[interim], b[interim]);
+                result[i] = Garvirel.SharpArrays.ZDivide(a[i], b[i]);
             }
             return result;
         }
@@ -261,18 +261,18 @@ namespace Garvirel
         public static double[] ZDivide(int a, double[] b) //Divide Int Element by Double Vector
         {
             double[] result = new double[b.Length];
-            for (int interim = 0; interim < result.Length; interim++)
+            for (int i = 0; i < result.Length; i++)
             {
-                result[interim] = Garvirel.SharpArrays.ZDivide(a, b[interim]);
+                result[i] = Garvirel.SharpArrays.ZDivide(a, b[i]);
             }
             return result;
         }
         public static double[] ZDivide(int[] a, double b) //Divide Int Vector by Double Element
         {
             double[] result = new double[a.Length];
-            for (int interim = 0; interim < result.Length; interim++)
+            for (int i = 0; i < result.Length; i++)
             {
-                result[interim] = Garvirel.SharpArrays.ZDivide(a[interim], b);
+                result[i] = Garvirel.SharpArrays.ZDivide(a[i], b);
             }
             return result;
         }
@@ -295,9 +295,9 @@ namespace Garvirel
                 throw new Exception("a.length != b.Length");
             }
             double[] result = new double[a.Length];
-            for (int interim = 0; interim < result.Length; interim++)
+            for (int i = 0; i < result.Length; i++)
             {
-                result[interim] = Garvirel.SharpArrays.ZDivide(a[interim], b[interim]);
+                result[i] = Garvirel.SharpArrays.ZDivide(a[i], b[i]);
             }
             return result;
         }
@@ -498,18 +498,18 @@ namespace Garvirel
         public static double[] ZDivide(double a, int[] b) //Divide Double Element by Int Vector
         {
             double[] result = new double[b.Length];
-            for (int interim = 0; interim < result.Length; interim++)
+            for (int i = 0; i < result.Length; i++)
             {
-                result[interim] = Garvirel.SharpArrays.ZDivide(a, b[interim]);
+                result[i] = Garvirel.SharpArrays.ZDivide(a, b[i]);
             }
             return result;
         }
         public static double[] ZDivide(double[] a, int b) //Divide Double Vector by Int Element
         {
             double[] result = new double[a.Length];
-            for (int interim = 0; interim < result.Length; interim++)
+            for (int i = 0; i < result.Length; i++)
             {
-                result[interim] = Garvirel.SharpArrays.ZDivide(a[interim], b);
+                result[i] = Garvirel.SharpArrays.ZDivide(a[i], b);
             }
             return result;
         }
@@ -532,9 +532,9 @@ namespace Garvirel
                 throw new Exception("a.length != b.Length");
             }
             double[] result = new double[a.Length];
-            for (int interim = 0; interim < result.Length; interim++)
+            for (int i = 0; i < result.Length; i++)
             {
-                result[interim] = Garvirel.SharpArrays.ZDivide(a[interim], b[interim]);
+                result[i] = Garvirel.SharpArrays.ZDivide(a[i], b[i]);
             }
             return result;
         }
@@ -734,18 +734,18 @@ namespace Garvirel
         public static double[] ZDivide(double a, double[] b) //Divide Double Element by Double Vector
         {
             double[] result = new double[b.Length];
-            for (int interim = 0; interim < result.Length; interim++)
+            for (int i = 0; i < result.Length; i++)
             {
-                result[interim] = Garvirel.SharpArrays.ZDivide(a, b[interim]);
+                result[i] = Garvirel.SharpArrays.ZDivide(a, b[i]);
             }
             return result;
         }
         public static double[] ZDivide(double[] a, double b) //Divide Double Vector by Double Element
         {
             double[] result = new double[a.Length];
-            for (int interim = 0; interim < result.Length; interim++)
+            for (int i = 0; i < result.Length; i++)
             {
-                result[interim] = Garvirel.SharpArrays.ZDivide(a[interim], b);
+                result[i] = Garvirel.SharpArrays.ZDivide(a[i], b);
             }
             return result;
         }
@@ -771,9 +771,9 @@ namespace Garvirel
                 throw new Exception("a.length != b.Length");
             }
             double[] result = new double[a.Length];
-            for (int interim = 0; interim < result.Length; interim++)
+            for (int i = 0; i < result.Length; i++)
             {
-                result[interim] = Garvirel.SharpArrays.ZDivide(a[interim], b[interim]);
+                result[i] = Garvirel.SharpArrays.ZDivide(a[i], b[i]);
             }
             return result;
         }
@@ -1002,18 +1002,18 @@ namespace Garvirel
         public static double[] Power(bool a, bool[] b) //Power Boolean by Boolean Vector
         {
             double[] result = new double[b.Length];
-            for (int interim = 0; interim < result.Length; interim++)
+            for (int i = 0; i < result.Length; i++)
             {
-                result[interim] = Garvirel.SharpArrays.Power(a, b[interim]);
+                result[i] = Garvirel.SharpArrays.Power(a, b[i]);
             }
             return result;
         }
         public static double[] Power(bool[] a, bool b) //Power Boolean Vector by Boolean
         {
             double[] result = new double[a.Length];
-            for (int interim = 0; interim < result.Length; interim++)
+            for (int i = 0; i < result.Length; i++)
             {
-                result[interim] = Garvirel.SharpArrays.Power(a[interim], b);
+                result[i] = Garvirel.SharpArrays.Power(a[i], b);
             }
             return result;
         }
@@ -1036,9 +1036,9 @@ namespace Garvirel
                 throw new Exception("a.length != b.Length");
             }
             double[] result = new double[a.Length];
-            for (int interim = 0; interim < result.Length; interim++)
+            for (int i = 0; i < result.Length; i++)
             {
-                result[interim] = Garvirel.SharpArrays.Power(a[interim], b[interim]);
+                result[i] = Garvirel.SharpArrays.Power(a[i], b[i]);
             }
             return result;
         }
@@ -1248,18 +1248,18 @@ namespace Garvirel
         public static double[] Power(bool a, int[] b) //Power Boolean by Int32 Vector
         {
             double[] result = new double[b.Length];
-            for (int interim = 0; interim < result.Length; interim++)
+            for (int i = 0; i < result.Length; i++)
             {
-                result[interim] = Garvirel.SharpArrays.Power(a, b[interim]);
+                result[i] = Garvirel.SharpArrays.Power(a, b[i]);
             }
             return result;
         }
         public static double[] Power(bool[] a, int b) //Power Boolean Vector by Int32
         {
             double[] result = new double[a.Length];
-            for (int interim = 0; interim < result.Length; interim++)
+            for (int i = 0; i < result.Length; i++)
             {
-                result[interim] = Garvirel.SharpArrays.Power(a[interim], b);
+                result[i] = Garvirel.SharpArrays.Power(a[i], b);
             }
             return result;
         }
@@ -1281,9 +1281,9 @@ namespace Garvirel
                 throw new Exception("a.length != b.Length");
             }
             double[] result = new double[a.Length];
-            for (int interim = 0; interim < result.Length; interim++)
+            for (int i = 0; i < result.Length; i++)
             {
-                result[interim] = Garvirel.SharpArrays.Power(a[interim], b[interim]);
+                result[i] = Garvirel.SharpArrays.Power(a[i], b[i]);
             }
             return result;
         }
@@ -1482,18 +1482,18 @@ namespace Garvirel
         public static double[] Power(bool a, double[] b) //Power Boolean by Double Vector
         {
             double[] result = new double[b.Length];
-            for (int interim = 0; interim < result.Length; interim++)
+            for (int i = 0; i < result.Length; i++)
             {
-                result[interim] = Garvirel.SharpArrays.Power(a, b[interim]);
+                result[i] = Garvirel.SharpArrays.Power(a, b[i]);
             }
             return result;
         }
         public static double[] Power(bool[] a, double b) //Power Boolean Vector by Double
         {
             double[] result = new double[a.Length];
-            for (int interim = 0; interim < result.Length; interim++)
+            for (int i = 0; i < result.Length; i++)
             {
-                result[interim] = Garvirel.SharpArrays.Power(a[interim], b);
+                result[i] = Garvirel.SharpArrays.Power(a[i], b);
             }
             return result;
         }
@@ -1516,9 +1516,9 @@ namespace Garvirel
                 throw new Exception("a.length != b.Length");
             }
             double[] result = new double[a.Length];
-            for (int interim = 0; interim < result.Length; interim++)
+            for (int i = 0; i < result.Length; i++)
             {
-                result[interim] = Garvirel.SharpArrays.Power(a[interim], b[interim]);
+                result[i] = Garvirel.SharpArrays.Power(a[i], b[i]);
             }
             return result;
         }
@@ -1628,27 +1628,27 @@ namespace Garvirel
         public static double[] Power(int a, int[] b) //Power Int by Int Vector
         {
             double[] result = new double[b.Length];
-            for (int interim = 0; interim < result.Length; interim++)
+            for (int i = 0; i < result.Length; i++)
             {
-                result[interim] = Garvirel.SharpArrays.Power(a, b[interim]);
+                result[i] = Garvirel.SharpArrays.Power(a, b[i]);
             }
             return result;
         }
         public static double[] Power(int a, double[] b) //Power Int by Double Vector
         {
             double[] result = new double[b.Length];
-            for (int interim = 0; interim < result.Length; interim++)
+            for (int i = 0; i < result.Length; i++)
             {
-                result[interim] = Garvirel.SharpArrays.Power(a, b[interim]);
+                result[i] = Garvirel.SharpArrays.Power(a, b[i]);
             }
             return result;
         }
         public static double[] Power(int[] a, double b) //Power Int Vector by Double
         {
             double[] result = new double[a.Length];
-            for (int interim = 0; interim < result.Length; interim++)
+            for (int i = 0; i < result.Length; i++)
             {
-                result[interim] = Garvirel.SharpArrays.Power(a[interim], b);
+                result[i] = Garvirel.SharpArrays.Power(a[i], b);
             }
             return result;
         }
@@ -1667,27 +1667,27 @@ namespace Garvirel
         public static double[] Power(double a, int[] b) //Power Double by Int Vector
         {
             double[] result = new double[b.Length];
-            for (int interim = 0; interim < result.Length; interim++)
+            for (int i = 0; i < result.Length; i++)
             {
-                result[interim] = Garvirel.SharpArrays.Power(a, b[interim]);
+                result[i] = Garvirel.SharpArrays.Power(a, b[i]);
             }
             return result;
         }
         public static double[] Power(double[] a, int b) //Power Double Vector by Int
         {
             double[] result = new double[a.Length];
-            for (int interim = 0; interim < result.Length; interim++)
+            for (int i = 0; i < result.Length; i++)
             {
-                result[interim] = Garvirel.SharpArrays.Power(a[interim], b);
+                result[i] = Garvirel.SharpArrays.Power(a[i], b);
             }
             return result;
         }
         public static double[] Power(double[] a, double b) //Power Double Vector by Double
         {
             double[] result = new double[a.Length];
-            for (int interim = 0; interim < result.Length; interim++)
+            for (int i = 0; i < result.Length; i++)
             {
-                result[interim] = Garvirel.SharpArrays.Power(a[interim], b);
+                result[i] = Garvirel.SharpArrays.Power(a[i], b);
             }
             return result;
         }
