@@ -111,7 +111,7 @@ namespace Garvirel
 			int start = raw[10] + 256 * raw[11] + 256 * 256 * raw[12] + 256 * 256 * 256 * raw[13];
 
 			// 24bpp output buffer without the line padding
-			byte[] trimed = new byte[width * height * 3];
+			byte[] trimmed = new byte[width * height * 3];
 			// BMP rows are padded to a multiple of 4 bytes. Example: width 5 gives 15 bytes, so
 			// fill is 1.
 			int endline = (width * 3) % 4;
@@ -127,13 +127,13 @@ namespace Garvirel
 			int destIndex = 0;
 			for (int j = 0; j < height; j++) {
 				for (int i = 0; i < width; i++) {
-					trimed[destIndex] = raw[sourceIndex];
+					trimmed[destIndex] = raw[sourceIndex];
 					sourceIndex += 1;
 					destIndex += 1;
-					trimed[destIndex] = raw[sourceIndex];
+					trimmed[destIndex] = raw[sourceIndex];
 					sourceIndex += 1;
 					destIndex += 1;
-					trimed[destIndex] = raw[sourceIndex];
+					trimmed[destIndex] = raw[sourceIndex];
 					sourceIndex += 1;
 					destIndex += 1;
 				}
@@ -141,14 +141,14 @@ namespace Garvirel
 			}
 
 			// Change colour from BGR to RGB
-			for (int i = 0; i < trimed.Length - 2; i += 3) {
+			for (int i = 0; i < trimmed.Length - 2; i += 3) {
 				//Swap bytes
-				byte tmp = trimed[i];
-				trimed[i] = trimed[i + 2];
-				trimed[i + 2] = tmp;
+				byte tmp = trimmed[i];
+				trimmed[i] = trimmed[i + 2];
+				trimmed[i + 2] = tmp;
 			}
 
-			return Deflate(trimed);
+			return Deflate(trimmed);
 		}
 
 		public static byte[] GetJpegBytes(Image data)
