@@ -67,12 +67,12 @@ namespace Garvirel
       XYARR = SharpArrays.CompressFirst(SharpArrays.Not(SharpArrays.OrReduce(SharpArrays.MemberOf(XYARR, MVarg))), XYARR);
       // The first column is X. The minimum and maximum of the remaining columns (Drop {0,1}
       // removes the X column) give the pooled Y range.
-      double myv = SharpArrays.MinReduce(SharpArrays.Index(XYARR, null, 1));
+      double minX = SharpArrays.MinReduce(SharpArrays.Index(XYARR, null, 1));
       int i;
       // Starts the result as min X followed by min Y. Line 55 adds max X and max Y.
-      EXTREMES = SharpArrays.Join(myv, SharpArrays.MinReduce(SharpArrays.Ravel(SharpArrays.Drop(new int[]{0, 1}, XYARR))));
-      double myw = SharpArrays.MaxReduce(SharpArrays.Index(XYARR, null, 1));
-      EXTREMES = SharpArrays.Join(EXTREMES, SharpArrays.Join(myw, SharpArrays.MaxReduce(SharpArrays.Ravel(SharpArrays.Drop(new int[]{0, 1}, XYARR)))));
+      EXTREMES = SharpArrays.Join(minX, SharpArrays.MinReduce(SharpArrays.Ravel(SharpArrays.Drop(new int[]{0, 1}, XYARR))));
+      double maxX = SharpArrays.MaxReduce(SharpArrays.Index(XYARR, null, 1));
+      EXTREMES = SharpArrays.Join(EXTREMES, SharpArrays.Join(maxX, SharpArrays.MaxReduce(SharpArrays.Ravel(SharpArrays.Drop(new int[]{0, 1}, XYARR)))));
       // Now the Y data
       for(i = 1; (i <= SharpArrays.Rows(rDATA)); i++) {
         // Pairs X with this one series. A point lost in the pooled pass because some other series
