@@ -69,7 +69,7 @@ namespace Garvirel
       // removes the X column) give the pooled Y range.
       double minX = SharpArrays.MinReduce(SharpArrays.Index(XYARR, null, 1));
       int i;
-      // Starts the result as min X followed by min Y. Line 55 adds max X and max Y.
+      // Starts the result as min X followed by min Y. The next join adds max X and max Y.
       EXTREMES = SharpArrays.Join(minX, SharpArrays.MinReduce(SharpArrays.Ravel(SharpArrays.Drop(new int[]{0, 1}, XYARR))));
       double maxX = SharpArrays.MaxReduce(SharpArrays.Index(XYARR, null, 1));
       EXTREMES = SharpArrays.Join(EXTREMES, SharpArrays.Join(maxX, SharpArrays.MaxReduce(SharpArrays.Ravel(SharpArrays.Drop(new int[]{0, 1}, XYARR)))));
