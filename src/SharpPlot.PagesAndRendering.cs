@@ -511,14 +511,14 @@ namespace Garvirel
 		*/
 		private void Plot(double[][] yValues, double[] xValues, string ptype)
 		{
-			bool filled, forcebox, forcehorizbox, species, forcehorizaxes, forcingx, trellised, ylabels, horizontal, equalaxes, fixstyle, usediffs, cleanstyle;
+			bool filled, framed, exploded, gridLines, noAxes, forcingx, trellised, overlayGrid, cropped, equalaxes, fixstyle, usediffs, cleanstyle;
 			bool[,] absent;
-			int wingnibcolAdj, baselinelabelobjects;
-			double[] gustyweather;
+			int lineMode, markerMode;
+			double[] originScale;
 			double[,] flat, values;
 			double[][] yvall;
-			psb spasm, axis, axillary;
-			psb[] slide;
+			psb axes, xTicks, yTicks;
+			psb[] elements;
 
 			// An explicit x vector becomes the first column. Otherwise CH_FIX is asked to supply x
 			// itself, since forcingx is false.
@@ -540,21 +540,21 @@ namespace Garvirel
 			}
 			switch(ptype) {
 			case "linegraph":
-			forcebox = has(ch_plotstyle, 8388608);
-			horizontal = has(ch_plotstyle, 16777216);
-			forcehorizbox = has(ch_plotstyle, 33554432);
-			species = has(ch_plotstyle, 4);
-			ylabels = has(ch_plotstyle, 8);
-			forcehorizaxes = has(ch_plotstyle, 4194304);
+			framed = has(ch_plotstyle, (int)LineGraphStyles.FrameAxes);
+			cropped = has(ch_plotstyle, (int)LineGraphStyles.CroppedAxes);
+			exploded = has(ch_plotstyle, (int)LineGraphStyles.ExplodeAxes);
+			gridLines = has(ch_plotstyle, (int)LineGraphStyles.GridLines);
+			overlayGrid = has(ch_plotstyle, (int)LineGraphStyles.OverlayGrid);
+			noAxes = has(ch_plotstyle, (int)LineGraphStyles.NoAxes);
 			filled = has(ch_plotstyle, 65536);
 			trellised = has(ch_plotstyle, 524288);
-			baselinelabelobjects = SharpArrays.Promote(has(ch_plotstyle, 16384));
-			wingnibcolAdj = SharpArrays.Promote(!has(ch_plotstyle, 4096));
+			markerMode = SharpArrays.Promote(has(ch_plotstyle, 16384));
+			lineMode = SharpArrays.Promote(!has(ch_plotstyle, 4096));
 			if (!has(ch_plotstyle, 2048))
 			{
 				// Both 256 and 512 together still add only 1.
-				wingnibcolAdj = SharpArrays.Plus(wingnibcolAdj, has(ch_plotstyle, 256) || has(ch_plotstyle, 512));
-				wingnibcolAdj = SharpArrays.Plus(wingnibcolAdj, has(ch_plotstyle, 128));
+				lineMode = SharpArrays.Plus(lineMode, has(ch_plotstyle, 256) || has(ch_plotstyle, 512));
+				lineMode = SharpArrays.Plus(lineMode, has(ch_plotstyle, 128));
 			}
 			ch_clipxy(has(ch_plotstyle, 16));
 			equalaxes = false;
@@ -564,15 +564,15 @@ namespace Garvirel
 			break;
 
 			case "contour":
-			forcebox = has(ch_contourstyle, 65536);
-			horizontal = has(ch_contourstyle, 131072);
-			forcehorizbox = has(ch_contourstyle, 32768);
-			species = has(ch_contourstyle, 2);
-			ylabels = has(ch_contourstyle, 4);
-			forcehorizaxes = has(ch_contourstyle, 16384);
+			framed = has(ch_contourstyle, (int)ContourPlotStyles.FrameAxes);
+			cropped = has(ch_contourstyle, (int)ContourPlotStyles.CroppedAxes);
+			exploded = has(ch_contourstyle, (int)ContourPlotStyles.ExplodeAxes);
+			gridLines = has(ch_contourstyle, (int)ContourPlotStyles.GridLines);
+			overlayGrid = has(ch_contourstyle, (int)ContourPlotStyles.OverlayGrid);
+			noAxes = has(ch_contourstyle, (int)ContourPlotStyles.NoAxes);
 			filled = has(ch_contourstyle, 1024);
-			baselinelabelobjects = 1;
-			wingnibcolAdj = 0;
+			markerMode = 1;
+			lineMode = 0;
 			trellised = false;
 			ch_forcexy(has(ch_contourstyle, 1));
 			ch_clipxy(has(ch_contourstyle, 8));
@@ -583,16 +583,16 @@ namespace Garvirel
 			break;
 
 			case "bubble":
-			forcebox = has(ch_bubblestyle, 131072);
-			horizontal = has(ch_bubblestyle, 262144);
-			forcehorizbox = has(ch_bubblestyle, 65536);
-			species = has(ch_bubblestyle, 2);
-			ylabels = has(ch_bubblestyle, 4);
-			forcehorizaxes = has(ch_bubblestyle, 32768);
+			framed = has(ch_bubblestyle, (int)BubbleChartStyles.FrameAxes);
+			cropped = has(ch_bubblestyle, (int)BubbleChartStyles.CroppedAxes);
+			exploded = has(ch_bubblestyle, (int)BubbleChartStyles.ExplodeAxes);
+			gridLines = has(ch_bubblestyle, (int)BubbleChartStyles.GridLines);
+			overlayGrid = has(ch_bubblestyle, (int)BubbleChartStyles.OverlayGrid);
+			noAxes = has(ch_bubblestyle, (int)BubbleChartStyles.NoAxes);
 			filled = false;
-			baselinelabelobjects = 1;
+			markerMode = 1;
 			trellised = false;
-			wingnibcolAdj = SharpArrays.Promote(has(ch_bubblestyle, 4096));
+			lineMode = SharpArrays.Promote(has(ch_bubblestyle, 4096));
 			ch_forcexy(has(ch_bubblestyle, 1));
 			ch_clipxy(has(ch_bubblestyle, 8));
 			equalaxes = false;
@@ -602,18 +602,18 @@ namespace Garvirel
 			break;
 
 			case "scatter":
-			forcebox = has(ch_scatterstyle, 1048576);
-			horizontal = has(ch_scatterstyle, 2097152);
-			forcehorizbox = has(ch_scatterstyle, 524288);
-			species = has(ch_scatterstyle, 4);
-			ylabels = has(ch_scatterstyle, 8);
-			forcehorizaxes = has(ch_scatterstyle, 262144);
+			framed = has(ch_scatterstyle, (int)ScatterPlotStyles.FrameAxes);
+			cropped = has(ch_scatterstyle, (int)ScatterPlotStyles.CroppedAxes);
+			exploded = has(ch_scatterstyle, (int)ScatterPlotStyles.ExplodeAxes);
+			gridLines = has(ch_scatterstyle, (int)ScatterPlotStyles.GridLines);
+			overlayGrid = has(ch_scatterstyle, (int)ScatterPlotStyles.OverlayGrid);
+			noAxes = has(ch_scatterstyle, (int)ScatterPlotStyles.NoAxes);
 			filled = false;
 			trellised = has(ch_scatterstyle, 65536);
-			baselinelabelobjects = SharpArrays.Promote(!has(ch_scatterstyle, 1024));
-			wingnibcolAdj = SharpArrays.Promote(has(ch_scatterstyle, 2048));
-			wingnibcolAdj = SharpArrays.Plus(wingnibcolAdj, has(ch_scatterstyle, 64) || has(ch_scatterstyle, 128));
-			wingnibcolAdj += SharpArrays.Promote(has(ch_scatterstyle, 32));
+			markerMode = SharpArrays.Promote(!has(ch_scatterstyle, 1024));
+			lineMode = SharpArrays.Promote(has(ch_scatterstyle, 2048));
+			lineMode = SharpArrays.Plus(lineMode, has(ch_scatterstyle, 64) || has(ch_scatterstyle, 128));
+			lineMode += SharpArrays.Promote(has(ch_scatterstyle, 32));
 			ch_forcexy(has(ch_scatterstyle, 1));
 			ch_clipxy(has(ch_scatterstyle, 16));
 			ch_logxy(has(ch_scatterstyle, 2));
@@ -649,7 +649,7 @@ namespace Garvirel
 					table[r, c] = yValues[c][r];
 			if (CH_GROUPBYSET(-1, rows))
 			{
-				table = CH_AGGR(table, horizontal);
+				table = CH_AGGR(table, cropped);
 				yvall = new double[SharpArrays.Cols(table)][];
 				for (int c = 0; c < yvall.Length; c++)
 					yvall[c] = SharpArrays.Index(table, null, c + 1);
@@ -712,9 +712,9 @@ namespace Garvirel
 				}
 			}
 
-			spasm = new psb();
-			axis = new psb();
-			axillary = new psb();
+			axes = new psb();
+			xTicks = new psb();
+			yTicks = new psb();
 
 			if (ch_State != 2)
 			{
@@ -726,20 +726,20 @@ namespace Garvirel
 					// Records the plot region and origin/scale as embedded notes so they can be
 					// read back later.
 					PSB.understone(ch_Name, "PlotRegion", 100, SharpArrays.Plus(getPlotRegion(), new int[]{0, 0, 6, 6}));
-					gustyweather = SharpArrays.Join(SharpArrays.First(ch_xtickcalc), SharpArrays.Join(SharpArrays.First(ch_ytickcalc), SharpArrays.Magnitude(SharpArrays.Join(ch_Xscl, ch_Yscl))));
-					PSB.understone(ch_Name, "OriginScale", 101, gustyweather);
-					PSB.Chain(CH_YTIC(forcebox, forcehorizbox, species));
-					if (!forcehorizaxes)
+					originScale = SharpArrays.Join(SharpArrays.First(ch_xtickcalc), SharpArrays.Join(SharpArrays.First(ch_ytickcalc), SharpArrays.Magnitude(SharpArrays.Join(ch_Xscl, ch_Yscl))));
+					PSB.understone(ch_Name, "OriginScale", 101, originScale);
+					PSB.Chain(CH_YTIC(framed, exploded, gridLines));
+					if (!noAxes)
 					{
-						spasm = CH_AXES(forcebox, forcehorizbox, forcehorizaxes, equalaxes);
+						axes = CH_AXES(framed, exploded, noAxes, equalaxes);
 						// For filled charts the axes are handed to RunElements instead, so they
 						// can be drawn after the fill.
 						if (!filled)
 						{
-							PSB.Chain(spasm);
+							PSB.Chain(axes);
 						}
-						CH_YLAB(forcehorizbox);
-						CH_YCAP(forcehorizbox);
+						CH_YLAB(exploded);
+						CH_YCAP(exploded);
 					}
 				}
 				else
@@ -760,37 +760,37 @@ namespace Garvirel
 						// The baseline is included so that the y range always covers it.
 						CH_AUTO(2, SharpArrays.Join(ch_baseline, SharpArrays.Ravel(SharpArrays.Drop(1, flat, 2))));
 					}
-					CH_REGION(forcebox);
-					if (!forcehorizaxes)
+					CH_REGION(framed);
+					if (!noAxes)
 					{
-						axis = CH_XTIC(forcebox, forcehorizbox, species);
-						axillary = CH_YTIC(forcebox, forcehorizbox, species);
-						spasm = CH_AXES(forcebox, forcehorizbox, forcehorizaxes, equalaxes);
+						xTicks = CH_XTIC(framed, exploded, gridLines);
+						yTicks = CH_YTIC(framed, exploded, gridLines);
+						axes = CH_AXES(framed, exploded, noAxes, equalaxes);
 						if (!filled)
 						{
-							PSB.Chain(axis);
-							PSB.Chain(axillary);
-							PSB.Chain(spasm);
+							PSB.Chain(xTicks);
+							PSB.Chain(yTicks);
+							PSB.Chain(axes);
 						}
-						CH_YLAB(forcehorizbox);
-						CH_XLAB(1, forcehorizbox);
-						CH_YCAP(forcehorizbox);
-						CH_XCAP(forcehorizbox);
+						CH_YLAB(exploded);
+						CH_XLAB(1, exploded);
+						CH_YCAP(exploded);
+						CH_XCAP(exploded);
 					}
 					CH_HEAD();
 				}
 			}
 
 			// The adjustment only applies when flat has more than one row.
-			wingnibcolAdj = SharpArrays.Times(wingnibcolAdj, 1 < SharpArrays.Rows(flat)); // Zero if there are no data in the plot
+			lineMode = SharpArrays.Times(lineMode, 1 < SharpArrays.Rows(flat)); // Zero if there are no data in the plot
 
 			flat = CH_WINDOW(1, flat);
 			// Re-masks the values after windowing, since clipping may mark more points as missing.
 			values = SharpArrays.Times(values, SharpArrays.Not(SharpArrays.MemberOf(SharpArrays.Drop(1, flat, 2), ch_missingvalue)));
 
-			slide = CH_PLOT(flat, values, ptype, wingnibcolAdj, baselinelabelobjects, forcebox || horizontal);
+			elements = CH_PLOT(flat, values, ptype, lineMode, markerMode, framed || cropped);
 
-			RunElements(slide, spasm, axis, axillary, ylabels, forcebox, horizontal, filled);
+			RunElements(elements, axes, xTicks, yTicks, overlayGrid, framed, cropped, filled);
 			ClearUsed();
 			// From now on MapCoords and NextNote use the data scales of this chart.
 			ch_State = 2;
