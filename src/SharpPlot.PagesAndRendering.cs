@@ -1247,7 +1247,7 @@ namespace Garvirel
             bool scatter = has(ch_scatterstyle, 65536);
             string ptype = scatter ? "scatter" : "linegraph";
             int style = scatter ? ch_scatterstyle : ch_plotstyle;
-            bool forcebox = has(style, scatter ? 1048576 : 8388608);
+            bool framed = has(style, scatter ? 1048576 : 8388608);
             bool cropped = has(style, scatter ? 2097152 : 16777216);
             bool exploded = has(style, scatter ? 524288 : 33554432);
             bool noaxes = has(style, scatter ? 262144 : 4194304);
@@ -1289,21 +1289,21 @@ namespace Garvirel
                 double[,] cell = SharpArrays.Index(data, (int[])null, new int[] { 1, 1 + i });
                 double[,] values = SharpArrays.Drop(1, cell, 2);
                 values = SharpArrays.Times(values, SharpArrays.Not(SharpArrays.MemberOf(values, ch_missingvalue)));
-                psb spasm = new psb(), axis = new psb(), axillary = new psb();
+                psb axes = new psb(), xTicks = new psb(), yTicks = new psb();
                 CH_BORDER();
                 CH_AUTO(1, SharpArrays.Index(data, (int[])null, 1));
                 CH_AUTO(2, SharpArrays.Join(ch_baseline, SharpArrays.Ravel(SharpArrays.Drop(1, data, 2))));
-                CH_REGION(forcebox);
+                CH_REGION(framed);
                 if (!noaxes)
                 {
-                    axis = CH_XTIC(forcebox, exploded, has(style, 4));
-                    axillary = CH_YTIC(forcebox, exploded, has(style, 4));
-                    spasm = CH_AXES(forcebox, exploded, noaxes, false);
+                    xTicks = CH_XTIC(framed, exploded, has(style, 4));
+                    yTicks = CH_YTIC(framed, exploded, has(style, 4));
+                    axes = CH_AXES(framed, exploded, noaxes, false);
                     if (!filled)
                     {
-                        PSB.Chain(axis);
-                        PSB.Chain(axillary);
-                        PSB.Chain(spasm);
+                        PSB.Chain(xTicks);
+                        PSB.Chain(yTicks);
+                        PSB.Chain(axes);
                     }
                     CH_YLAB(exploded);
                     CH_XLAB(1, exploded);
@@ -1311,8 +1311,8 @@ namespace Garvirel
                     CH_XCAP(exploded);
                 }
                 CH_HEAD();
-                psb[] slide = CH_PLOT(cell, values, ptype, lineflag, markerflag, forcebox || cropped);
-                RunElements(slide, spasm, axis, axillary, has(style, 8), forcebox, cropped, filled);
+                psb[] elements = CH_PLOT(cell, values, ptype, lineflag, markerflag, framed || cropped);
+                RunElements(elements, axes, xTicks, yTicks, has(style, 8), framed, cropped, filled);
                 ch_State = 2;
             }
             ch_heading = heading;
