@@ -122,12 +122,8 @@ namespace Garvirel {
         /// y·cos t + x·sin t. Example: 90° sends (1, 0) to (0, 1).
         /// </summary>
         private double[,] CH_R0(double angle, double[,] coordinatePairs) {
-            double[,] result0 = coordinatePairs;
-            double transl = SharpArrays.PITimes(SharpArrays.Divide(angle, 180));
-            double[] tempArray = new double[2];
-            tempArray[1] = 0.5;
-            result0 = SharpArrays.SumTimes(result0, SharpArrays.Transpose(SharpArrays.CosSin(SharpArrays.Plus(transl, SharpArrays.PITimes(tempArray)))));
-            return result0;
+            double radians = SharpArrays.PITimes(SharpArrays.Divide(angle, 180));
+            return SharpArrays.SumTimes(coordinatePairs, SharpArrays.Transpose(SharpArrays.CosSin(SharpArrays.Plus(radians, SharpArrays.PITimes(new double[] { 0, 0.5 })))));
         }
         
         /// <summary>
@@ -136,16 +132,16 @@ namespace Garvirel {
         /// </summary>
         private void CH_REGION(bool bFramed) {
             double[] frame = ((double[])(this.ch_Area.Clone()));
-            bool xzonesAndMessage, forX, forY;
-            int kount, barr, zStyle;
+            bool intersectMode, forX, forY;
+            int pairCount, zoneCount, zStyle;
             int[] clipToPlot;
             double xfram, yface, yfram, bEdge, lower, upper;
-            double[] limits, blim, plongrect;
+            double[] limits, availFrame, zoneRect;
             double[,] locs;
             Zone aZone;
             System.Drawing.Color fill;
             Zone[] dotRegionStyle, xDotRegionStyle, yDotRegionStyle;
-            int kellab, colab, tileName;
+            int xZoneIndex, yZoneIndex, tileId;
             int[] tempArray;
             
             double[] plotRegion = this.getPlotRegion();
@@ -182,7 +178,7 @@ namespace Garvirel {
             }
             bEdge = 0d;
             fill = System.Drawing.Color.Silver;
-            tileName = 15;
+            tileId = 15;
             int[] tempArray3 = new int[2];
             tempArray3[1] = 4;
             // Default zone state is an empty 0×4 rectangle list, a silver fill, tile 15 and no
@@ -192,25 +188,25 @@ namespace Garvirel {
             dotRegionStyle = inlineJoin(this.ch_xzones, this.ch_yzones);
             if (!(SharpArrays.IsEmpty(((System.Array)(dotRegionStyle))))) {
                 // Style 8 on any zone, X or Y, switches every zone into intersection mode.
-                xzonesAndMessage = SharpArrays.MemberOf(zStyle, this.ZoneDotRegionStyle(dotRegionStyle));
+                intersectMode = SharpArrays.MemberOf(zStyle, this.ZoneDotRegionStyle(dotRegionStyle));
             }
             else {
-                xzonesAndMessage = false;
+                intersectMode = false;
             }
             forX = has(this.ch_xstyle, 32);
             forY = has(this.ch_ystyle, 64);
             // Intersection mode needs both lists non-empty; otherwise it falls through to separate
             // bands.
-            if ((xzonesAndMessage
+            if ((intersectMode
                         && (!(SharpArrays.IsEmpty(((System.Array)(this.ch_xzones))))
                         && !(SharpArrays.IsEmpty(((System.Array)(this.ch_yzones))))))) {
                 // The shorter list is reshaped up to the longer length by repeating its entries
                 // cyclically. Example: 3 X zones and 2 Y zones give pairs (x1,y1), (x2,y2),
                 // (x3,y1).
-                kount = SharpArrays.Max(this.ch_xzones.Length, this.ch_yzones.Length);
-                xDotRegionStyle = ((Zone[])(SharpArrays.Reshape(kount, ((System.Array)(this.ch_xzones)))));
-                yDotRegionStyle = ((Zone[])(SharpArrays.Reshape(kount, ((System.Array)(this.ch_yzones)))));
-                for (int tempArray4 = 1; (tempArray4 <= kount); tempArray4++) {
+                pairCount = SharpArrays.Max(this.ch_xzones.Length, this.ch_yzones.Length);
+                xDotRegionStyle = ((Zone[])(SharpArrays.Reshape(pairCount, ((System.Array)(this.ch_xzones)))));
+                yDotRegionStyle = ((Zone[])(SharpArrays.Reshape(pairCount, ((System.Array)(this.ch_yzones)))));
+                for (int tempArray4 = 1; (tempArray4 <= pairCount); tempArray4++) {
                     int i = tempArray4;
                     aZone = xDotRegionStyle[(i - 1)];
                     limits = this.CH_ZLIMITS(this.ch_xtickcalc, this.ch_Xscl, aZone, forX);
@@ -219,86 +215,86 @@ namespace Garvirel {
                     // The fill and pattern come from the X zone; the Y zone supplies only its
                     // limits.
                     fill = aZone.RegionColor;
-                    tileName = this.DefineTile(aZone.RegionPattern);
+                    tileId = this.DefineTile(aZone.RegionPattern);
                     aZone = yDotRegionStyle[(i - 1)];
                     limits = this.CH_ZLIMITS(this.ch_ytickcalc, this.ch_Yscl, aZone, forY);
-                    plongrect = SharpArrays.Join(lower, SharpArrays.Join(limits[0], SharpArrays.Join(upper, limits[1])));
+                    zoneRect = SharpArrays.Join(lower, SharpArrays.Join(limits[0], SharpArrays.Join(upper, limits[1])));
                     int[] tempArray5 = new int[2];
                     tempArray5[0] = 1;
                     tempArray5[1] = 4;
-                    locs = SharpArrays.Reshape(tempArray5, plongrect);
+                    locs = SharpArrays.Reshape(tempArray5, zoneRect);
                     this.PSB.note("XY intersection zone follows");
-                    this.CH_HOTSPOT(this.PSB, plongrect, "XYZones");
+                    this.CH_HOTSPOT(this.PSB, zoneRect, "XYZones");
                     clipToPlot = this.CH_FindEffects("XYZones");
-                    this.PSB.pB(locs, fill, tileName, bEdge, clipToPlot);
+                    this.PSB.pB(locs, fill, tileId, bEdge, clipToPlot);
                 }
                 // Intersection mode draws nothing else, so separate X and Y bands are skipped.
                 return;
             }
             if (!(SharpArrays.IsEmpty(((System.Array)(this.ch_xzones))))) {
-                barr = this.ch_xzones.Length;
-                for (int tempArray6 = 1; (tempArray6 <= barr); tempArray6++) {
-                    kellab = tempArray6;
-                    aZone = this.ch_xzones[(kellab - 1)];
+                zoneCount = this.ch_xzones.Length;
+                for (int tempArray6 = 1; (tempArray6 <= zoneCount); tempArray6++) {
+                    xZoneIndex = tempArray6;
+                    aZone = this.ch_xzones[(xZoneIndex - 1)];
                     limits = this.CH_ZLIMITS(this.ch_xtickcalc, this.ch_Xscl, aZone, forX);
                     fill = aZone.RegionColor;
-                    tileName = this.DefineTile(aZone.RegionPattern);
+                    tileId = this.DefineTile(aZone.RegionPattern);
                     zStyle = aZone.RegionStyle;
                     // Style bit 2 stretches the band across the whole available frame (elements 2
                     // and 4), not just from the plot face to the frame height.
                     if (has(zStyle, 2)) {
-                        blim = this.getAvailableFrame();
+                        availFrame = this.getAvailableFrame();
                         int[] tempArray7 = new int[2];
                         tempArray7[0] = 2;
                         tempArray7[1] = 4;
-                        plongrect = SharpArrays.Index(blim, tempArray7);
+                        zoneRect = SharpArrays.Index(availFrame, tempArray7);
                     }
                     else {
-                        plongrect = SharpArrays.Join(yface, yfram);
+                        zoneRect = SharpArrays.Join(yface, yfram);
                     }
                     int[] tempArray8 = new int[2];
                     tempArray8[0] = 1;
                     tempArray8[1] = 4;
                     // The rectangle is built as (x low, y low, x high, y high) from the zone's X
                     // limits and the vertical extent chosen above.
-                    plongrect = SharpArrays.Join(limits[0], SharpArrays.Join(plongrect[0], SharpArrays.Join(limits[1], plongrect[1])));
-                    locs = SharpArrays.Reshape(tempArray8, plongrect);
+                    zoneRect = SharpArrays.Join(limits[0], SharpArrays.Join(zoneRect[0], SharpArrays.Join(limits[1], zoneRect[1])));
+                    locs = SharpArrays.Reshape(tempArray8, zoneRect);
                     this.PSB.note("X zone follows");
-                    this.CH_HOTSPOT(this.PSB, plongrect, "XZones");
+                    this.CH_HOTSPOT(this.PSB, zoneRect, "XZones");
                     clipToPlot = this.CH_FindEffects("XZones");
-                    this.PSB.pB(locs, fill, tileName, bEdge, clipToPlot);
+                    this.PSB.pB(locs, fill, tileId, bEdge, clipToPlot);
                 }
             }
             if (!(SharpArrays.IsEmpty(((System.Array)(this.ch_yzones))))) {
-                barr = this.ch_yzones.Length;
-                for (int tempArray9 = 1; (tempArray9 <= barr); tempArray9++) {
-                    colab = tempArray9;
-                    aZone = this.ch_yzones[(colab - 1)];
+                zoneCount = this.ch_yzones.Length;
+                for (int tempArray9 = 1; (tempArray9 <= zoneCount); tempArray9++) {
+                    yZoneIndex = tempArray9;
+                    aZone = this.ch_yzones[(yZoneIndex - 1)];
                     limits = this.CH_ZLIMITS(this.ch_ytickcalc, this.ch_Yscl, aZone, forY);
                     fill = aZone.RegionColor;
-                    tileName = this.DefineTile(aZone.RegionPattern);
+                    tileId = this.DefineTile(aZone.RegionPattern);
                     zStyle = aZone.RegionStyle;
                     // For Y bands, bit 2 takes the horizontal extent from frame elements 1 and 3;
                     // otherwise the band runs from 0 to the available width.
                     if (has(zStyle, 2)) {
-                        blim = this.getAvailableFrame();
+                        availFrame = this.getAvailableFrame();
                         tempArray = new int[2];
                         tempArray[0] = 1;
                         tempArray[1] = 3;
-                        plongrect = SharpArrays.Index(blim, tempArray);
+                        zoneRect = SharpArrays.Index(availFrame, tempArray);
                     }
                     else {
-                        plongrect = SharpArrays.Join(0, xfram);
+                        zoneRect = SharpArrays.Join(0, xfram);
                     }
                     int[] tempArray10 = new int[2];
                     tempArray10[0] = 1;
                     tempArray10[1] = 4;
-                    plongrect = SharpArrays.Join(plongrect[0], SharpArrays.Join(limits[0], SharpArrays.Join(plongrect[1], limits[1])));
-                    locs = SharpArrays.Reshape(tempArray10, plongrect);
+                    zoneRect = SharpArrays.Join(zoneRect[0], SharpArrays.Join(limits[0], SharpArrays.Join(zoneRect[1], limits[1])));
+                    locs = SharpArrays.Reshape(tempArray10, zoneRect);
                     this.PSB.note("Y zone follows");
-                    this.CH_HOTSPOT(this.PSB, plongrect, "YZones");
+                    this.CH_HOTSPOT(this.PSB, zoneRect, "YZones");
                     clipToPlot = this.CH_FindEffects("YZones");
-                    this.PSB.pB(locs, fill, tileName, bEdge, clipToPlot);
+                    this.PSB.pB(locs, fill, tileId, bEdge, clipToPlot);
                 }
             }
         }
@@ -473,7 +469,7 @@ namespace Garvirel {
         /// per call.
         /// </summary>
         private psb CH_RESP(double[] xValuesRaw, double[] yValuesRaw, double[,] zValuesRaw, bool doTiles, bool doAltitude, bool hasContours, bool hasCurves, double density, bool isFine) {
-            double[] f, e, xlocations, ylocations, rdsupport;
+            double[] f, e, xlocations, ylocations, markerScales;
             double[,] comp;
             psb b = new psb();
             b.note("Response surface in progress ...");
@@ -548,9 +544,9 @@ namespace Garvirel {
                             z = SharpArrays.Times(this.ch_Zscl, SharpArrays.Minus(comp, this.ch_ztickcalc[0]));
                             // rows and cols are taken from the interpolated grid, so the tile
                             // count follows the finer grid.
-                            int[] vqw = SharpArrays.Plus(-1, SharpArrays.Shape(comp));
-                            rows = vqw[0];
-                            cols = vqw[1];
+                            int[] fineTileCounts = SharpArrays.Plus(-1, SharpArrays.Shape(comp));
+                            rows = fineTileCounts[0];
+                            cols = fineTileCounts[1];
                             max = (rows * cols);
                         }
                     }
@@ -585,14 +581,14 @@ namespace Garvirel {
                 // Each pass draws the leading run of tiles sharing one colour. The loop ends when
                 // every tile has been consumed.
                 while (!(SharpArrays.IsEmpty(((System.Array)(order))))) {
-                    System.Drawing.Color fewer;
+                    System.Drawing.Color runColour;
                     int[,] run;
                     int[,] corners;
                     double[] heights;
                     // bits is reused here as the length of the run of equal colour indices at the
                     // front.
                     bits = SharpArrays.PlusReduce(SharpArrays.AndScan(SharpArrays.EQ(order, order[0])));
-                    fewer = hues[(order[0] - 1)];
+                    runColour = hues[(order[0] - 1)];
                     run = SharpArrays.Take(bits, tiles, 1);
                     corners = SharpArrays.Join(run, SharpArrays.Join(SharpArrays.Plus(run, new int[] {
                                         1,
@@ -626,9 +622,9 @@ namespace Garvirel {
                     comp = SharpArrays.Reshape(SharpArrays.Floor(SharpArrays.Times(new double[] {
                                         0.25,
                                         4d}, SharpArrays.Shape(comp))), comp);
-                    b.setcolour(fewer);
+                    b.setcolour(runColour);
                     if (!(monochrome)) {
-                        b.setpencolour(fewer);
+                        b.setpencolour(runColour);
                     }
                     b.pTile(comp);
                     order = ((int[])(SharpArrays.Drop(bits, order)));
@@ -640,11 +636,11 @@ namespace Garvirel {
             }
             int[] tempArray4 = SharpArrays.Shape(z);
             int N;
-            int[] was;
-            was = tempArray4;
-            N = SharpArrays.TimesReduce(was);
-            int gaga = was[0];
-            int eeh = was[1];
+            int[] shape;
+            shape = tempArray4;
+            N = SharpArrays.TimesReduce(shape);
+            int xCount = shape[0];
+            int yCount = shape[1];
             // Risers draw, for each x, a projected profile and then its projection at height zero.
             if (isRiser) {
                 System.Drawing.Color c = this.ch_Colours[0];
@@ -666,7 +662,7 @@ namespace Garvirel {
                     if (hasContours) {
                         b.Chain(this.CH_CONTOUR(xValuesRaw, yValuesRaw, this.ch_ztickcalc, zValuesRaw, hasCurves));
                     }
-                    int[] mens = new int[0];
+                    int[] noEffects = new int[0];
                     System.Drawing.Color c = this.ch_Colours[0];
                     int s = this.ch_Lines[0];
                     double weight = this.ch_Nibs[0];
@@ -675,17 +671,17 @@ namespace Garvirel {
                         b.setpencolour(c);
                         b.setlinestyle(s);
                         b.setcrisp(stat);
-                        b.seteffect(mens);
+                        b.seteffect(noEffects);
                         b.setlinewidth(weight);
                     }
                     int[] effects;
                     if (SharpArrays.IsEmpty(((System.Array)(this.ch_Effects)))) {
-                        effects = mens;
+                        effects = noEffects;
                     }
                     else {
                         effects = SharpArrays.Take(1, this.ch_Effects);
                     }
-                    int loopForUpperBound3 = gaga;
+                    int loopForUpperBound3 = xCount;
                     for (int loopCounter2 = 0; loopCounter2 < loopForUpperBound3; loopCounter2++) {
                         comp = this.CH_PSP(SharpArrays.Join(x[(loopCounter2 + 1) - 1], SharpArrays.Laminate(1.5, y, SharpArrays.Index(z, loopCounter2 + 1, ((int[])(null))))));
                         if (hasCurves) {
@@ -696,7 +692,7 @@ namespace Garvirel {
                         }
                         b.stroke();
                     }
-                    int loopForUpperBound4 = eeh;
+                    int loopForUpperBound4 = yCount;
                     for (int loopCounter3 = 0; loopCounter3 < loopForUpperBound4; loopCounter3++) {
                         comp = this.CH_PSP(SharpArrays.Join(x, SharpArrays.Laminate(1.5, y[(loopCounter3 + 1) - 1], SharpArrays.Index(z, ((int[])(null)), loopCounter3 + 1))));
                         if (hasCurves) {
@@ -713,11 +709,11 @@ namespace Garvirel {
             // Markers are scaled by the projection scale at each point before the points are
             // projected.
             if (isHidden) {
-                rdsupport = SharpArrays.Reshape(N, this.ch_markerscales);
-                comp = SharpArrays.Join(SharpArrays.Compress(eeh, x), SharpArrays.Laminate(1.5, SharpArrays.Reshape(N, y), SharpArrays.Ravel(z)));
-                rdsupport = SharpArrays.Times(rdsupport, this.CH_PSCL(comp));
+                markerScales = SharpArrays.Reshape(N, this.ch_markerscales);
+                comp = SharpArrays.Join(SharpArrays.Compress(yCount, x), SharpArrays.Laminate(1.5, SharpArrays.Reshape(N, y), SharpArrays.Ravel(z)));
+                markerScales = SharpArrays.Times(markerScales, this.CH_PSCL(comp));
                 comp = this.CH_PSP(comp);
-                double[,] vqw = SharpArrays.Join(rdsupport, comp);
+                double[,] scaledPoints = SharpArrays.Join(markerScales, comp);
                 System.Drawing.Color c = this.ch_Colours[0];
                 int s = this.ch_Markers[0];
                 bool s1 = has(this.ch_responsestyle, 16384);
@@ -730,7 +726,7 @@ namespace Garvirel {
                 else {
                     effects = SharpArrays.Take(1, this.ch_Effects);
                 }
-                b.pM(vqw, c, s, s1, weight, effects, stat);
+                b.pM(scaledPoints, c, s, s1, weight, effects, stat);
                 this.ch_Markers = SharpArrays.Rotate(1, this.ch_Markers);
             }
             // The cycles advance once per surface so that the next series gets the next style.
@@ -776,18 +772,14 @@ namespace Garvirel {
         /// alpha. Example: a channel of 128 gives 0.5.
         /// </summary>
         private string CH_RGB(System.Drawing.Color clr) {
-            int twentyFour;
-            int[] partition;
+            int rgb;
+            int[] channels;
             
             // Masking keeps the low 24 bits, so alpha is dropped before the channels are split
             // into three bytes.
-            twentyFour = clr.ToArgb() & 16777215;
-            int[] query = new int[3];
-            query[0] = 256;
-            query[1] = 256;
-            query[2] = 256;
-            partition = SharpArrays.Encode(query, twentyFour);
-            return SharpArrays.Format(SharpArrays.Times(0.01, SharpArrays.Floor(SharpArrays.Plus(0.5, SharpArrays.Times(100, SharpArrays.Min(1, SharpArrays.Divide(partition, 255)))))));
+            rgb = clr.ToArgb() & 16777215;
+            channels = SharpArrays.Encode(new int[] { 256, 256, 256 }, rgb);
+            return SharpArrays.Format(SharpArrays.Times(0.01, SharpArrays.Floor(SharpArrays.Plus(0.5, SharpArrays.Times(100, SharpArrays.Min(1, SharpArrays.Divide(channels, 255)))))));
         }
         
         /// <summary>
