@@ -13,11 +13,11 @@ namespace Garvirel
 		/// </summary>
 		void CH_NOTE(string ntxt, Double xcoord, Double ycoord, Double rotate, Double width)
 		{
-			bool fud;
-			Double spin = 360 / (2 * Math.PI), theta, rr;
+			bool boxed;
+			Double degreesPerRadian = 360 / (2 * Math.PI), theta, rr;
 			double[] ch, nl, crop;
 			double[,] p;
-			fud = has(ch_notestyle, 1);
+			boxed = has(ch_notestyle, 1);
 
 			double[] w = new double[] {0,0};
 			Double xtra = 0;
@@ -113,7 +113,7 @@ namespace Garvirel
 				rr = itv * Math.Max(1, n - 1);
 			} /* just TOP */
 			int ul;
-			if (fud)
+			if (boxed)
 			{
 				// Half of any spacing beyond 1.2 font heights pads the backdrop at top and bottom,
 				// so the box grows with loose line spacing.
@@ -146,15 +146,15 @@ namespace Garvirel
 				{
 					VectorAmend(crop, new int[]{2, 4}, SharpArrays.Minus(SharpArrays.Index(crop, new int[]{2, 4}),
 						just * SharpArrays.MinusReduce(SharpArrays.Index(crop, new int[]{2, 4}))));
-					// Times(fud, …) adds the extra margin only when a backdrop is drawn, since
+					// Times(boxed, …) adds the extra margin only when a backdrop is drawn, since
 					// false scales it to zero.
-					crop = SharpArrays.Plus(crop, SharpArrays.Times(fud, SharpArrays.Times(ch_notefontsize, new double[]{0, 1, 0.6, 0})));
+					crop = SharpArrays.Plus(crop, SharpArrays.Times(boxed, SharpArrays.Times(ch_notefontsize, new double[]{0, 1, 0.6, 0})));
 				}
 				else
 				{
 					VectorAmend(crop, new int[]{1, 3}, SharpArrays.Minus(SharpArrays.Index(crop, new int[]{1, 3}),
 						just * SharpArrays.MinusReduce(SharpArrays.Index(crop, new int[]{3, 1}))));
-					crop = SharpArrays.Plus(crop, SharpArrays.Times(fud, SharpArrays.Times(ch_notefontsize, new double[]{0, -0.6, 1, 0})));
+					crop = SharpArrays.Plus(crop, SharpArrays.Times(boxed, SharpArrays.Times(ch_notefontsize, new double[]{0, -0.6, 1, 0})));
 				}
 				if (has(ch_notestyle, 1024))
 				{
@@ -169,25 +169,23 @@ namespace Garvirel
 					}
 				} // if overlap ignore this label
 // Backdrop
-				if (fud)
+				if (boxed)
 				{
-					double znib, zxtra;
-					Color zychoice;
-					bool zuse_slater;
+					double znib, zradius;
+					bool zshadowed;
 					double[] za;
-					zuse_slater = has(ch_notestyle, 4);
-					zxtra = Math.Min(6, ch_notefontsize / 2);
+					zshadowed = has(ch_notestyle, 4);
+					zradius = Math.Min(6, ch_notefontsize / 2);
 					// The extra margin stays nonzero only when style 2 is set, and it is capped at
 					// 6.
-					zxtra = SharpArrays.Times(zxtra, has(ch_notestyle, 2));
+					zradius = SharpArrays.Times(zradius, has(ch_notestyle, 2));
 					// The shadow offset grows with the fourth root of the backdrop pen width but
 					// never drops below (2.5, -2).
 					za = SharpArrays.Times(new double[]{2.5, -2}, Math.Max(1, Math.Pow(ch_notebkgdnib, 0.25)));
 					Double zx = za[0], zy = za[1];
 					PSB.setshadow(zx, zy, 0.5);
 					znib = ch_notebkgdnib * 0.4;
-					zychoice = Color.Black;
-					PSB.Flowbox(crop, zychoice, 0, znib, zxtra, ch_notebkgdcolour, ch_notebkgdpattern, zuse_slater);
+					PSB.Flowbox(crop, Color.Black, 0, znib, zradius, ch_notebkgdcolour, ch_notebkgdpattern, zshadowed);
 				}
 				CH_HOTSPOT(PSB, crop, "Notes");
 			}
@@ -224,7 +222,7 @@ namespace Garvirel
 			}
 			else
 			{ // # 45 etc.
-				theta = rotate / spin;
+				theta = rotate / degreesPerRadian;
 				for (i = 1; i <= n; i++)
 				{
 					s = rs[i - 1];
