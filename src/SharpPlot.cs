@@ -680,7 +680,7 @@ private bool CH_CHK(double[][] DATA)
 {
 Garvirel.SharpArrays.Join(ch_yards,
     Garvirel.SharpArrays.Join(ch_feet, ch_inches));
-bool HEREGOES=true;
+bool FITS=true;
 double W,H;
 double[] FMSIZE= getAvailableArea();
 //
@@ -688,8 +688,8 @@ W = -16 * Garvirel.SharpArrays.Min(0.5, ch_axesnib) + FMSIZE[0]; H = -16 * Garvi
 if(Garvirel.SharpArrays.OrReduce(Garvirel.SharpArrays.GT(1,
   Garvirel.SharpArrays.Join(W, H)))) {
   CH_ABORT("");
-  HEREGOES= false;}
-return HEREGOES;
+  FITS= false;}
+return FITS;
 }
 /// <summary>
 /// Gives up the chart being drawn: the reason is recorded in the drawing and, when there is one,
