@@ -811,23 +811,23 @@ namespace Garvirel
 				// Labels are kept only for rows that are both present and inside the frame.
 				a_acceptdata = SharpArrays.And(a_acceptdata, SharpArrays.Expand(a_acceptdata, jitteraccept));
 
-				double[] ru5;
+				double[] a_tagvalues;
 				if(ptype=="contour")
 				{
 					// Contour labels show z values rather than the series column.
-					ru5 = (double[])(ch_zvalues.Clone());
+					a_tagvalues = (double[])(ch_zvalues.Clone());
 					
 				}
 				else
 				{
-					ru5 = SharpArrays.Index(DATA, (int[])null, i_li);
+					a_tagvalues = SharpArrays.Index(DATA, (int[])null, i_li);
 				}
 								
 				// Define labelling parameters ...
 
 				string[][] s_eti = new string[0][];
-				double[] mz_v = SharpArrays.Reshape(ru5.Length, 0d);
-				pl_fit.Chain(CH_VALUES(ru5, s_eti, a_tempdata, mz_q, a_acceptdata, mz_v, mz_r, mz_v, false, thiscol, isCL));
+				double[] mz_v = SharpArrays.Reshape(a_tagvalues.Length, 0d);
+				pl_fit.Chain(CH_VALUES(a_tagvalues, s_eti, a_tempdata, mz_q, a_acceptdata, mz_v, mz_r, mz_v, false, thiscol, isCL));
 				CH_NEXTSERIES(pl_background);
 			}
 				
