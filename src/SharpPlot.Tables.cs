@@ -24,13 +24,13 @@ namespace Garvirel {
       bool[,] needlabel;
       int deltavert, fli, k, iy, pat, selpat;
       int[] cellDepth, chainSpans, counts, dh, inx, nLeaf, spanShadow;
-      int[,] ethg;
-      double vrhs, vrhsplus, vtkscl, fn, fm, fqn, hrhs, leafn, lf, lmt, ls, lv, lw;
+      int[,] lineCounts;
+      double availWidth, availHeight, vtkscl, fn, fm, widestValue, captionSpacing, leafn, lf, lmt, ls, lv, lw;
       double mu, nib, ns, nv, pt, scalefactor, shifter, shrink;
       double[] bbx, box, column, columnx, hdrbase, mtm, offsets, pos, rowTops, rowy, vlvs;
       double[,] column_c;
       string[] axlLabel, headcaption_r_1, row, row_c;
-      string[][] spanLabels, xheadcoordinates, yslo;
+      string[][] spanLabels, columnHeads, rowStubs;
       Color cellcol, fillcol;
       psb psg = new psb ();
       bbx = new double[4];
@@ -43,12 +43,12 @@ namespace Garvirel {
         ImposeTable(bbx, psg);
         return;
       }
-      psb tst = new psb ();
-      tst.note(" == Table body segment == ");
+      psb body = new psb ();
+      body.note(" == Table body segment == ");
 //
       vlvs = getAvailableArea();
-      vrhs = vlvs[0];
-      vrhsplus = vlvs[1];
+      availWidth = vlvs[0];
+      availHeight = vlvs[1];
       // gridding[0] is vertical rules from the x style and gridding[1] is horizontal rules from
       // the y style. Table style 16 turns on both.
       gridding = SharpArrays.Join( has(ch_xstyle, 2), has(ch_ystyle, 2));
@@ -73,21 +73,21 @@ namespace Garvirel {
       }
 //
       counts = new int[0];
-      fqn = 0.0;
-      // fqn ends up as the widest value text in any cell, so every data column is at least that
+      widestValue = 0.0;
+      // widestValue ends up as the widest value text in any cell, so every data column is at least that
       // wide.
       for (int a = 1; a <= table.Length; a++) {
         row = table[a-1];
-        fqn = Math.Max(fqn, 
+        widestValue = Math.Max(widestValue, 
                     this.CH_METRIC(row, ch_valuefontsize, ch_valuefontid, 
                                         1.1 * ch_valuefontsize, PSB)[0]);
         counts = SharpArrays.Join(counts, row.Length);
       }
-      // ethg counts lines of text per cell. Row 0 and column 0 are added for the column headings
+      // lineCounts counts lines of text per cell. Row 0 and column 0 are added for the column headings
       // and the row stub, which is why every later index is off by one against the table.
-      ethg = SharpArrays.Join(0, SharpArrays.JoinFirst(0, SharpArrays.Reshape(
+      lineCounts = SharpArrays.Join(0, SharpArrays.JoinFirst(0, SharpArrays.Reshape(
                                  SharpArrays.Join(nRows, nCols), counts)));
-      // needlabel has the same shape as ethg and marks which header cells contain non-blank text.
+      // needlabel has the same shape as lineCounts and marks which header cells contain non-blank text.
       needlabel = SharpArrays.Join(false, 
                     SharpArrays.JoinFirst(false, SharpArrays.Reshape(
                         SharpArrays.Join(nRows, nCols), true)));
@@ -95,55 +95,55 @@ namespace Garvirel {
       headcaption_r_1 = SharpArrays.Ravel(xfmtsplit(ch_ycaptionformat, ch_ycaption, 
                             ch_ycaptionfontid, ch_ycaptionfontsize, 0.0));
       if (!(SharpArrays.IsEmpty(ch_ylabels))) {
-        yslo = xfmtvsv(ch_ylabelformat, ch_ylabels, 
+        rowStubs = xfmtvsv(ch_ylabelformat, ch_ylabels, 
                    ch_ylabelfontid, ch_ylabelfontsize, 0.0);
       } else {
-        yslo = new string[][] { new string[] { ""}};
+        rowStubs = new string[][] { new string[] { ""}};
       }
       // Style 2 merges repeated row labels. The first part of each stub label is shown only when
       // it differs from the previous row's. "@@@@" is only a seed so the first row never matches.
       if (has(ch_tablestyle, 2)) {
         string b = "@@@@";
-        string[][] yslo_r_c = (string[][])yslo.Clone();
-        iy = yslo_r_c.Length;
-        yslo = SharpArrays.Reshape(iy, new string[][] { 
+        string[][] rowStubs_r_c = (string[][])rowStubs.Clone();
+        iy = rowStubs_r_c.Length;
+        rowStubs = SharpArrays.Reshape(iy, new string[][] { 
                      new string[]{""}});
         for (k = 1; k <= iy; k++) {
-          string[] yslo_k = yslo_r_c[k-1];
-          string rnpfx = yslo_k[0];
-          yslo_k = SharpArrays.Drop(1, yslo_k);
+          string[] rowStubs_k = rowStubs_r_c[k-1];
+          string rnpfx = rowStubs_k[0];
+          rowStubs_k = SharpArrays.Drop(1, rowStubs_k);
           if (!(SharpArrays.Match(rnpfx, b))) {
-            yslo[k-1] = SharpArrays.Ravel(this.JoinEach(
-                       new string[]{rnpfx + " – "}, yslo_k));
+            rowStubs[k-1] = SharpArrays.Ravel(this.JoinEach(
+                       new string[]{rnpfx + " – "}, rowStubs_k));
             b = rnpfx;
           } else {
-          yslo[k-1] = yslo_k;
+          rowStubs[k-1] = rowStubs_k;
           }
         }
       }
       // Row stubs get the y caption prepended as their first entry, then are cycled or truncated
       // to exactly nRows.
-      yslo = SharpArrays.Join(new string[][] { headcaption_r_1 },
-                         SharpArrays.Reshape(nRows, yslo));
+      rowStubs = SharpArrays.Join(new string[][] { headcaption_r_1 },
+                         SharpArrays.Reshape(nRows, rowStubs));
 //
       if (!(SharpArrays.IsEmpty(ch_xlabels))) {
-        xheadcoordinates = xfmtvsv(ch_xlabelformat, ch_xlabels, ch_xlabelfontid, 
+        columnHeads = xfmtvsv(ch_xlabelformat, ch_xlabels, ch_xlabelfontid, 
                                    ch_xlabelfontsize, 0.0);
       } else {
-        xheadcoordinates = new string[][] { new string[] { ""}};
+        columnHeads = new string[][] { new string[] { ""}};
       }
       // Column headings get the y caption as entry 0, so the top-left cell shares it with the stub
       // column.
-      xheadcoordinates = SharpArrays.Join(new string[][] { headcaption_r_1 }, 
-                                     SharpArrays.Reshape(nCols, xheadcoordinates));
+      columnHeads = SharpArrays.Join(new string[][] { headcaption_r_1 }, 
+                                     SharpArrays.Reshape(nCols, columnHeads));
       chainSpans = new int[0];
-      if (!(SharpArrays.IsEmpty(SharpArrays.Enlist(yslo)))) {
+      if (!(SharpArrays.IsEmpty(SharpArrays.Enlist(rowStubs)))) {
         mtm = new double[0];
         // Runs over nRows+1 entries because of the caption row. The stub column width is the
         // widest stub text plus 2*fm of padding.
         for (int a = 1; a <= nRows+1; a++) {
-          row = yslo[a-1];
-          ethg[a-1,0] = row.Length;
+          row = rowStubs[a-1];
+          lineCounts[a-1,0] = row.Length;
           needlabel[a-1,0] = SharpArrays.OrNE(' ', SharpArrays.Enlist(row));
           mtm = SharpArrays.Join(mtm, CH_METRIC(row, ch_ylabelfontsize, ch_ylabelfontid, 0.0, PSB));
         }
@@ -151,29 +151,29 @@ namespace Garvirel {
       } else {
         mtm = SharpArrays.Ravel(0.0);
       }
-      if (!(SharpArrays.IsEmpty(SharpArrays.Enlist(xheadcoordinates)))) {
+      if (!(SharpArrays.IsEmpty(SharpArrays.Enlist(columnHeads)))) {
         columnx = new double[0];
         for (int a = 1; a <= nCols+1; a++) {
-          row = xheadcoordinates[a-1];
-          ethg[0,a-1] = row.Length;
+          row = columnHeads[a-1];
+          lineCounts[0,a-1] = row.Length;
           needlabel[0,a-1] = SharpArrays.OrNE(' ', SharpArrays.Enlist(row));
           columnx = SharpArrays.Join(columnx, CH_METRIC(row, ch_xlabelfontsize, ch_xlabelfontid, 0.0, PSB)[0]);
         }
         // With no spanning, chainSpans is one zero per column, sized from the total header line
         // count.
         chainSpans = SharpArrays.Reshape(SharpArrays.PlusReduce(SharpArrays.Drop(1, 
-                         SharpArrays.Index(ethg, 1, (int[])null))),0);
+                         SharpArrays.Index(lineCounts, 1, (int[])null))),0);
         // Style 1 groups column headings into spanning levels. Spanned columns get zero width
         // before each remaining width is divided across 1+span columns.
         if (has(ch_tablestyle, 1)) {
           object [] r4_1 = CH_SPANLEVEL(SharpArrays.Drop(1, 
-                           xheadcoordinates));
+                           columnHeads));
           spanLabels    = (string[][])r4_1[0];
           chainSpans    = (int   [])r4_1[1];
           dh            = (int   [])r4_1[2];
           spanShadow    = (int   [])r4_1[3];
 //
-          VectorAmend(xheadcoordinates, 
+          VectorAmend(columnHeads, 
                       SharpArrays.Drop(1, SharpArrays.Range(nCols+1)),
                       (string[][])spanLabels.Clone());
 //
@@ -195,10 +195,10 @@ namespace Garvirel {
       // heading share, plus padding.
       mtm = SharpArrays.Join(mtm, 
                 SharpArrays.Reshape(nCols, fm*2 + 
-                                 Math.Max(fqn, 
+                                 Math.Max(widestValue, 
                                           SharpArrays.MaxReduce(
                                           SharpArrays.Drop(1, columnx)))));
-      chainSpans = SharpArrays.Join(SharpArrays.Reshape(ethg[0,0],0), chainSpans);
+      chainSpans = SharpArrays.Join(SharpArrays.Reshape(lineCounts[0,0],0), chainSpans);
 //
       if (SharpArrays.IsEmpty(ch_tableposition)
            || SharpArrays.AndEQ(0, ch_tableposition)) {
@@ -210,13 +210,13 @@ namespace Garvirel {
           vtkscl = 0.0;
         }
         hdrbase = SharpArrays.Plus(SharpArrays.SumScan(SharpArrays.Join(0, mtm)),
-                               vtkscl * Math.Max(0, vrhs - SharpArrays.PlusReduce(mtm)));
+                               vtkscl * Math.Max(0, availWidth - SharpArrays.PlusReduce(mtm)));
         hdrbase = SharpArrays.Plus(hdrbase,
                                ch_gutter * SharpArrays.First(SharpArrays.Compress(
                                  SharpArrays.EQ(vtkscl, new double[]{0, 0.5, 1.0}),
                                  new int[]{1, 0, -1})));
-        lmt = vrhsplus - ch_gutter;
-        leafn = vrhs - 2 * ch_gutter;
+        lmt = availHeight - ch_gutter;
+        leafn = availWidth - 2 * ch_gutter;
       } else {
         // An explicit position is (x, top, width), padded with zeros. Unless style 512 is set it
         // is in data units and is converted by the axis origin and scale. A positive width marks
@@ -240,9 +240,9 @@ namespace Garvirel {
       lv = CH_LINESPACING(ch_valuelinespacing, ch_valuefontsize);
 //
       if (needlabel[0,0]) {
-        hrhs = CH_LINESPACING(ch_captionlinespacing, ch_ycaptionfontsize);
+        captionSpacing = CH_LINESPACING(ch_captionlinespacing, ch_ycaptionfontsize);
       } else{
-        hrhs = 0;
+        captionSpacing = 0;
       }
 //
       bbx = SharpArrays.Join(hdrbase[0], 
@@ -250,9 +250,9 @@ namespace Garvirel {
               SharpArrays.Join(hdrbase[hdrbase.Length - 1], lmt)));
 //
       if (SharpArrays.OrReduce(SharpArrays.Index(needlabel, 1, (int[])null))) {
-        nLeaf = SharpArrays.Index(ethg, 1, (int[])null);
-        lw = Math.Max(hrhs, lf);
-        ls = fn + Math.Max(lw + hrhs * (nLeaf[0]-1), 
+        nLeaf = SharpArrays.Index(lineCounts, 1, (int[])null);
+        lw = Math.Max(captionSpacing, lf);
+        ls = fn + Math.Max(lw + captionSpacing * (nLeaf[0]-1), 
                            lw +   lf * (SharpArrays.MaxReduce(SharpArrays.Drop(1, nLeaf)) - 1));
         if ( gridding[0] || 
              has(ch_labelstyle, 4) || 
@@ -281,7 +281,7 @@ namespace Garvirel {
                  offsets, SharpArrays.SumScan(SharpArrays.Join(
                                       lw, 
                                       SharpArrays.Reshape(
-                                        nLeaf[0]-1, hrhs))));
+                                        nLeaf[0]-1, captionSpacing))));
         }
         foreach(int a in SharpArrays.Drop(1, SharpArrays.Range(nCols+1))) {
           offsets = SharpArrays.Join(
@@ -302,30 +302,30 @@ namespace Garvirel {
                       0.5, 
                       SharpArrays.Minus(nLeaf, SharpArrays.MaxReduce(nLeaf))))));
         if (needlabel[0,0]) {
-          axlLabel = yslo[0];
+          axlLabel = rowStubs[0];
           // The first nLeaf[0] positions belong to the caption. The rest are used for the column
           // headings below.
           column_c = SharpArrays.Take(nLeaf[0], 
                         SharpArrays.Laminate(1.5, column, rowy), 1);
-          tst.note("Y Caption");
-          tst.settext(ch_ycaptionfontcolour, ch_ycaptionfontsize, ch_ycaptionfontid);
-          CH_EFFECTS(tst, "YCaption");
-          tst.ptxt(
+          body.note("Y Caption");
+          body.settext(ch_ycaptionfontcolour, ch_ycaptionfontsize, ch_ycaptionfontid);
+          CH_EFFECTS(body, "YCaption");
+          body.ptxt(
             axlLabel, 
             column_c, 
             scalefactor, 
             0, 
             0.0);
         }
-        axlLabel = LinkStrings(SharpArrays.Drop(1, xheadcoordinates));
+        axlLabel = LinkStrings(SharpArrays.Drop(1, columnHeads));
         column_c = SharpArrays.Drop(
             nLeaf[0], 
             SharpArrays.Laminate(1.5, column, rowy), 
             1);
-        tst.note("Column titles");
-        tst.settext(ch_xlabelfontcolour, ch_xlabelfontsize, ch_xlabelfontid);
-        CH_EFFECTS(tst, "XLabels");
-        tst.ptxt(
+        body.note("Column titles");
+        body.settext(ch_xlabelfontcolour, ch_xlabelfontsize, ch_xlabelfontid);
+        CH_EFFECTS(body, "XLabels");
+        body.ptxt(
           axlLabel, 
           column_c, 
           scalefactor, 
@@ -340,25 +340,25 @@ namespace Garvirel {
       } else {
         lf = 0.0;
       }
-      // The header row and caption are removed, so ethg and yslo index body rows from now on.
-      ethg = SharpArrays.Drop(1, ethg, 1);
-      yslo = SharpArrays.Drop(1,yslo);
+      // The header row and caption are removed, so lineCounts and rowStubs index body rows from now on.
+      lineCounts = SharpArrays.Drop(1, lineCounts, 1);
+      rowStubs = SharpArrays.Drop(1,rowStubs);
       lw = Math.Max(lf, lv);
       rowTops = new double[0];
       mtm = SharpArrays.Drop(1,SharpArrays.Drop(-1, hdrbase));
       fn = Math.Max(0.5, SharpArrays.Promote(SharpArrays.OrReduce(gridding))) * (0.4 * lw);
       fm = Math.Max(0.5, SharpArrays.Promote(SharpArrays.OrReduce(gridding))) * (0.4 * ch_valuefontsize);
 //
-      psb tfp = new psb ();
-      tfp.note(" == Table layer 2 segment == ");
+      psb layer2 = new psb ();
+      layer2.note(" == Table layer 2 segment == ");
       // Each body row drops by fn plus lw times its deepest cell's line count. rowTops keeps each
       // row's top for the horizontal rules.
       for (int a = 1; a <= nRows; a++) {
-        row = yslo[a-1];
-        int b = SharpArrays.MaxReduce(SharpArrays.Index(ethg, a, (int[])null));
+        row = rowStubs[a-1];
+        int b = SharpArrays.MaxReduce(SharpArrays.Index(lineCounts, a, (int[])null));
         ls = fn + lw * b;
         if (SharpArrays.OrNE(' ', SharpArrays.Enlist(row))) {
-          int c = ethg[a-1,0];
+          int c = lineCounts[a-1,0];
           rowy = SharpArrays.Minus(lmt, SharpArrays.Times(lf,
                        SharpArrays.Range(c)));
           // Y style 262144 centres the stub text vertically within a taller row.
@@ -368,17 +368,17 @@ namespace Garvirel {
           }
           column_c = SharpArrays.Laminate(1.5, hdrbase[1] - fm, 
                         SharpArrays.Ravel(rowy));
-          tst.note("Stub and one row of table");
-          tst.settext(ch_ylabelfontcolour, ch_ylabelfontsize, ch_ylabelfontid);
-          CH_EFFECTS(tst, "YLabels");
-          tst.ptxt(
+          body.note("Stub and one row of table");
+          body.settext(ch_ylabelfontcolour, ch_ylabelfontsize, ch_ylabelfontid);
+          CH_EFFECTS(body, "YLabels");
+          body.ptxt(
             row, 
             column_c, 
             1.0, 
             0, 
             0.0);
         }
-        cellDepth = SharpArrays.Drop(1, SharpArrays.Index(ethg, a, (int[])null));
+        cellDepth = SharpArrays.Drop(1, SharpArrays.Index(lineCounts, a, (int[])null));
         row_c = SharpArrays.Reshape(0, new string[]{""});
         // Cells are read row-major from the flat table. Row a starts at nCols*(a-1).
         fli = nCols * (a-1);
@@ -431,16 +431,16 @@ namespace Garvirel {
                                             SharpArrays.Join(ls, 0))));
               cellcol = ch_cellcolours[d-1];
               selpat = ch_cellpatterns[d-1];
-              tfp.note("Shaded cell " + SharpArrays.Format(SharpArrays.Join(a, c)));
-              tfp.pB(column_c, cellcol, selpat, 0.0, new int[0]);
+              layer2.note("Shaded cell " + SharpArrays.Format(SharpArrays.Join(a, c)));
+              layer2.pB(column_c, cellcol, selpat, 0.0, new int[0]);
             }
           }
         }
 //
         column_c = SharpArrays.Laminate(1.5, SharpArrays.Compress(cellDepth, column), rowy);
-        tst.settext(ch_valuefontcolour, ch_valuefontsize, ch_valuefontid);
-        CH_EFFECTS(tst, "Values");
-        tst.ptxt(
+        body.settext(ch_valuefontcolour, ch_valuefontsize, ch_valuefontid);
+        CH_EFFECTS(body, "Values");
+        body.ptxt(
           row_c, 
           column_c, 
           shifter, 
@@ -452,8 +452,8 @@ namespace Garvirel {
 //
       bbx[1] = lmt - fn * SharpArrays.Promote(!SharpArrays.OrReduce(gridding));
 //
-      psb caxis23 = new psb ();
-      caxis23.note(" == Table layer 1 segment == ");
+      psb layer1 = new psb ();
+      layer1.note(" == Table layer 1 segment == ");
       psb b2 = new psb ();
       b2.note(" == Table layer 3 segment == ");
       mtm = SharpArrays.Compress(idxneedlabel, mtm);
@@ -477,11 +477,11 @@ namespace Garvirel {
           }
         }
         if (dropshadow) {
-          caxis23.setshadow(3, -2.5, 0.5);
+          layer1.setshadow(3, -2.5, 0.5);
         }
         box = SharpArrays.Plus(bbx, SharpArrays.Times(0.5, new int[]{ -1, -1, 0, 0}));
-        caxis23.understone(ch_Name, "Gradient", 103, box);
-        caxis23.Flowbox(box, Color.Black, 0, 0.0, deltavert,
+        layer1.understone(ch_Name, "Gradient", 103, box);
+        layer1.Flowbox(box, Color.Black, 0, 0.0, deltavert,
                         fillcol, pat, dropshadow);
       }
       if (gridding[1]) {
@@ -498,7 +498,7 @@ namespace Garvirel {
         mu = bbx[0];
         pt = bbx[2];
         nib = vlvs[2];
-        tfp.hGrid(box, mu, pt, ch_gridcolour, ch_gridline, nib);
+        layer2.hGrid(box, mu, pt, ch_gridcolour, ch_gridline, nib);
       }
       if (gridding[0]) {
         // The left edge line is drawn only if the stub column exists, so the first boundary is
@@ -514,7 +514,7 @@ namespace Garvirel {
         mu = bbx[1];
         pt = bbx[3];
         nib = vlvs[2];
-        tfp.vGrid(box, mu, pt, ch_gridcolour, ch_gridline, nib);
+        layer2.vGrid(box, mu, pt, ch_gridcolour, ch_gridline, nib);
       }
 //
       if (SharpArrays.OrReduce(gridding) ||
@@ -525,9 +525,9 @@ namespace Garvirel {
                          nib, deltavert,
                          Color.Black, 0, false);
       }
-      caxis23.Chain(tfp);  // the shaded cells and the grid
-      caxis23.Chain(b2);   // the table edges
-      caxis23.Chain(tst);  // the text
+      layer1.Chain(layer2);  // the shaded cells and the grid
+      layer1.Chain(b2);   // the table edges
+      layer1.Chain(body);  // the text
       // shrink is the requested width over the actual width, rounded to 3 significant figures. For
       // example, 200/250 gives 0.8.
       shrink = SharpArrays.First(_sigfig(3, SharpArrays.Divide(leafn, 
@@ -546,10 +546,10 @@ namespace Garvirel {
         psg.gsave();
         psg.translate(column);
         psg.scale(shrink, shrink);
-        psg.Chain(caxis23);
+        psg.Chain(layer1);
         psg.grestore();
       } else {
-        psg.Chain(caxis23);
+        psg.Chain(layer1);
       }
 //
       ImposeTable(bbx, psg);
