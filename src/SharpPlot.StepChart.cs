@@ -63,10 +63,10 @@ namespace Garvirel
             double[,] cvt = SharpArrays.Drop(-1, SharpArrays.RotateFirst(new int[] { 0, 0, 1, 0 }, SharpArrays.Index(DATA, null, new int[] { 1, 2, 1, 2 })), 1);
             // The bottom edge of every box sits on the baseline.
             MatrixAmendDown(cvt, null, 2, bl);
-            int[] srz = SharpArrays.Where(SharpArrays.GT(SharpArrays.Index(cvt, null, 2), SharpArrays.Index(cvt, null, 4)), SharpArrays.Rows(cvt));
+            int[] belowBaseline = SharpArrays.Where(SharpArrays.GT(SharpArrays.Index(cvt, null, 2), SharpArrays.Index(cvt, null, 4)), SharpArrays.Rows(cvt));
             // Where a value lies below the baseline, the two y columns are swapped so that column
             // 2 is never above column 4.
-            MatrixAmend(cvt, srz, new int[] { 2, 4 }, SharpArrays.Index(cvt, srz, new int[] { 4, 2 }));
+            MatrixAmend(cvt, belowBaseline, new int[] { 2, 4 }, SharpArrays.Index(cvt, belowBaseline, new int[] { 4, 2 }));
 
             //Values:
             double[] xp = SharpArrays.Times(0.5, SharpArrays.PlusReduce(SharpArrays.Index(cvt, null, new int[] { 1, 3 })));
