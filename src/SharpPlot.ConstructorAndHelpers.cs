@@ -343,7 +343,7 @@ public partial class SharpPlot {
             // year is then normalised to years after 1900, so 250315 and 20250315 both give year
             // 125.
             int[] yymmdd=SharpArrays.Floor(yyyymmdd);
-            int[] intemps;int[] mths;int[,] vispl;
+            int[] yearStarts;int[] mths;int[,] ymd;
 
    // ⍝isLP stands for 'is leap'
             isLP=SharpArrays.EQ(1,
@@ -351,70 +351,70 @@ public partial class SharpPlot {
                  SharpArrays.Reshape(400,SharpArrays.Join(SharpArrays.Reshape(196,new int[]{1,0,0,0}),new int[4]))));
             // Start day of each year since 1900: 365 per year plus the running count of leap days,
             // with a leading 0 for year 0.
-            intemps=SharpArrays.Join(0,
+            yearStarts=SharpArrays.Join(0,
                  SharpArrays.Plus(SharpArrays.SumScan(SharpArrays.Reshape(404,365)),
                  SharpArrays.SumScan(isLP)));
             mths=new int[]{0,31,59,90,120,151,181,212,243,273,304,334,365};
 
-            vispl=SharpArrays.Transpose(SharpArrays.Encode(new int[]{0,100,100},yymmdd));
+            ymd=SharpArrays.Transpose(SharpArrays.Encode(new int[]{0,100,100},yymmdd));
             // Two-digit years below 25 are taken as 2000s by adding 100, so 24 becomes 124 (2024)
             // while 99 stays 99 (1999).
-            MatrixAmendDown(vispl,null,1,
+            MatrixAmendDown(ymd,null,1,
                      SharpArrays.Plus(
-                     SharpArrays.Index(vispl,null,1),
+                     SharpArrays.Index(ymd,null,1),
                      SharpArrays.Times(100,
                      SharpArrays.LT(
-                     SharpArrays.Index(vispl,null,1),25))));
+                     SharpArrays.Index(ymd,null,1),25))));
             // Four-digit years above 1000 have 1900 subtracted, putting every year on the same
             // offset-from-1900 scale as the two-digit form.
-            MatrixAmendDown(vispl,null,1,
+            MatrixAmendDown(ymd,null,1,
                      SharpArrays.Minus(
-                     SharpArrays.Index(vispl,null,1),
+                     SharpArrays.Index(ymd,null,1),
                      SharpArrays.Times(1900,
                      SharpArrays.GT(
-                     SharpArrays.Index(vispl,null,1),1000))));
+                     SharpArrays.Index(ymd,null,1),1000))));
             // Dates with a zero or negative field fail here, which matches the rule that a month
             // or year of 0 gives day 0.
-            bool[] ni=AndDotGT(vispl,0); //        ⍝  now do some validation
+            bool[] ni=AndDotGT(ymd,0); //        ⍝  now do some validation
             ni=
               SharpArrays.And(ni,
-                AndDotLT(vispl,new int[]{400,13,32}));
+                AndDotLT(ymd,new int[]{400,13,32}));
             // The day must not exceed the month length from the cumulative table, plus one for
             // February in a leap year.
             ni=
               SharpArrays.And(ni,
                          SharpArrays.LE(
-                            SharpArrays.Index(vispl,null,3),
+                            SharpArrays.Index(ymd,null,3),
                             SharpArrays.Plus(
                                 SharpArrays.Times(
-                                    SharpArrays.Index(isLP,SharpArrays.Plus(1,SharpArrays.Index(vispl,null,1))),
+                                    SharpArrays.Index(isLP,SharpArrays.Plus(1,SharpArrays.Index(ymd,null,1))),
                                     SharpArrays.EQ(
-                                        2, SharpArrays.Index(vispl,null,2))),
+                                        2, SharpArrays.Index(ymd,null,2))),
                                 SharpArrays.MinusReduce(
                                     SharpArrays.Index(mths,
                                         SharpArrays.Min(13,
                                         SharpArrays.Max( 1,
-                                        OuterPlus(SharpArrays.Index(vispl,null,2),new int[]{1,0})
+                                        OuterPlus(SharpArrays.Index(ymd,null,2),new int[]{1,0})
                                         )))))));
 
             // Invalid rows are dropped before indexing so they cannot index past the tables;
             // ExpandFirst below puts them back as 0.
-            vispl=SharpArrays.CompressFirst(ni,vispl);
+            ymd=SharpArrays.CompressFirst(ni,ymd);
             int[] res=SharpArrays.Plus(
-              SharpArrays.Index(intemps,
+              SharpArrays.Index(yearStarts,
                 SharpArrays.Max(1,
-                  SharpArrays.Plus(SharpArrays.Index(vispl,null,1),1))),
+                  SharpArrays.Plus(SharpArrays.Index(ymd,null,1),1))),
               SharpArrays.Plus(
                 SharpArrays.Index(mths,
-                  SharpArrays.Max(1,SharpArrays.Index(vispl,null,2))),SharpArrays.Index(vispl,null,3)));
+                  SharpArrays.Max(1,SharpArrays.Index(ymd,null,2))),SharpArrays.Index(ymd,null,3)));
             // One day is added for months after February in a leap year, because the month table
             // assumes a 365-day year.
             res=
               SharpArrays.Plus(res,
                          SharpArrays.And(
-                             SharpArrays.GT(SharpArrays.Index(vispl,null,2),2),
+                             SharpArrays.GT(SharpArrays.Index(ymd,null,2),2),
                              SharpArrays.Index(
-                                 isLP,SharpArrays.Plus(1,SharpArrays.Index(vispl,null,1)))));
+                                 isLP,SharpArrays.Plus(1,SharpArrays.Index(ymd,null,1)))));
             res=SharpArrays.ExpandFirst(ni,res);
             // A result of 0 becomes -1, so an invalid date stays distinct from any computed day
             // number.
