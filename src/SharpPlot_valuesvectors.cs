@@ -102,9 +102,9 @@ namespace Garvirel
 			// per point.
 			ms = N - lbnow.Length;
 			string[] nsv = new string[]{"" };
-			string[] blink = SharpArrays.Reshape(0, nsv);
+			string[] noLabel = SharpArrays.Reshape(0, nsv);
 			if(0 < ms) {
-				lbnow = SharpArrays.Join(lbnow, SharpArrays.Reshape(ms, new string[][]{blink} ));
+				lbnow = SharpArrays.Join(lbnow, SharpArrays.Reshape(ms, new string[][]{noLabel} ));
 			} else if(0 > ms) {
 				lbnow = SharpArrays.Reshape(N, lbnow);
 			}
@@ -197,7 +197,7 @@ namespace Garvirel
 									w1 = SharpArrays.Plus(w1, SharpArrays.Times(SharpArrays.Reverse(SharpArrays.CosSin(vtilt)), SharpArrays.Times(new int[]{-1,1}, linesp)));
 								}
 							} else {
-								double[] we = CH_METRIC(nf, ch_valuefontsize,ch_valuefontid,linesp,PSB);
+								double[] extent = CH_METRIC(nf, ch_valuefontsize,ch_valuefontid,linesp,PSB);
 								pe = Nadj;
 								re = false;
 								double xc = XY[v-1,0]-Vbase[v-1];
@@ -206,7 +206,7 @@ namespace Garvirel
 								// A right or centre aligned label wider than the space from its
 								// base does not fit. Only a right-aligned label hops, by
 								// 7+0.4*fontsize (11 at size 10), and then becomes left aligned.
-								if(1.0 == inside[v-1] && 0 < Nadj && lc + Nadj*we[0] > xc) {  // fail
+								if(1.0 == inside[v-1] && 0 < Nadj && lc + Nadj*extent[0] > xc) {  // fail
 									if(hop && 1 == Nadj) {
 										XY[v-1,0] = XY[v-1,0]+(7+0.4*ch_valuefontsize);  // hop right
 										pe = 0.0;   // Nadj
@@ -217,7 +217,7 @@ namespace Garvirel
 								}
 								// This is the mirror check for a left-aligned label with negative
 								// space. A hop moves it left and makes it right aligned.
-								if(1.0 == inside[v-1] && 0 == Nadj && lc + we[0] > -xc) {  // fail
+								if(1.0 == inside[v-1] && 0 == Nadj && lc + extent[0] > -xc) {  // fail
 									if(hop) {
 										XY[v-1,0] = XY[v-1,0]-(7+0.4*ch_valuefontsize);  // hop left
 										pe = 1.0;   // Nadj
@@ -229,7 +229,7 @@ namespace Garvirel
 								// An inside value above 1 means the label sits above its point,
 								// inside a bar. If it would fall below the base, the hop lifts it
 								// by inside plus the extra lines.
-								if(1.0 < inside[v-1] && XY[v-1,1] < lc + (Vbase[v-1]+we[1])) {  // fail
+								if(1.0 < inside[v-1] && XY[v-1,1] < lc + (Vbase[v-1]+extent[1])) {  // fail
 									if(hop) {
 										XY[v-1,1] = XY[v-1,1]+(inside[v-1]+linesp*(al-1));
 										re = ph;   // flip
@@ -239,7 +239,7 @@ namespace Garvirel
 								}
 								// A negative inside value means the label sits below its point.
 								// The label fails when its top would cross the base.
-								if(0.0 > inside[v-1] && Vbase[v-1] < XY[v-1,1] + we[1]) {  // fail
+								if(0.0 > inside[v-1] && Vbase[v-1] < XY[v-1,1] + extent[1]) {  // fail
 									if(hop) {
 										XY[v-1,1] = XY[v-1,1]+(inside[v-1]+linesp*(-1+nf.Length));
 										re = ph;   // flip
@@ -264,9 +264,9 @@ namespace Garvirel
 								// The box starts at the point, shifted left by the aligned share
 								// of the width and down 0.2 font size. The width and height are
 								// then added to its far corner.
-								double[] bx = SharpArrays.Reshape(4, SharpArrays.Minus(SharpArrays.Join(XY[v-1,0], XY[v-1,1]-0.2*ch_valuefontsize), SharpArrays.Take(2, pe*we[0])));  // -0.2sd is the partial descender area
-								we = SharpArrays.Plus(bx, SharpArrays.Join(new int[2], we));
-								ba = SharpArrays.JoinFirst(ba, SharpArrays.Minus(we, SharpArrays.Reshape(4, SharpArrays.Join(0, fd))));
+								double[] bx = SharpArrays.Reshape(4, SharpArrays.Minus(SharpArrays.Join(XY[v-1,0], XY[v-1,1]-0.2*ch_valuefontsize), SharpArrays.Take(2, pe*extent[0])));  // -0.2sd is the partial descender area
+								extent = SharpArrays.Plus(bx, SharpArrays.Join(new int[2], extent));
+								ba = SharpArrays.JoinFirst(ba, SharpArrays.Minus(extent, SharpArrays.Reshape(4, SharpArrays.Join(0, fd))));
 							}
 						}
 					}
@@ -373,10 +373,10 @@ namespace Garvirel
 				}
 				double[] dif = SharpArrays.Minus(P[2], oldv);
 				int n = 0;    // how often this was recycled
-				double para = olds[1];
+				double startChord = olds[1];
 				do {
 					n = n + 1;
-					olds[1] = SharpArrays.Divide(olds[0] + n*para, n+1);
+					olds[1] = SharpArrays.Divide(olds[0] + n*startChord, n+1);
 					r2 = SharpArrays.Power(Rmax, 2);
 					r3 = SharpArrays.Power(Rmin, 2);
 					A = r2*SharpArrays.Asin(SharpArrays.Divide(olds[1], Rmax))-olds[1]*SharpArrays.Power(r2-SharpArrays.Power(olds[1], 2), 0.5);
@@ -495,8 +495,8 @@ namespace Garvirel
 				return ret;
 			}
 			// Removed no data.
-			bool[] yet = SharpArrays.Not(SharpArrays.OrReduce(SharpArrays.MemberOf(data, ch_missingvalue)));
-			data = SharpArrays.CompressFirst(yet, data);
+			bool[] complete = SharpArrays.Not(SharpArrays.OrReduce(SharpArrays.MemberOf(data, ch_missingvalue)));
+			data = SharpArrays.CompressFirst(complete, data);
 			double[,] dcopy = (double[,])data.Clone();
 
 			// Scale vectors.
@@ -515,18 +515,18 @@ namespace Garvirel
 			}
 
 			// Different arrays.
-			int[] cyd;
+			int[] rowSeries;
 			int[] ids;
 			if(0 < ch_splitby.Length) {
-				cyd = SharpArrays.Compress(yet, ch_splitby);
+				rowSeries = SharpArrays.Compress(complete, ch_splitby);
 				// Series are drawn in series-number order, which is the order of ch_splitinto and
 				// so of the keys; rows in no series (0) are not drawn.
-				ids = SharpArrays.Nub(SharpArrays.Without(cyd, 0));
+				ids = SharpArrays.Nub(SharpArrays.Without(rowSeries, 0));
 				ids = SharpArrays.Index(ids, SharpArrays.GradeUp(ids));
 				if(SharpArrays.IsEmpty(ch_keys))
 					ch_keys = (string[][])ch_splitinto.Clone();
 			} else {
-				cyd = ids = new int[]{1 };
+				rowSeries = ids = new int[]{1 };
 			}
 
 			// Each split group takes the next colour, nib, line style and markers, which are
@@ -535,7 +535,7 @@ namespace Garvirel
 				int sl = ch_Lines[0];
 				Color clr = ch_Colours[0];
 				double nb = ch_Nibs[0];
-				double[,] changing = SharpArrays.CompressFirst(SharpArrays.EQ(i, cyd),data);
+				double[,] changing = SharpArrays.CompressFirst(SharpArrays.EQ(i, rowSeries),data);
 				a.pT(changing,clr,sl,nb,false);
 				if(ch_serieskey) {  // always legend bar
 					KeyDefinition last = new  KeyDefinition(1, clr, 1, sl, nb, 0, false, new int[]{ });
@@ -567,15 +567,15 @@ namespace Garvirel
 
 				if(has(ch_vectorstyle, 512)) {  // BS
 					double[,] pts = SharpArrays.Join(SharpArrays.Reshape(SharpArrays.Rows(changing),ch_markerscales), SharpArrays.Index(changing,null,new int[]{1,2}) );
-					int mys = ch_Markers[0];
-					a.pM(pts,clr,mys,false,nb,new int[]{ },false);
+					int marker = ch_Markers[0];
+					a.pM(pts,clr,marker,false,nb,new int[]{ },false);
 					ch_Markers = SharpArrays.Rotate(1,ch_Markers);
 				}
 
 				if(has(ch_vectorstyle, 1024)) {  // BE
 					double[,] qts = SharpArrays.Join(SharpArrays.Reshape(SharpArrays.Rows(changing),ch_markerscales), SharpArrays.Index(changing,null,new int[]{3,4}) );
-					int nys = ch_Markers[0];
-					a.pM(qts,clr,nys,false,nb,new int[]{ },false);
+					int marker = ch_Markers[0];
+					a.pM(qts,clr,marker,false,nb,new int[]{ },false);
 					ch_Markers = SharpArrays.Rotate(1,ch_Markers);
 				}
 
@@ -588,15 +588,15 @@ namespace Garvirel
 				string[][] lbnow = (string[][])ch_valuetags.Clone();
 				if(SharpArrays.IsEmpty(lbnow)) {
 					// The labels give the true length from the unscaled data, rounded to 3
-					// significant figures. Expanding by yet and compressing again keeps labels
+					// significant figures. Expanding by complete and compressing again keeps labels
 					// aligned with the remaining rows.
 					double[] fa = SharpArrays.Plus(SharpArrays.Power(SharpArrays.MinusReduce(SharpArrays.Index(dcopy,null,new int[]{1,3})), 2), SharpArrays.Power(SharpArrays.MinusReduce(SharpArrays.Index(dcopy,null,new int[]{2,4})), 2));
 					double[] qfa = SharpArrays.Power(fa, 0.5);
-					lbnow = _numtovsv(ch_valuetagformat, SharpArrays.Expand(yet, _sigfig(3, qfa)));
+					lbnow = _numtovsv(ch_valuetagformat, SharpArrays.Expand(complete, _sigfig(3, qfa)));
 				}
 				double[,] vbx = SharpArrays.Laminate(1.5, SharpArrays.PlusReduce(SharpArrays.Times(0.5, SharpArrays.Index(data,null,new int[]{1,3}))), SharpArrays.PlusReduce(SharpArrays.Times(0.5, SharpArrays.Index(data,null,new int[]{2,4}))));
 				double[,] diff = SharpArrays.Minus(SharpArrays.Index(data,null,new int[]{3,4}), SharpArrays.Index(data,null,new int[]{1,2}));
-				lbnow = SharpArrays.Compress(yet, SharpArrays.Reshape(yet.Length, lbnow));
+				lbnow = SharpArrays.Compress(complete, SharpArrays.Reshape(complete.Length, lbnow));
 				va.settext(ch_valuefontcolour,ch_valuefontsize,ch_valuefontid);
 				int[] hid = SharpArrays.Reshape(SharpArrays.Rows(vbx), 0);
 				for(int v = 1; v <= lbnow.Length; v++) {
