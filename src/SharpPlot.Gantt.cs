@@ -96,9 +96,9 @@ namespace Garvirel
 			bool bStackValuesCentredYNotX = false;
 			double[] leftjustify = SharpArrays.Ravel(0.0);
 			bool tightupagainstaxisYnotX = has(ch_ganttstyle, 4);
-			psb pSHARP = new psb();
+			psb ganttBars = new psb();
 			psb textelements = new psb();
-			pSHARP.note("Gantt bars follow ...");
+			ganttBars.note("Gantt bars follow ...");
 			int num = value2.Length;
 			// Each pass takes the head colour, pattern and effect and rotates them at the end, so
 			// series cycle through the lists.
@@ -129,14 +129,14 @@ namespace Garvirel
 					array13 = SharpArrays.Compress(array12, array2);
 					array14 = (array.Clone() as string[][]);
 				}
-				CH_SERIES(pSHARP, 2, 1, 0, SharpArrays.Rows(DATA2));
+				CH_SERIES(ganttBars, 2, 1, 0, SharpArrays.Rows(DATA2));
 				// Handlers are trimmed only when some rows were dropped or split off, keeping
 				// hotspots matched to the drawn bars.
 				if (!SharpArrays.AndReduce(selector) || !SharpArrays.AndReduce(array12))
 				{
-					pSHARP.RetainHandlers(SharpArrays.Compress(array12, SharpArrays.Where(selector, selector.Length)));
+					ganttBars.RetainHandlers(SharpArrays.Compress(array12, SharpArrays.Where(selector, selector.Length)));
 				}
-                pSHARP.pB(DATA2, colour, pattern, ch_baredgenib, array11);
+                ganttBars.pB(DATA2, colour, pattern, ch_baredgenib, array11);
 				double yy;
 				double[,] array15;
 				if (has(ch_valuestyle, 1))
@@ -197,11 +197,11 @@ namespace Garvirel
 				this.ch_Colours = (Color[])(Array)SharpArrays.Rotate(1, (Array)this.ch_Colours);
 				this.ch_Patterns = SharpArrays.Rotate(1, this.ch_Patterns);
 				this.ch_Effects = SharpArrays.Rotate(1, this.ch_Effects);
-				CH_NEXTSERIES(pSHARP);
+				CH_NEXTSERIES(ganttBars);
 			}
 			return new psb[2]
 			{
-				pSHARP,
+				ganttBars,
 				textelements
 			};
 		}
@@ -221,7 +221,7 @@ namespace Garvirel
 			double[] fitted = SharpArrays.Index(xyz, (int[])null, 3);
 			double[,] array = SharpArrays.Reshape(new int[2] { 0, 2 }, 0.0);
 			// Fit order per axis is clipped to 0 through 4; one value is reused for both axes.
-			int[] coneighbouring = SharpArrays.Max(0, SharpArrays.Min(4, SharpArrays.Reshape(2, ch_orderoffit)));
+			int[] fitOrders = SharpArrays.Max(0, SharpArrays.Min(4, SharpArrays.Reshape(2, ch_orderoffit)));
 			bool flag2 = has(ch_equationstyle, 64);
 			int[] array2;
 			if (flag2)
@@ -236,9 +236,9 @@ namespace Garvirel
 			}
 			// Fit only when there are at least as many points as coefficients; otherwise an empty
 			// 0 by 2 grid is returned and the stored fit results are left unchanged.
-			if (SharpArrays.Rows((Array)xyz) >= 1 + SharpArrays.PlusReduce(coneighbouring))
+			if (SharpArrays.Rows((Array)xyz) >= 1 + SharpArrays.PlusReduce(fitOrders))
 			{
-				double[] array3 = SharpArrays.MatrixDivide(SharpArrays.Index(xyz, (int[])null, 3), SharpArrays.Join(OuterPower(SharpArrays.Index(xyz, (int[])null, 1), SharpArrays.Join(array2, SharpArrays.Range(coneighbouring[0]))), OuterPower(SharpArrays.Index(xyz, (int[])null, 2), SharpArrays.Range(coneighbouring[1]))));
+				double[] array3 = SharpArrays.MatrixDivide(SharpArrays.Index(xyz, (int[])null, 3), SharpArrays.Join(OuterPower(SharpArrays.Index(xyz, (int[])null, 1), SharpArrays.Join(array2, SharpArrays.Range(fitOrders[0]))), OuterPower(SharpArrays.Index(xyz, (int[])null, 2), SharpArrays.Range(fitOrders[1]))));
 				double[] array4;
 				if (flag2)
 				{
@@ -253,15 +253,15 @@ namespace Garvirel
 				// Build every (x, y) grid pair, x varying slowest, with a leading 1 for the
 				// constant term.
 				array = SharpArrays.Join(1, SharpArrays.Laminate(1.5, SharpArrays.Compress(length2, xg), SharpArrays.Reshape(length * length2, yg)));
-				if (SharpArrays.OrNE(coneighbouring, 1))
+				if (SharpArrays.OrNE(fitOrders, 1))
 				{
-					array = SharpArrays.Join(OuterPower(SharpArrays.Index(array, (int[])null, 2), SharpArrays.Join(0, SharpArrays.Range(coneighbouring[0]))), OuterPower(SharpArrays.Index(array, (int[])null, 3), SharpArrays.Range(coneighbouring[1])));
+					array = SharpArrays.Join(OuterPower(SharpArrays.Index(array, (int[])null, 2), SharpArrays.Join(0, SharpArrays.Range(fitOrders[0]))), OuterPower(SharpArrays.Index(array, (int[])null, 3), SharpArrays.Range(fitOrders[1])));
 				}
 				// The surface comes back as an xg by yg matrix.
 				array = SharpArrays.Reshape(SharpArrays.Join(length, length2), SharpArrays.SumTimes(array, array4));
 				if (bFit)
 				{
-					double[,] argument = SharpArrays.Join(OuterPower(SharpArrays.Index(xyz, (int[])null, 1), SharpArrays.Join(array2, SharpArrays.Range(coneighbouring[0]))), OuterPower(SharpArrays.Index(xyz, (int[])null, 2), SharpArrays.Range(coneighbouring[1])));
+					double[,] argument = SharpArrays.Join(OuterPower(SharpArrays.Index(xyz, (int[])null, 1), SharpArrays.Join(array2, SharpArrays.Range(fitOrders[0]))), OuterPower(SharpArrays.Index(xyz, (int[])null, 2), SharpArrays.Range(fitOrders[1])));
 					fitted = SharpArrays.SumTimes(argument, array3);
 				}
 				ch_coefficients = (double[])array3.Clone();
