@@ -22,16 +22,10 @@ namespace Garvirel
 			System.Drawing.Color KCOL;
 			psb MMPSB = new psb();
 			psb VALPSB = new psb();
-			psb[] okay_mmz;
 			KeyDefinition KEY;
-			// MinMax arrays
-			psb[] START = new psb[2];
-			START[0] = MMPSB;
-			START[1] = VALPSB;
-			okay_mmz = START;
 			if (SharpArrays.IsEmpty((DATA)))
 			{
-				return okay_mmz;
+				return new psb[] { MMPSB, VALPSB };
 			}
 			// PROTOTYPE is on unless bit 64 is set. When it is on, the lower end also gets markers
 			// and sticks.
