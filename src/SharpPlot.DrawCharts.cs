@@ -291,16 +291,16 @@ namespace Garvirel
         // Bit 131072 of the minmax style is passed to CH_FIX and also swaps the roles of the axes
         // below.
         double[,] Table = CH_FIX(fix, arrays, false, has(ch_minmaxstyle, 2), has(ch_minmaxstyle, 131072), false, false);
-        bool autoblue      = has(ch_minmaxstyle, 16384);
-        bool autodots      = has(ch_minmaxstyle, 8192);
-        bool autotextcolor = has(ch_minmaxstyle, 4096);
-        bool autotextscale = has(ch_minmaxstyle, 32768);
-        bool liney         = has(ch_minmaxstyle, 2048);
+        bool cropped   = has(ch_minmaxstyle, (int)MinMaxChartStyles.CroppedAxes);
+        bool framed    = has(ch_minmaxstyle, (int)MinMaxChartStyles.FrameAxes);
+        bool exploded  = has(ch_minmaxstyle, (int)MinMaxChartStyles.ExplodeAxes);
+        bool gridLines = has(ch_minmaxstyle, (int)MinMaxChartStyles.GridLines);
+        bool noAxes    = has(ch_minmaxstyle, (int)MinMaxChartStyles.NoAxes);
 
-        psb axes = new psb(), cmaxmoveto = new psb(), cminmoveto = new psb();
+        psb axes = new psb(), xTicks = new psb(), yTicks = new psb();
         // Borders, scaling, labels and axes are set up only on the first chart of a frame
-        // (ch_State becomes 2). Later overlays reuse the existing scales, and axes, cmaxmoveto and
-        // cminmoveto stay empty.
+        // (ch_State becomes 2). Later overlays reuse the existing scales, and axes, xTicks and
+        // yTicks stay empty.
         if (ch_State != 2.0)
         {
 	    bool doRev = has(ch_minmaxstyle, 131072);
@@ -312,29 +312,29 @@ namespace Garvirel
             // 1.
             if (doRev) {
               CH_AUTO(2, SharpArrays.Index(Table, null, 1));
-              CH_AUTO(1, addLowPoint(autotextcolor, SharpArrays.Ravel(SharpArrays.Drop(1, Table, 2)))); }
+              CH_AUTO(1, addLowPoint(exploded, SharpArrays.Ravel(SharpArrays.Drop(1, Table, 2)))); }
             else {
               CH_AUTO(1, SharpArrays.Index(Table, null, 1));
-              CH_AUTO(2, addLowPoint(autotextcolor, SharpArrays.Ravel(SharpArrays.Drop(1, Table, 2)))); }
+              CH_AUTO(2, addLowPoint(exploded, SharpArrays.Ravel(SharpArrays.Drop(1, Table, 2)))); }
 
-            CH_REGION(autodots);
+            CH_REGION(framed);
             ch_State = 2.0;
     
-            CH_XLAB(1, autotextcolor);
-            CH_XCAP(autotextcolor);
-            cmaxmoveto = CH_XTIC(autodots, autotextcolor, autotextscale);
-            CH_YLAB(autotextcolor);
-            CH_YCAP(autotextcolor);
-            cminmoveto = CH_YTIC(autodots, autotextcolor, autotextscale);
-            axes = CH_AXES(autodots, autotextcolor, liney, false);
+            CH_XLAB(1, exploded);
+            CH_XCAP(exploded);
+            xTicks = CH_XTIC(framed, exploded, gridLines);
+            CH_YLAB(exploded);
+            CH_YCAP(exploded);
+            yTicks = CH_YTIC(framed, exploded, gridLines);
+            axes = CH_AXES(framed, exploded, noAxes, false);
             CH_HEAD();
         }
 
-        CH_XDTM(autodots);
-        CH_YDTM(autodots);
+        CH_XDTM(framed);
+        CH_YDTM(framed);
         psb[] result = CH_MINMAX(Table);
-        bool sma = has(ch_minmaxstyle, 65536);
-        RunElements(result, axes, cmaxmoveto, cminmoveto, sma,autodots,autoblue,true);
+        bool overlayGrid = has(ch_minmaxstyle, (int)MinMaxChartStyles.OverlayGrid);
+        RunElements(result, axes, xTicks, yTicks, overlayGrid,framed,cropped,true);
         // Per-chart settings are cleared only after RunElements has used them.
         ClearUsed();
         }
