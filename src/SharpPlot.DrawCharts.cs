@@ -524,8 +524,6 @@ namespace Garvirel
             else
                     pagelabels = SharpArrays.Reshape(pages, new string[] {""});
 
-        double[] scanndough = SharpArrays.Without(SharpArrays.Enlist(data), ch_missingvalue);
-
         // The split indices and split labels are copied before the loop so that each page can be
         // given its own slice and a fresh copy. This matters because the draw calls below may
         // change the fields.
@@ -541,48 +539,48 @@ namespace Garvirel
         else
             NewCell();
 
-        scanndough = data[index - 1];
+        double[] series = data[index - 1];
         if (! SharpArrays.IsEmpty(splitter))
                 ch_splitindex = new int[][] {splitter[index - 1]};
         ch_splitlabels = (string[][])splitterlabels.Clone();
 
 	switch (chartType) {
 		case ChartType.BarChart: {
-			DrawBarChart (scanndough);
+			DrawBarChart (series);
 			break;
 			}
 		case ChartType.DialChart: {
-			DrawDialChart (scanndough);
+			DrawDialChart (series);
 			break;
 			}
                 case ChartType.Histogram: {
-                        DrawHistogram (scanndough);
+                        DrawHistogram (series);
                         break;
 			}
                 case ChartType.LineGraph: {
-                        DrawLineGraph (scanndough, xValues);
+                        DrawLineGraph (series, xValues);
                         break;
 			}
                 case ChartType.PieChart: {
-                        DrawPieChart (scanndough);
+                        DrawPieChart (series);
                         break;
                         }
 		case ChartType.PolarChart: {
-			DrawPolarChart (scanndough, xValues);
+			DrawPolarChart (series, xValues);
 			break;
 			}
 		case ChartType.ScatterPlot: {
-			DrawScatterPlot (scanndough, xValues);
+			DrawScatterPlot (series, xValues);
 			break;
 			}
 
                 case ChartType.VennDiagram: {
                         // Venn diagrams take the values rounded down.
-                        DrawVennDiagram (SharpArrays.Floor(scanndough));
+                        DrawVennDiagram (SharpArrays.Floor(series));
                         break;
 			}
                 case ChartType.XBarChart: {
-                        DrawXBarChart (scanndough, xValues);
+                        DrawXBarChart (series, xValues);
                         break;
 			}
                 default:
