@@ -876,7 +876,7 @@ namespace Garvirel
     if (! CH_CHK(zValues))
         return;
 
-    bool ScanAltitude;
+    bool showAxes;
     double[,] zArray = CH_FIX (0, zValues, false, false, false, false, false);
 
     // Dim holds the reversed shape of zArray. Dim[1] counts the x positions and Dim[0] the y
@@ -898,19 +898,19 @@ namespace Garvirel
         // ForceZero puts 0 on the z axis.
         CH_AUTO(3, has(ch_responsestyle, 4) ? SharpArrays.Join(0, SharpArrays.Ravel(zArray)) : SharpArrays.Ravel(zArray));
         CH_HEAD();
-        // Response style bit 4096 turns off the altitude scan and its 3-D labels.
-        ScanAltitude = !has(ch_responsestyle, 4096);
-        bool uax = has(ch_responsestyle, 8192);
+        // Response style bit 4096 turns off the axes and their 3-D labels.
+        showAxes = !has(ch_responsestyle, (int)ResponsePlotStyles.NoAxes);
+        bool flatText = has(ch_responsestyle, (int)ResponsePlotStyles.FlatText);
 
-	bool Base     = has(ch_responsestyle, 1);
-        bool Cols     = has(ch_responsestyle, 2);
+	bool walls     = has(ch_responsestyle, (int)ResponsePlotStyles.WallShading);
+        bool gridLines = has(ch_responsestyle, (int)ResponsePlotStyles.GridLines);
         // The scale bar stands in a strip at the right of the available area, so the 3-D frame
         // is fitted to the area without it.
         double strip = has(ch_responsestyle, 2048) ? ContourbarWidth() : 0;
         ch_marginright += strip;
-        CH_GRID3D (1,ScanAltitude,  Base, Cols, false);
-        if (ScanAltitude)
-            CH_LAB3D (uax, 1);
+        CH_GRID3D (1,showAxes,  walls, gridLines, false);
+        if (showAxes)
+            CH_LAB3D (flatText, 1);
         ch_marginright -= strip;
     }
     else
@@ -922,13 +922,13 @@ namespace Garvirel
     }
     ch_State = 3.0;
 
-    bool autotextcolor = has(ch_responsestyle, 256);
-    bool autotextscale = has(ch_responsestyle, 512);
-    int  useXY = 1;
-    bool liney = has(ch_responsestyle, 16);
-    bool sma   = has(ch_responsestyle, 128);
-            PSB.Chain(CH_RESP(xValues, yValues, zArray, autotextcolor, autotextscale, sma,
-    		   liney, useXY, has(ch_responsestyle, 1024)));
+    bool tiles    = has(ch_responsestyle, (int)ResponsePlotStyles.TiledSurface);
+    bool altitude = has(ch_responsestyle, (int)ResponsePlotStyles.AltitudeShading);
+    int  density  = 1;
+    bool curves   = has(ch_responsestyle, (int)ResponsePlotStyles.Curves);
+    bool contours = has(ch_responsestyle, (int)ResponsePlotStyles.Contours);
+            PSB.Chain(CH_RESP(xValues, yValues, zArray, tiles, altitude, contours,
+    		   curves, density, has(ch_responsestyle, 1024)));
     PSB.note ("Back out 3D shift (resp)");
     PSB.grestore ();
     // The contour bar is added after grestore, so it is drawn outside the 3-D transform.
