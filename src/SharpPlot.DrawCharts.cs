@@ -1405,8 +1405,8 @@ namespace Garvirel
         int dataStretchSize = dataActualSize;
         // When grouping applies, the data are first aggregated, so the length checks below use the
         // aggregated count.
-        bool albeta = CH_GROUPBYSET(-1,dataStretchSize);
-        if(albeta) {
+        bool grouped = CH_GROUPBYSET(-1,dataStretchSize);
+        if(grouped) {
             double[,] DataSet = SharpArrays.Laminate(1.5,data);
             // The groups are the step positions, so their labels go on the position axis: y for
             // horizontal steps (style bit 1), x otherwise.
