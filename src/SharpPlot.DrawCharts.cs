@@ -1449,12 +1449,12 @@ namespace Garvirel
         // OK flags the positions whose column holds no missing value. These are passed to the step
         // builders.
         bool[] OK = SharpArrays.AndReduce(SharpArrays.Not(SharpArrays.MemberOf(Table, ch_missingvalue)));
-        bool autoblue = has(ch_stepstyle, 512);
-        bool liney    = has(ch_stepstyle, 1024);
-        bool autocol  = has(ch_stepstyle, 256);
-        bool autotextscale = has(ch_stepstyle, 128);
-        bool autodots = has(ch_stepstyle, 64);
-        psb axes = new psb(), xxx = new psb(), yyy = new psb();
+        bool cropped   = has(ch_stepstyle, (int)StepChartStyles.CroppedAxes);
+        bool gridLines = has(ch_stepstyle, (int)StepChartStyles.GridLines);
+        bool framed    = has(ch_stepstyle, (int)StepChartStyles.FrameAxes);
+        bool exploded  = has(ch_stepstyle, (int)StepChartStyles.ExplodeAxes);
+        bool noAxes    = has(ch_stepstyle, (int)StepChartStyles.NoAxes);
+        psb axes = new psb(), xTicks = new psb(), yTicks = new psb();
         // Unlike DrawMinMaxChart, the axes are set up while the state is below 2, so a partly
         // scaled frame is also completed here.
         if (ch_State < 2.0)
@@ -1472,37 +1472,37 @@ namespace Garvirel
             CH_AUTO(2, SharpArrays.Ravel(SharpArrays.Drop(1, Table, 2)));
         }
 
-        CH_REGION(autocol);
+        CH_REGION(framed);
         ch_State = 2.0;
         CH_HEAD();
-        axes = CH_AXES(autocol, autotextscale, autodots, false);
-        CH_XLAB(1, autotextscale);
-        CH_XCAP(autotextscale);
-        xxx = CH_XTIC(autocol, autotextscale,liney);
-        CH_YLAB(autotextscale);
-        CH_YCAP(autotextscale);
-        yyy = CH_YTIC(autocol,autotextscale, liney);
+        axes = CH_AXES(framed, exploded, noAxes, false);
+        CH_XLAB(1, exploded);
+        CH_XCAP(exploded);
+        xTicks = CH_XTIC(framed, exploded,gridLines);
+        CH_YLAB(exploded);
+        CH_YCAP(exploded);
+        yTicks = CH_YTIC(framed,exploded, gridLines);
     	}
 
-        bool capping = has(ch_stepstyle, 8);
-        bool autocolval = has(ch_stepstyle, 16);
-        bool autofonttest = has(ch_stepstyle, 32);
-        bool saturating = has(ch_stepstyle, 4);
+        bool shaded = has(ch_stepstyle, (int)StepChartStyles.SurfaceShading);
+        bool risers = has(ch_stepstyle, (int)StepChartStyles.Risers);
+        bool segmentLines = has(ch_stepstyle, (int)StepChartStyles.SegmentLines);
+        bool valueTags = has(ch_stepstyle, (int)StepChartStyles.ValueTags);
         psb[] result;
 
         if (has(ch_stepstyle, 1))
         {
-           result = CH_HSTEP(Table, OK, capping, autocolval, autofonttest,
-                   saturating, toApply);
+           result = CH_HSTEP(Table, OK, shaded, risers, segmentLines,
+                   valueTags, toApply);
         }
          else
          {
-            result = CH_STEP(Table, OK, capping, autocolval, autofonttest,
-                   saturating, toApply);
+            result = CH_STEP(Table, OK, shaded, risers, segmentLines,
+                   valueTags, toApply);
          }
 
-         bool capsexp = has(ch_stepstyle, 2048);
-         RunElements(result, axes, xxx, yyy, capsexp, autocol, autoblue,
+         bool overlayGrid = has(ch_stepstyle, (int)StepChartStyles.OverlayGrid);
+         RunElements(result, axes, xTicks, yTicks, overlayGrid, framed, cropped,
             true);
          ClearUsed();
     }
