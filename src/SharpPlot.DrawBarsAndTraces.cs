@@ -24,28 +24,28 @@ public partial class SharpPlot {
     if (!CH_CHK(zData)) {
       return;
     }
-    bool ysl, xsl, ail, lsl, rll;
-    int sxs, rws, cls;
+    bool flatText, showAxes, walls, gridLines, plain;
+    int frameType, rowCount, colCount;
     double[,] data = CH_FIX(0, zData, false, has(ch_towerstyle, 8), false, true, false);
     if (!CH_LIM(ch_towerlimit, zData)) {
       return;
     }
     data = SharpArrays.Transpose(data);
-    rws = SharpArrays.Rows(data);
-    cls = SharpArrays.Cols(data);
+    rowCount = SharpArrays.Rows(data);
+    colCount = SharpArrays.Cols(data);
     // State 3.0 means a 3D frame is already set up, so axes and labels are not rebuilt when towers
     // are overlaid.
     if (3.0 != ch_State) {
       CH_BORDER();
       CH_NAME();
       ch_xtick = SharpArrays.Ravel(1.0);
-      CH_AUTO(1, SharpArrays.Join(0, SharpArrays.Range(1 + cls)));
+      CH_AUTO(1, SharpArrays.Join(0, SharpArrays.Range(1 + colCount)));
       ch_ytick = SharpArrays.Ravel(1.0);
-      CH_AUTO(2, SharpArrays.Join(0, SharpArrays.Range(1 + rws)));
+      CH_AUTO(2, SharpArrays.Join(0, SharpArrays.Range(1 + rowCount)));
       // ForceZero puts 0 on the z axis, so the towers rise from zero.
       CH_AUTO(3, has(ch_towerstyle, 4) ? SharpArrays.Join(0, SharpArrays.Ravel(data)) : SharpArrays.Ravel(data));
       // Uses a different side setting when there is only one row of data.
-      sxs = 1 + SharpArrays.Promote(1 == rws);
+      frameType = 1 + SharpArrays.Promote(1 == rowCount);
       // Dummy axis labels ("group of sets")
       string[][] dummylab = new string[][] {new string[] {""}};
       // Pads the labels with a blank entry at each end to match the axis range of 0 to count plus
@@ -57,14 +57,14 @@ public partial class SharpPlot {
         ch_ylabels = SharpArrays.Join(dummylab, SharpArrays.Join(ch_ylabels, dummylab));
       }
       CH_HEAD();
-      xsl = !has(ch_towerstyle, 16);
-      ail = has(ch_towerstyle, 1);
-      lsl = has(ch_towerstyle, 2);
-      rll = has(ch_towerstyle, 64);
-      CH_GRID3D(sxs, xsl, ail, lsl, rll);
-      ysl = has(ch_towerstyle, 32);
-      if (xsl & ! rll) {
-        CH_LAB3D(ysl, sxs);
+      showAxes = !has(ch_towerstyle, (int)TowerChartStyles.NoAxes);
+      walls = has(ch_towerstyle, (int)TowerChartStyles.WallShading);
+      gridLines = has(ch_towerstyle, (int)TowerChartStyles.GridLines);
+      plain = has(ch_towerstyle, (int)TowerChartStyles.Plain);
+      CH_GRID3D(frameType, showAxes, walls, gridLines, plain);
+      flatText = has(ch_towerstyle, (int)TowerChartStyles.FlatText);
+      if (showAxes & ! plain) {
+        CH_LAB3D(flatText, frameType);
       }
     } else {
       // Towers overlaid on a 3D frame already drawn take its scale and offset again, since
