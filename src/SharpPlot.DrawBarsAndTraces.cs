@@ -105,15 +105,15 @@ public partial class SharpPlot {
   }
 
   public void DrawTraceChart(double[][] data, double[] xValues) {
-    bool fls, fas, her, fos;
-    bool lox = has(ch_tracestyle, 8);
-    int cls = SharpArrays.Minus(data.Length, lox);
+    bool framed, exploded, gridLines, noAxes;
+    bool xyPlot = has(ch_tracestyle, (int)TraceChartStyles.XYPlot);
+    int seriesCount = SharpArrays.Minus(data.Length, xyPlot);
     int isi;
     double[, ] xyzs;
-    psb szz = new psb();
+    psb axes = new psb();
     if (SharpArrays.IsEmpty(xValues)) {
       // Without x values, the first series serves as x only when style bit 8 is clear.
-      isi = SharpArrays.Minus(1, lox);
+      isi = SharpArrays.Minus(1, xyPlot);
     } else {
       isi = 0;
       // Explicit x values are put in front of the series so that CH_FIX reads them as column 0.
@@ -122,45 +122,45 @@ public partial class SharpPlot {
     if (!CH_CHK(data)) {
       return;
     }
-    CH_SPLITBYSET(-1, cls);
+    CH_SPLITBYSET(-1, seriesCount);
     xyzs = CH_FIX(isi, data, false, false, false, false, false);
-    fls = has(ch_tracestyle, 64);
-    fas = has(ch_tracestyle, 32);
-    her = has(ch_tracestyle, 256);
-    fos = has(ch_tracestyle, 16);
+    framed = has(ch_tracestyle, (int)TraceChartStyles.FrameAxes);
+    exploded = has(ch_tracestyle, (int)TraceChartStyles.ExplodeAxes);
+    gridLines = has(ch_tracestyle, (int)TraceChartStyles.GridLines);
+    noAxes = has(ch_tracestyle, (int)TraceChartStyles.NoAxes);
     if (2.0 != ch_State) {
       CH_BORDER();
       ch_ytick = SharpArrays.Ravel(1.0);
       CH_AUTO(1, SharpArrays.Index(xyzs, null, 1));
-      CH_AUTO(2, SharpArrays.Join(0, cls));
+      CH_AUTO(2, SharpArrays.Join(0, seriesCount));
       CH_AUTO(4, SharpArrays.Ravel(SharpArrays.Drop(1, xyzs, 2)));
       // Shifts every y tick except the first back by half a unit, so ticks fall between trace
       // rows.
       ch_ytickcalc = SharpArrays.Join(ch_ytickcalc[0], SharpArrays.Plus(-0.5, SharpArrays.Drop(1, ch_ytickcalc)));
-      CH_REGION(fls);
+      CH_REGION(framed);
       ch_State = 2.0;
       CH_HEAD();
-      szz = CH_AXES(fls, fas, fos, false);
-      CH_XLAB(1, fas);
-      CH_XCAP(fas);
-      PSB.Chain(CH_XTIC(fls, fas, her));
-      PSB.Chain(CH_YTIC(fls, fas, her));
+      axes = CH_AXES(framed, exploded, noAxes, false);
+      CH_XLAB(1, exploded);
+      CH_XCAP(exploded);
+      PSB.Chain(CH_XTIC(framed, exploded, gridLines));
+      PSB.Chain(CH_YTIC(framed, exploded, gridLines));
       if (SharpArrays.IsEmpty(ch_ylabels)) {
         if (! SharpArrays.AndReduce(SharpArrays.MemberOf(ch_ylabelformat, "Xx;"))) {
-          ch_ylabels = _numtovsv(ch_ylabelformat, SharpArrays.Range(cls));
+          ch_ylabels = _numtovsv(ch_ylabelformat, SharpArrays.Range(seriesCount));
         } else {
-          ch_ylabels = _numtovsv("", SharpArrays.Range(cls));
+          ch_ylabels = _numtovsv("", SharpArrays.Range(seriesCount));
         }
       }
       // Dummy axis labels ("group of sets")
       if (SharpArrays.OrNE(' ', SharpArrays.Enlist(SharpArrays.First(ch_ylabels)))) {
         this.ch_ylabels = SharpArrays.Join(SharpArrays.Reshape(1, new string[][] {SharpArrays.Reshape(0, new string[] {""})}), SharpArrays.Join(this.ch_ylabels, SharpArrays.Reshape(1, new string[][] {SharpArrays.Reshape(0, new string[] {""})})));
       }
-      CH_YLAB(fas);
-      CH_YCAP(fas);
+      CH_YLAB(exploded);
+      CH_YCAP(exploded);
     }
-    CH_TRACE(xyzs, ch_splitby, fas);
-    PSB.Chain(szz);
+    CH_TRACE(xyzs, ch_splitby, exploded);
+    PSB.Chain(axes);
     // The split is cleared only after CH_TRACE has used it.
     ClearUsed();
     SignalRedraw();
