@@ -254,14 +254,14 @@ public partial class SharpPlot {
     if (has(ch_datastyle, 2)) {
       data = SharpArrays.Transpose(data);
     }
-    bool fas;
-    bool fgt = has(ch_vectorstyle, 8);
-    bool her, jes, fms;
-    bool kos = has(ch_vectorstyle, 16);
+    bool exploded;
+    bool framed = has(ch_vectorstyle, (int)VectorStyles.FrameAxes);
+    bool gridLines, noAxes, overlayGrid;
+    bool cropped = has(ch_vectorstyle, (int)VectorStyles.CroppedAxes);
     CH_SPLITBYSET(-1, SharpArrays.Rows(data));
-    psb fdx = new psb();
-    psb fex = new psb();
-    psb fmx = new psb();
+    psb axes = new psb();
+    psb xTicks = new psb();
+    psb yTicks = new psb();
     if (ch_State < 2.0) {
       CH_BORDER();
       // Columns 1 and 3 are the x ends and 2 and 4 the y ends, so each axis is scaled to cover
@@ -269,25 +269,25 @@ public partial class SharpPlot {
       CH_AUTO(1, SharpArrays.Ravel(SharpArrays.Index(data, null, new int[]{1, 3})));
       // Autoscale
       CH_AUTO(2, SharpArrays.Ravel(SharpArrays.Index(data, null, new int[]{2, 4})));
-      her = has(ch_vectorstyle, 2);
-      jes = has(ch_vectorstyle, 8192);
-      fas = has(ch_vectorstyle, 32);
-      CH_REGION(fgt);
+      gridLines = has(ch_vectorstyle, (int)VectorStyles.GridLines);
+      noAxes = has(ch_vectorstyle, (int)VectorStyles.NoAxes);
+      exploded = has(ch_vectorstyle, (int)VectorStyles.ExplodeAxes);
+      CH_REGION(framed);
       CH_HEAD();
       ch_State = 2.0;
-      if (! jes) {
-        fex = CH_XTIC(fgt, fas, her);
-        CH_XCAP(fas);
-        CH_XLAB(1, fas);
-        fmx = CH_YTIC(fgt, fas, her);
-        CH_YCAP(fas);
-        CH_YLAB(fas);
-        fdx = CH_AXES(fgt, fas, jes, false);
+      if (! noAxes) {
+        xTicks = CH_XTIC(framed, exploded, gridLines);
+        CH_XCAP(exploded);
+        CH_XLAB(1, exploded);
+        yTicks = CH_YTIC(framed, exploded, gridLines);
+        CH_YCAP(exploded);
+        CH_YLAB(exploded);
+        axes = CH_AXES(framed, exploded, noAxes, false);
       }
     }
-    psb[] gux = CH_VVEC(data);
-    fms = has(ch_vectorstyle, 4);
-    RunElements(gux, fdx, fex, fmx, fms, fgt, kos, true);
+    psb[] elements = CH_VVEC(data);
+    overlayGrid = has(ch_vectorstyle, (int)VectorStyles.OverlayGrid);
+    RunElements(elements, axes, xTicks, yTicks, overlayGrid, framed, cropped, true);
     // The split is cleared only after RunElements has drawn the vectors.
     ClearUsed();
   } // DrawVectors
