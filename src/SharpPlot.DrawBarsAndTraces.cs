@@ -298,16 +298,16 @@ public partial class SharpPlot {
     if (!CH_CHK(regionValues)) {
       return;
     }
-    bool her, gqt, jte, jss, cls, able, ucs, vss, wcs;
-    int vcs, wys, xns, aus, ims, rus;
-    double tys, yys, xys, yts, asa, vys, ws, eas, gts, its, abs, cws, dws, ews, ftt, cms, csa, dwa;
-    double[] vrs = SharpArrays.Promote(regionValues);
+    bool filled, redrawOutline, valueTags, jss, hasLabels, hangingLabels, ucs, vss, wcs;
+    int vcs, wys, regionCount, aus, ims, rus;
+    double availWidth, availHeight, xys, yts, asa, vys, scale, eas, gts, radius, lineSpacing, cws, dws, ews, ftt, cms, csa, dwa;
+    double[] regions = SharpArrays.Promote(regionValues);
     double[] ccs, fts, atsRadii;
     double[,] gms, hms;
     string[] dxa;
     string[][] zws, ats;
     psb fms;
-    System.Drawing.Color hys;
+    System.Drawing.Color colour;
     System.Drawing.Color[] colours;
     string[] vts = SharpArrays.Reshape(0, new string[]{""});
     double[,] wts = SharpArrays.Reshape(new int[]{0, 2}, 0.0);
@@ -321,21 +321,21 @@ public partial class SharpPlot {
       CH_HEAD();
       ch_State = 1.1;
     }
-    her = has(ch_vennstyle, 2);
-    gqt = has(ch_vennstyle, 4);
-    jte = has(ch_vennstyle, 1);
+    filled = has(ch_vennstyle, (int)VennDiagramStyles.Filled);
+    redrawOutline = has(ch_vennstyle, (int)VennDiagramStyles.RedrawOutline);
+    valueTags = has(ch_vennstyle, (int)VennDiagramStyles.ValueTags);
     jss = (! has(ch_xstyle, 2097152)) && ((! has(ch_xstyle, 33554432)) && ! has(ch_xstyle, 67108864));
-    cls = ! SharpArrays.IsEmpty(ch_xlabels);
+    hasLabels = ! SharpArrays.IsEmpty(ch_xlabels);
     // Hang labels from top of region ("hanging")
-    able = has(ch_xstyle, 262144);
-    double[] ekv;
-    ekv = getAvailableArea();
-    tys = ekv[0];
-    yys = ekv[1];
-    xns = vrs.Length;
+    hangingLabels = has(ch_xstyle, (int)XAxisStyles.TopAxis);
+    double[] available;
+    available = getAvailableArea();
+    availWidth = available[0];
+    availHeight = available[1];
+    regionCount = regions.Length;
     // Three values give a two-circle diagram (two single parts and their overlap). Four to seven
     // values give a three-circle diagram. Fewer than three, or more than seven, abort.
-    switch (xns) {
+    switch (regionCount) {
     case 0:
     case 1:
     case 2:
@@ -345,7 +345,7 @@ public partial class SharpPlot {
       // The three values are regions, as in the three-circle diagram: the left circle alone, the
       // right circle alone and the overlap. The layout takes the areas of the two circles, each
       // region alone with the overlap, and then the overlap.
-      ccs = CH_VENN3(new double[] {vrs[0] + vrs[2], vrs[1] + vrs[2], vrs[2]});
+      ccs = CH_VENN3(new double[] {regions[0] + regions[2], regions[1] + regions[2], regions[2]});
       // An all-zero result from the layout means the three region values cannot be drawn as two
       // circles, so the chart is abandoned.
       if (SharpArrays.AndEQ(0, ccs)) {
@@ -361,30 +361,30 @@ public partial class SharpPlot {
       vys = SharpArrays.PlusReduce(ccs);
       // The scale is the smaller of two fits: total span to available width, and the larger
       // diameter to available height. This keeps both circles inside the area.
-      ws = SharpArrays.Min(SharpArrays.Divide(tys, vys), SharpArrays.Divide(yys, 2.0 * SharpArrays.Max(xys, yts)));
-      eas = 0.5 * yys;
+      scale = SharpArrays.Min(SharpArrays.Divide(availWidth, vys), SharpArrays.Divide(availHeight, 2.0 * SharpArrays.Max(xys, yts)));
+      eas = 0.5 * availHeight;
       // Circle centres are running sums of the scaled first and third extents, shifted so the
       // whole group is centred horizontally. E.g. with width 100, extents 2, 1, 3 and scale 10,
       // the centres are 40 and 50 before the shift of 0.5*(100-60)=20, which puts them at 60 and
       // 70.
-      fts = SharpArrays.Plus(SharpArrays.SumScan(SharpArrays.Times(ws, new double[] {xys, asa})), 0.5 * (tys - ws * vys));
-      csa = ws * xys;
-      dwa = ws * yts;
+      fts = SharpArrays.Plus(SharpArrays.SumScan(SharpArrays.Times(scale, new double[] {xys, asa})), 0.5 * (availWidth - scale * vys));
+      csa = scale * xys;
+      dwa = scale * yts;
 
       colours = (System.Drawing.Color[]) SharpArrays.Reshape(2, ch_Colours);
       PSB.note("Start of Two Circle Venn diagram");
-      CH_SERIES(PSB, 3, 0, 0, xns);
-      if (her) {
+      CH_SERIES(PSB, 3, 0, 0, regionCount);
+      if (filled) {
         PSB.note("Edge colour ");
         PSB.setcolour(ch_edgecolour);
         foreach (int i in new int[] {1, 2}) {
           gts = fts[i-1];
-          hys = colours[i-1];
-          its = (new double[]{csa, dwa})[i-1];
-          PSB.wedge(gts, eas, its, 0.0, 360.0, hys, vcs, ch_edgenib, false, ch_edgecolour);
-          ch_Kdef = inlineJoin(ch_Kdef, new KeyDefinition(2, hys, vcs));
+          colour = colours[i-1];
+          radius = (new double[]{csa, dwa})[i-1];
+          PSB.wedge(gts, eas, radius, 0.0, 360.0, colour, vcs, ch_edgenib, false, ch_edgecolour);
+          ch_Kdef = inlineJoin(ch_Kdef, new KeyDefinition(2, colour, vcs));
         }
-        if (gqt) {
+        if (redrawOutline) {
           gts = fts[0];
           PSB.circle(gts, eas, csa, ch_edgecolour, ch_edgeline, ch_edgenib);
           gts = fts[1];
@@ -393,10 +393,10 @@ public partial class SharpPlot {
       } else {
         foreach (int i in new int[] {1, 2}) {
           gts = fts[i-1];
-          hys = colours[i-1];
-          its = (new double[]{csa, dwa})[i-1];
-          PSB.circle(gts, eas, its, hys, ch_edgeline, ch_edgenib);
-          ch_Kdef = inlineJoin(ch_Kdef, new KeyDefinition(1, hys, 0, ch_edgeline, ch_edgenib, 0, false, new int[]{}));
+          colour = colours[i-1];
+          radius = (new double[]{csa, dwa})[i-1];
+          PSB.circle(gts, eas, radius, colour, ch_edgeline, ch_edgenib);
+          ch_Kdef = inlineJoin(ch_Kdef, new KeyDefinition(1, colour, 0, ch_edgeline, ch_edgenib, 0, false, new int[]{}));
         }
       } // noedge
 
@@ -408,56 +408,56 @@ public partial class SharpPlot {
       ucs = true;
       vss = false;
       wcs = false;
-      if (jte) {
+      if (valueTags) {
         // Text values
         if (!SharpArrays.IsEmpty(ch_valuetags)) {
           zws = xfmtvsv(ch_valuetagformat, ch_valuetags, ch_valuefontid, ch_valuefontsize, 0.0);
         } else {
-          zws = _numtovsv(ch_valuetagformat, vrs);
+          zws = _numtovsv(ch_valuetagformat, regions);
         }
-        zws = SharpArrays.Reshape(xns, zws);
+        zws = SharpArrays.Reshape(regionCount, zws);
         wcs = SharpArrays.OrReduce(SharpArrays.Find("XL", ch_valuetagformat));
         vss = ucs & (wcs | ! jss);
       } else {
-        zws = SharpArrays.Reshape(xns, new string[][]{SharpArrays.Reshape(0, new string[]{""})});
+        zws = SharpArrays.Reshape(regionCount, new string[][]{SharpArrays.Reshape(0, new string[]{""})});
       }
-      ats = CH_PIETAGS(xns, zws, vss, wcs);
+      ats = CH_PIETAGS(regionCount, zws, vss, wcs);
       // When value tags already carry the labels, the combined text is moved into the value tags
       // and the separate label pass is turned off, so nothing is drawn twice.
       if (vss) {
-        if (cls) {
+        if (hasLabels) {
           zws = (string[][])ats.Clone();
           ats = SharpArrays.Reshape(0, new string[][]{SharpArrays.Reshape(0, new string[]{""})});
-          cls = false;
+          hasLabels = false;
         }
       }
-      if (jte) {
-        abs = CH_LINESPACING(ch_valuelinespacing, ch_valuefontsize);
-        eas = 0.5 * yys - (0.25 * ch_valuefontsize);
+      if (valueTags) {
+        lineSpacing = CH_LINESPACING(ch_valuelinespacing, ch_valuefontsize);
+        eas = 0.5 * availHeight - (0.25 * ch_valuefontsize);
         foreach (int i in new int[]{1,2,3}) {
           dxa = zws[i - 1];
           aus = -1 + dxa.Length;
           vts = SharpArrays.Join(vts, dxa);
-          // Stacks a multi-line tag about its anchor. Lines are spaced abs apart and offset by
+          // Stacks a multi-line tag about its anchor. Lines are spaced lineSpacing apart and offset by
           // half the total height, so the block is centred vertically.
-          wts = SharpArrays.JoinFirst(wts, SharpArrays.Laminate(1.5, fts[i - 1], SharpArrays.Minus(eas, SharpArrays.Times(abs, SharpArrays.Minus(SharpArrays.Join(0, SharpArrays.Range(aus)), 0.5 * aus)))));
+          wts = SharpArrays.JoinFirst(wts, SharpArrays.Laminate(1.5, fts[i - 1], SharpArrays.Minus(eas, SharpArrays.Times(lineSpacing, SharpArrays.Minus(SharpArrays.Join(0, SharpArrays.Range(aus)), 0.5 * aus)))));
         } // rows
       } // text tags
-      if (cls) {
+      if (hasLabels) {
         ftt = CH_LINESPACING(ch_labellinespacing, ch_xlabelfontsize);
         foreach (int i in new int[]{1, 2, 3}) {
           dxa = ats[i - 1];
           aus = -1 + dxa.Length;
           aex = SharpArrays.Join(aex, dxa);
-          if (able) {
+          if (hangingLabels) {
             // Hanging labels start just above the top of the area and stack downwards. Otherwise
             // they are placed below the bottom edge.
-            afx = SharpArrays.JoinFirst(afx, SharpArrays.Laminate(1.5, fts[i - 1], SharpArrays.Plus(yys + 0.4 * ch_xlabelfontsize, SharpArrays.Reverse(SharpArrays.Times(ftt, SharpArrays.Join(0, SharpArrays.Range(aus)))))));
+            afx = SharpArrays.JoinFirst(afx, SharpArrays.Laminate(1.5, fts[i - 1], SharpArrays.Plus(availHeight + 0.4 * ch_xlabelfontsize, SharpArrays.Reverse(SharpArrays.Times(ftt, SharpArrays.Join(0, SharpArrays.Range(aus)))))));
           } else {
             afx = SharpArrays.JoinFirst(afx, SharpArrays.Laminate(1.5, fts[i - 1], SharpArrays.Minus(-1.4 * ch_xlabelfontsize, SharpArrays.Times(ftt, SharpArrays.Join(0, SharpArrays.Range(aus))))));
           }
         } // xlabels
-      } // cls
+      } // hasLabels
       if (0 < vts.Length) {
         PSB.note("Value tags");
         PSB.settext(ch_valuefontcolour, ch_valuefontsize, ch_valuefontid);
@@ -473,81 +473,81 @@ public partial class SharpPlot {
     case 5:
     case 6:
     case 7:
-      xns = 7;
+      regionCount = 7;
       // Pads or truncates to exactly seven region values so every region of the three-circle
       // layout gets a tag.
-      vrs = SharpArrays.Take(xns, SharpArrays.Ravel(vrs));
-      ws = SharpArrays.Divide(SharpArrays.Min(tys, yys), 3.2);
+      regions = SharpArrays.Take(regionCount, SharpArrays.Ravel(regions));
+      scale = SharpArrays.Divide(SharpArrays.Min(availWidth, availHeight), 3.2);
       cws = SharpArrays.Divide(SharpArrays.PITimes(1), 180);
-      dws = 0.5 * tys;
-      ews = 0.6 * yys;
+      dws = 0.5 * availWidth;
+      ews = 0.6 * availHeight;
       vcs = 20;
       wys = ch_valuefontdecor;
       // 3 circle
       colours = (System.Drawing.Color[]) SharpArrays.Reshape(3, ch_Colours);
       fms = new psb();
       PSB.note("Start of Three Circle Venn diagram");
-      CH_SERIES(PSB, 3, 0, 0, xns);
+      CH_SERIES(PSB, 3, 0, 0, regionCount);
       // Unit directions at -90 degrees plus multiples of 120. Entries 1-3 place the circle
       // centres, 4-6 the pairwise overlaps, 7 the centre, and 8-10 the outer label spots.
       gms = SharpArrays.Transpose(SharpArrays.CosSin(SharpArrays.Times(cws, SharpArrays.Plus(-90, SharpArrays.Times(120, new double[]{0.0, 1.0, 2.0, 0.5, 1.5, 2.5, 0.0, 0.0, 1.0, 2.0})))));
-      hms = SharpArrays.Plus(SharpArrays.Join(dws, ews), SharpArrays.Times(0.6 * ws, SharpArrays.Index(gms, new int[]{1, 2, 3}, null)), 2);
+      hms = SharpArrays.Plus(SharpArrays.Join(dws, ews), SharpArrays.Times(0.6 * scale, SharpArrays.Index(gms, new int[]{1, 2, 3}, null)), 2);
       for (ims = 1; ims <= SharpArrays.Rows(hms); ims++) {
-        hys = colours[ims - 1];
+        colour = colours[ims - 1];
         gts = hms[ims - 1, 0];
         eas = hms[ims - 1, 1];
-        if (her) {
+        if (filled) {
           PSB.note("edge colour");
           PSB.setcolour(ch_edgecolour);
-          PSB.wedge(gts, eas, ws, 0.0, 360.0, hys, vcs, ch_edgenib, false, ch_edgecolour);
-          ch_Kdef = inlineJoin(ch_Kdef, new KeyDefinition(2, hys, vcs));
-          if (gqt) {
-            fms.circle(gts, eas, ws, ch_edgecolour, ch_edgeline, ch_edgenib);
+          PSB.wedge(gts, eas, scale, 0.0, 360.0, colour, vcs, ch_edgenib, false, ch_edgecolour);
+          ch_Kdef = inlineJoin(ch_Kdef, new KeyDefinition(2, colour, vcs));
+          if (redrawOutline) {
+            fms.circle(gts, eas, scale, ch_edgecolour, ch_edgeline, ch_edgenib);
           }
         } else {
-          PSB.circle(gts, eas, ws, hys, ch_edgeline, ch_edgenib);
-          ch_Kdef = inlineJoin(ch_Kdef, new KeyDefinition(1, hys, 0, ch_edgeline, ch_edgenib, 0, false, new int[]{}));
+          PSB.circle(gts, eas, scale, colour, ch_edgeline, ch_edgenib);
+          ch_Kdef = inlineJoin(ch_Kdef, new KeyDefinition(1, colour, 0, ch_edgeline, ch_edgenib, 0, false, new int[]{}));
         } // noedge
       }
       PSB.Chain(fms);
 
       vss = false;
       wcs = false;
-      if (jte) {
+      if (valueTags) {
         if (!SharpArrays.IsEmpty(ch_valuetags)) {
           zws = xfmtvsv(ch_valuetagformat, ch_valuetags, ch_valuefontid, ch_valuefontsize, 0.0);
         } else {
-          zws = _numtovsv(ch_valuetagformat, vrs);
+          zws = _numtovsv(ch_valuetagformat, regions);
         }
-        zws = SharpArrays.Reshape(xns, zws);
+        zws = SharpArrays.Reshape(regionCount, zws);
       } else {
-        zws = SharpArrays.Reshape(xns, new string[][] {SharpArrays.Reshape(0, new string[] {""})});
+        zws = SharpArrays.Reshape(regionCount, new string[][] {SharpArrays.Reshape(0, new string[] {""})});
       }
       ats = CH_PIETAGS(3, zws, vss, wcs);
       // Radius multipliers for each of the ten directions above. The zero entry keeps the
       // all-three region tag at the diagram centre.
-      atsRadii = SharpArrays.Times(ws, new double[]{1.2, 1.0, 1.0, 0.7, 0.7, 0.7, 0.0, 1.8, 1.8, 1.8});
+      atsRadii = SharpArrays.Times(scale, new double[]{1.2, 1.0, 1.0, 0.7, 0.7, 0.7, 0.0, 1.8, 1.8, 1.8});
       hms = SharpArrays.Plus(SharpArrays.Join(dws, ews), SharpArrays.Times(atsRadii, gms, 1), 2);
       // Lowers each tag by a quarter of the value font size so the text sits vertically centred on
       // its point.
       MatrixAmendDown(hms, null, 2, SharpArrays.Minus(SharpArrays.Index(hms, null, 2), 0.25 * ch_valuefontsize));
-      if (jte) {
-        abs = CH_LINESPACING(ch_valuelinespacing, ch_valuefontsize);
+      if (valueTags) {
+        lineSpacing = CH_LINESPACING(ch_valuelinespacing, ch_valuefontsize);
         cms = 0.5;
         rus = 1;
-        while (rus <= xns) {
+        while (rus <= regionCount) {
           dxa = zws[rus - 1];
           aus = -1 + dxa.Length;
           vts = SharpArrays.Join(vts, dxa);
-          wts = SharpArrays.JoinFirst(wts, SharpArrays.Laminate(1.5, hms[rus - 1, 0], SharpArrays.Minus(hms[rus - 1, 1], SharpArrays.Times(abs, SharpArrays.Minus(SharpArrays.Join(0, SharpArrays.Range(aus)), 0.5 * aus)))));
+          wts = SharpArrays.JoinFirst(wts, SharpArrays.Laminate(1.5, hms[rus - 1, 0], SharpArrays.Minus(hms[rus - 1, 1], SharpArrays.Times(lineSpacing, SharpArrays.Minus(SharpArrays.Join(0, SharpArrays.Range(aus)), 0.5 * aus)))));
           rus += 1;
         } // row
         PSB.note("Value tags");
         PSB.settext(ch_valuefontcolour, ch_valuefontsize, ch_valuefontid);
         PSB.ptxt(vts, wts, cms, wys, ch_valuefontsize);
       } // text
-      if (cls) {
-        abs = CH_LINESPACING(ch_labellinespacing, ch_xlabelfontsize);
+      if (hasLabels) {
+        lineSpacing = CH_LINESPACING(ch_labellinespacing, ch_xlabelfontsize);
         PSB.note("X-labels");
         PSB.settext(ch_xlabelfontcolour, ch_xlabelfontsize, ch_xlabelfontid);
         foreach (int i in new int[]{1,2,3}) {
@@ -557,7 +557,7 @@ public partial class SharpPlot {
           // circle respectively.
           cms = (new double[] {0.5, 0.0, 1.0})[i - 1];
           // Rows 8 to 10 of hms are the outer label positions, one for each circle.
-          afx = SharpArrays.Laminate(1.5, hms[i + 7 - 1, 0], SharpArrays.Minus(hms[i + 7 - 1, 1], SharpArrays.Times(abs, SharpArrays.Minus(SharpArrays.Join(0, SharpArrays.Range(aus)), 0.5 * aus))));
+          afx = SharpArrays.Laminate(1.5, hms[i + 7 - 1, 0], SharpArrays.Minus(hms[i + 7 - 1, 1], SharpArrays.Times(lineSpacing, SharpArrays.Minus(SharpArrays.Join(0, SharpArrays.Range(aus)), 0.5 * aus))));
           PSB.ptxt(dxa, afx, cms, wys, ch_xlabelfontsize);
         } // each par
       } // xlabels
