@@ -355,9 +355,9 @@ public partial class SharpPlot {
       vcs = 20;
       wys = ch_valuefontdecor;
       cms = 0.5;
-      xys = (double)ccs[0];
-      yts = (double)ccs[1];
-      asa = (double)ccs[2];
+      xys = ccs[0];
+      yts = ccs[1];
+      asa = ccs[2];
       vys = SharpArrays.PlusReduce(ccs);
       // The scale is the smaller of two fits: total span to available width, and the larger
       // diameter to available height. This keeps both circles inside the area.
