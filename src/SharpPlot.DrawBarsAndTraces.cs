@@ -612,15 +612,15 @@ public partial class SharpPlot {
     if (!CH_CHK(yValues)) {
       return;
     }
-    bool fls;
-    bool fks = has(ch_xbarstyle, 4);
-    bool her, mws;
-    bool oxs;
-    bool fgt, fas;
+    bool exploded;
+    bool horizontal = has(ch_xbarstyle, (int)XBarChartStyles.Horizontal);
+    bool framed, cropped;
+    bool gridLines;
+    bool noAxes, overlayGrid;
     int cls;
     double[] gps, hrs, hps;
-    double[, ] lds = CH_FIX(0, yValues, true, has(ch_xbarstyle, 2), fks, false, false);
-    cls = SharpArrays.Rows(lds);
+    double[, ] table = CH_FIX(0, yValues, true, has(ch_xbarstyle, 2), horizontal, false, false);
+    cls = SharpArrays.Rows(table);
     if (SharpArrays.IsEmpty(xValues)) {
       // Default x-values given by index origin
       xValues = SharpArrays.Plus(SharpArrays.Range(cls), ch_indexorigin - 1.0);
@@ -630,23 +630,23 @@ public partial class SharpPlot {
       xValues = SharpArrays.Take(cls, SharpArrays.Join(xValues, SharpArrays.Reshape(cls, ch_missingvalue)));
     }
     // Missing values become zero before accumulation, so they add nothing to the running totals.
-    lds = SharpArrays.Times(lds, SharpArrays.Not(SharpArrays.MemberOf(lds, ch_missingvalue)));
+    table = SharpArrays.Times(table, SharpArrays.Not(SharpArrays.MemberOf(table, ch_missingvalue)));
     if (has(ch_datastyle, 1) || has(ch_xbarstyle, 8)) {
       // Accumulate
-      lds = SharpArrays.SumScan(lds);
+      table = SharpArrays.SumScan(table);
     }
-    her = has(ch_xbarstyle, 128);
-    mws = has(ch_xbarstyle, 256);
-    fls = has(ch_xbarstyle, 64);
-    oxs = has(ch_xbarstyle, 1024);
-    fgt = has(ch_xbarstyle, 32);
-    psb fdx = new psb();
-    psb fex = new psb();
-    psb fmx = new psb();
-    // For horizontal bars (fks) the roles of axes 1 and 2 are swapped.
+    framed = has(ch_xbarstyle, (int)XBarChartStyles.FrameAxes);
+    cropped = has(ch_xbarstyle, (int)XBarChartStyles.CroppedAxes);
+    exploded = has(ch_xbarstyle, (int)XBarChartStyles.ExplodeAxes);
+    gridLines = has(ch_xbarstyle, (int)XBarChartStyles.GridLines);
+    noAxes = has(ch_xbarstyle, (int)XBarChartStyles.NoAxes);
+    psb axes = new psb();
+    psb xTicks = new psb();
+    psb yTicks = new psb();
+    // For horizontal bars the roles of axes 1 and 2 are swapped.
     if (2 != ch_State) {
       CH_BORDER();
-      if (fks) {
+      if (horizontal) {
         if (SharpArrays.OrReduce(SharpArrays.GT(ch_barwidth, 0)) && (0 < cls)) {
           // Variable bar widths
           hrs = SharpArrays.Reshape(cls, ch_barwidth);
@@ -657,9 +657,9 @@ public partial class SharpPlot {
           CH_AUTO(2, gps);
         } else {
           // Autoscale at indexOrigin
-          CH_AUTO(2, addHighPoint(addLowPoint(fls, xValues)));
+          CH_AUTO(2, addHighPoint(addLowPoint(exploded, xValues)));
         }
-        CH_AUTO(1, addLowPoint(false, SharpArrays.Ravel(lds)));
+        CH_AUTO(1, addLowPoint(false, SharpArrays.Ravel(table)));
       } else {
         if (SharpArrays.OrReduce(SharpArrays.GT(ch_barwidth, 0)) && (0 < cls)) {
           // Variable bar widths
@@ -669,29 +669,29 @@ public partial class SharpPlot {
           CH_AUTO(1, hps);
         } else {
           // Autoscale at indexOrigin
-          CH_AUTO(1, addHighPoint(addLowPoint(fls, xValues)));
+          CH_AUTO(1, addHighPoint(addLowPoint(exploded, xValues)));
         }
-        CH_AUTO(2, addLowPoint(false, SharpArrays.Ravel(lds)));
+        CH_AUTO(2, addLowPoint(false, SharpArrays.Ravel(table)));
       }
       CH_HEAD();
-      CH_REGION(her);
-      CH_XLAB(1, fls);
-      CH_XCAP(fls);
-      fex = CH_XTIC(her, fls, oxs);
-      CH_YLAB(fls);
-      CH_YCAP(fls);
-      fmx = CH_YTIC(her, fls, oxs);
-      fdx = CH_AXES(her, fls, fgt, false);
+      CH_REGION(framed);
+      CH_XLAB(1, exploded);
+      CH_XCAP(exploded);
+      xTicks = CH_XTIC(framed, exploded, gridLines);
+      CH_YLAB(exploded);
+      CH_YCAP(exploded);
+      yTicks = CH_YTIC(framed, exploded, gridLines);
+      axes = CH_AXES(framed, exploded, noAxes, false);
       ch_State = 2.0;
     }
-    psb[] dhy;
-    if (fks) {
-      dhy = CH_HXBAR(SharpArrays.Join(xValues, lds));
+    psb[] elements;
+    if (horizontal) {
+      elements = CH_HXBAR(SharpArrays.Join(xValues, table));
     } else {
-      dhy = CH_XBAR(SharpArrays.Join(xValues, lds));
+      elements = CH_XBAR(SharpArrays.Join(xValues, table));
     }
-    fas = has(ch_xbarstyle, 2048);
-    RunElements(dhy, fdx, fex, fmx, fas, her, mws, true);
+    overlayGrid = has(ch_xbarstyle, (int)XBarChartStyles.OverlayGrid);
+    RunElements(elements, axes, xTicks, yTicks, overlayGrid, framed, cropped, true);
     ClearUsed();
   } // DrawXBarChart
 // ENDSECTION
