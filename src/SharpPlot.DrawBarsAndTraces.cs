@@ -731,13 +731,13 @@ public partial class SharpPlot {
     if (!CH_CHK(data)) {
       return;
     }
-    bool her = has(ch_boxplotstyle, 128);
-    bool fls = has(ch_boxplotstyle, 4);
-    bool fgt = has(ch_boxplotstyle, 2);
-    bool frm = has(ch_boxplotstyle, 8);
-    bool mws = has(ch_boxplotstyle, 16);
-    bool oxs = has(ch_boxplotstyle, 256);
-    bool fas = has(ch_boxplotstyle, 512);
+    bool horizontal = has(ch_boxplotstyle, (int)BoxPlotStyles.Horizontal);
+    bool exploded = has(ch_boxplotstyle, (int)BoxPlotStyles.ExplodeAxes);
+    bool noAxes = has(ch_boxplotstyle, (int)BoxPlotStyles.NoAxes);
+    bool framed = has(ch_boxplotstyle, (int)BoxPlotStyles.FrameAxes);
+    bool cropped = has(ch_boxplotstyle, (int)BoxPlotStyles.CroppedAxes);
+    bool gridLines = has(ch_boxplotstyle, (int)BoxPlotStyles.GridLines);
+    bool overlayGrid = has(ch_boxplotstyle, (int)BoxPlotStyles.OverlayGrid);
     int sets = data.Length;
     int rows = 0;
     foreach (double[] set in data) {
@@ -797,17 +797,17 @@ public partial class SharpPlot {
       return;
     }
     ch_forcexy(has(ch_boxplotstyle, 1));
-    psb fdx = new psb();
-    psb fex = new psb();
-    psb fmx = new psb();
+    psb axes = new psb();
+    psb xTicks = new psb();
+    psb yTicks = new psb();
     bool first = 2 != ch_State;
     // For horizontal boxes the roles of axes 1 and 2 are swapped.
     if (first) {
       CH_BORDER();
-      CH_AUTO(her ? 1 : 2, addLowPoint(fls, SharpArrays.Ravel(stats)));
-      CH_AUTO(her ? 2 : 1, new double[] {0.5, sets + 0.5});
+      CH_AUTO(horizontal ? 1 : 2, addLowPoint(exploded, SharpArrays.Ravel(stats)));
+      CH_AUTO(horizontal ? 2 : 1, new double[] {0.5, sets + 0.5});
       CH_HEAD();
-      CH_REGION(frm);
+      CH_REGION(framed);
     }
     // CH_BOX lays the categories along their axis and sets its scale and ticks.
     psb boxes = CH_BOX(stats, cat1, cat2);
@@ -816,31 +816,31 @@ public partial class SharpPlot {
       // for the first data set, and so on) or else by their numbers. The origin of the axis,
       // half a category before the first box, has no label.
       int[] present = SharpArrays.Nub(cat1);
-      string[][] labels = her ? ch_ylabels : ch_xlabels;
+      string[][] labels = horizontal ? ch_ylabels : ch_xlabels;
       string[][] shown = new string[][] {new string[] {""}};
       foreach (int c in present) {
         shown = SharpArrays.Join(shown, new string[][] {0 == labels.Length ? new string[] {c.ToString()} : labels[(c - 1) % labels.Length]});
       }
-      if (her) {
+      if (horizontal) {
         ch_ylabels = shown;
       } else {
         ch_xlabels = shown;
       }
-      CH_XLAB(1, fls);
-      CH_XCAP(fls);
-      fex = CH_XTIC(frm, fls, oxs);
-      CH_YLAB(fls);
-      CH_YCAP(fls);
-      fmx = CH_YTIC(frm, fls, oxs);
-      fdx = CH_AXES(frm, fls, fgt, false);
-      if (her) {
+      CH_XLAB(1, exploded);
+      CH_XCAP(exploded);
+      xTicks = CH_XTIC(framed, exploded, gridLines);
+      CH_YLAB(exploded);
+      CH_YCAP(exploded);
+      yTicks = CH_YTIC(framed, exploded, gridLines);
+      axes = CH_AXES(framed, exploded, noAxes, false);
+      if (horizontal) {
         ch_ylabels = labels;
       } else {
         ch_xlabels = labels;
       }
       ch_State = 2.0;
     }
-    RunElements(new psb[] {boxes, new psb()}, fdx, fex, fmx, fas, frm, mws, true);
+    RunElements(new psb[] {boxes, new psb()}, axes, xTicks, yTicks, overlayGrid, framed, cropped, true);
     ClearUsed();
   } // DrawBoxPlot
 // ENDSECTION
