@@ -849,32 +849,32 @@ public partial class SharpPlot {
     // exporting leaves the drawing stream unchanged.
     PSB.SetMarker();
     PG = View();
-    vscan pscs = new vscan();
-    System.IO.MemoryStream ms = new MetafileViewer(System.Drawing.Text.TextRenderingHint.AntiAlias, emftype).PSMetafile(pscs.PS(PG));
+    vscan scanner = new vscan();
+    System.IO.MemoryStream ms = new MetafileViewer(System.Drawing.Text.TextRenderingHint.AntiAlias, emftype).PSMetafile(scanner.PS(PG));
     ms.WriteTo(stream);
     ms.Close();
     PSB.TrimToMarker();
   }
   private double[] FindCrop(bool bFram) {
     double[] cax = getAvailableArea();
-    double[] dhys;
-    double[] acxa = getAvailableFrame();
+    double[] nibMargin;
+    double[] crop = getAvailableFrame();
     // Half the axis line width, inward on the low edges and outward on the high ones, so the crop
     // includes the full width of the axis lines.
-    dhys = SharpArrays.Times(new int[]{1, 1, -1, -1}, 0.5 * ch_axesnib);
+    nibMargin = SharpArrays.Times(new int[]{1, 1, -1, -1}, 0.5 * ch_axesnib);
     if (bFram) {
-      acxa = SharpArrays.Plus(SharpArrays.Join(new int[]{0, 0}, cax), dhys);
+      crop = SharpArrays.Plus(SharpArrays.Join(new int[]{0, 0}, cax), nibMargin);
     } else {
       // Style bit 16 on an axis replaces that axis's frame edges with the available area plus the
       // nib margin.
       if (has(ch_xstyle, 16)) {
-        VectorAmend(acxa, new int[]{1,3}, SharpArrays.Plus(SharpArrays.Join(0, SharpArrays.First(cax)), SharpArrays.Index(dhys, new int[]{1,3})));
+        VectorAmend(crop, new int[]{1,3}, SharpArrays.Plus(SharpArrays.Join(0, SharpArrays.First(cax)), SharpArrays.Index(nibMargin, new int[]{1,3})));
       }
       if (has(ch_ystyle, 16)) {
-        VectorAmend(acxa, new int[]{2,4}, SharpArrays.Plus(SharpArrays.Join(0, SharpArrays.First(SharpArrays.Reverse(cax))), SharpArrays.Index(dhys, new int[]{2,4})));
+        VectorAmend(crop, new int[]{2,4}, SharpArrays.Plus(SharpArrays.Join(0, SharpArrays.First(SharpArrays.Reverse(cax))), SharpArrays.Index(nibMargin, new int[]{2,4})));
       }
     }
-    return acxa;
+    return crop;
   } // FindCrop
   public double[] FindExtremes(double[][] data, int[] xValues) {
     return FindExtremes(data, SharpArrays.Promote(xValues));
