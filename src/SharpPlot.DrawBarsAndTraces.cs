@@ -920,34 +920,34 @@ public partial class SharpPlot {
     if (!CH_CHK(data)) {
       return;
     }
-    bool fks = has(ch_barstyle, 4);
+    bool horizontal = has(ch_barstyle, (int)BarChartStyles.Horizontal);
     bool ons = has(ch_barstyle, 8) || has(ch_barstyle, 16);
-    bool fgt = has(ch_barstyle, 32);
-    bool fls = has(ch_barstyle, 64);
-    bool her = has(ch_barstyle, 128);
-    bool mws = has(ch_barstyle, 256);
-    bool oxs = has(ch_barstyle, 1024);
-    bool fas = has(ch_barstyle, 2048);
+    bool noAxes = has(ch_barstyle, (int)BarChartStyles.NoAxes);
+    bool exploded = has(ch_barstyle, (int)BarChartStyles.ExplodeAxes);
+    bool framed = has(ch_barstyle, (int)BarChartStyles.FrameAxes);
+    bool cropped = has(ch_barstyle, (int)BarChartStyles.CroppedAxes);
+    bool gridLines = has(ch_barstyle, (int)BarChartStyles.GridLines);
+    bool overlayGrid = has(ch_barstyle, (int)BarChartStyles.OverlayGrid);
     int rws, cls;
     double ups, dns;
     double[] ends, mid;
     double[][] columns;
-    double[,] lds;
+    double[,] table;
     bool[,] nzs;
     string[][] kept;
-    psb fdx = new psb();
-    psb fex = new psb();
-    psb fmx = new psb();
-    psb[] dhy;
+    psb axes = new psb();
+    psb xTicks = new psb();
+    psb yTicks = new psb();
+    psb[] elements;
     // The grouping aggregates the values as given, so the table is fixed without logs first and
     // the logs of a log axis are taken from the aggregates.
-    lds = CH_FIX(-1, data, false, false, false, false, false);
-    if (CH_GROUPBYSET(-1, SharpArrays.Rows(lds))) {
-      lds = CH_AGGR(lds, fks);
+    table = CH_FIX(-1, data, false, false, false, false, false);
+    if (CH_GROUPBYSET(-1, SharpArrays.Rows(table))) {
+      table = CH_AGGR(table, horizontal);
     }
     CH_CLEARGROUPS();
-    rws = SharpArrays.Rows(lds);
-    cls = SharpArrays.Cols(lds);
+    rws = SharpArrays.Rows(table);
+    cls = SharpArrays.Cols(table);
     // With no bars there is nothing to scale the axes to, so only the frame is drawn.
     if (0 == rws * cls) {
       DrawFrame();
@@ -956,16 +956,16 @@ public partial class SharpPlot {
     }
     columns = new double[cls][];
     for (int i = 1; i <= cls; i++) {
-      columns[i - 1] = SharpArrays.Index(lds, null, i);
+      columns[i - 1] = SharpArrays.Index(table, null, i);
     }
     // BarLimit caps the number of bars, counted after the grouping.
     if (!CH_LIM(ch_barlimit, columns)) {
       ClearUsed();
       return;
     }
-    lds = CH_FIX(0, columns, true, false, fks, false, false);
+    table = CH_FIX(0, columns, true, false, horizontal, false, false);
     // The cells that hold a value; only these are tagged.
-    nzs = SharpArrays.Not(SharpArrays.MemberOf(lds, ch_missingvalue));
+    nzs = SharpArrays.Not(SharpArrays.MemberOf(table, ch_missingvalue));
     if (ons) {
       // Stacked segments end at the running sums of the positive values of their row, or hang
       // to those of the negative values. For example, a row of 3, -1, 2 ends at 3, -1 and 5.
@@ -975,27 +975,27 @@ public partial class SharpPlot {
         dns = 0;
         for (int c = 0; c < cls; c++) {
           if (nzs[r, c]) {
-            if (0 <= lds[r, c]) {
-              ups += lds[r, c];
+            if (0 <= table[r, c]) {
+              ups += table[r, c];
               ends = SharpArrays.Join(ends, ups);
             } else {
-              dns += lds[r, c];
+              dns += table[r, c];
               ends = SharpArrays.Join(ends, dns);
             }
           }
         }
       }
     } else {
-      ends = SharpArrays.Without(SharpArrays.Ravel(lds), ch_missingvalue);
+      ends = SharpArrays.Without(SharpArrays.Ravel(table), ch_missingvalue);
     }
-    // For horizontal bars (fks) the value axis is axis 1 and the categories run up axis 2.
+    // For horizontal bars the value axis is axis 1 and the categories run up axis 2.
     if (2 != ch_State) {
       CH_BORDER();
       ends = addLowPoint(false, ends);
       if (has(ch_barstyle, 1)) {
         ends = SharpArrays.Join(ends, 0);
       }
-      if (fks) {
+      if (horizontal) {
         CH_AUTO(1, ends);
         autoMTick(2, 0);
       } else {
@@ -1003,50 +1003,50 @@ public partial class SharpPlot {
         autoMTick(1, 0);
       }
     }
-    if (fks) {
-      dhy = CH_HBAR(lds, nzs);
+    if (horizontal) {
+      elements = CH_HBAR(table, nzs);
     } else {
-      dhy = CH_BAR(lds, nzs);
+      elements = CH_BAR(table, nzs);
     }
     if (2 != ch_State) {
       CH_HEAD();
-      CH_REGION(her);
+      CH_REGION(framed);
       // The first tick of the category axis is its origin, so the category labels are put after
       // a blank one while the axes are drawn.
-      if (fks) {
+      if (horizontal) {
         kept = ch_ylabels;
         ch_ylabels = CategoryLabels(ch_ylabels, ch_ytickcalc.Length - 1);
       } else {
         kept = ch_xlabels;
         ch_xlabels = CategoryLabels(ch_xlabels, ch_xtickcalc.Length - 1);
       }
-      mid = fks ? (double[])ch_ytickcalc.Clone() : (double[])ch_xtickcalc.Clone();
-      CH_XLAB(1, fls);
-      CH_XCAP(fls);
-      CH_YLAB(fls);
-      CH_YCAP(fls);
+      mid = horizontal ? (double[])ch_ytickcalc.Clone() : (double[])ch_xtickcalc.Clone();
+      CH_XLAB(1, exploded);
+      CH_XCAP(exploded);
+      CH_YLAB(exploded);
+      CH_YCAP(exploded);
       // TicksBetween moves the ticks of the category axis from the categories, where the labels
       // stay, to the edges between them, half a unit either side.
       if (has(ch_barstyle, 512)) {
         mid = SharpArrays.Join(mid[0], SharpArrays.Join(mid[1] - 0.5, SharpArrays.Plus(0.5, SharpArrays.Drop(1, mid))));
-        if (fks) {
+        if (horizontal) {
           ch_ytickcalc = mid;
         } else {
           ch_xtickcalc = mid;
         }
       }
       // Grid lines run across the bars from the value axis only.
-      fex = CH_XTIC(her, fls, oxs && fks);
-      fmx = CH_YTIC(her, fls, oxs && !fks);
-      fdx = CH_AXES(her, fls, fgt, false);
-      if (fks) {
+      xTicks = CH_XTIC(framed, exploded, gridLines && horizontal);
+      yTicks = CH_YTIC(framed, exploded, gridLines && !horizontal);
+      axes = CH_AXES(framed, exploded, noAxes, false);
+      if (horizontal) {
         ch_ylabels = kept;
       } else {
         ch_xlabels = kept;
       }
       ch_State = 2.0;
     }
-    RunElements(dhy, fdx, fex, fmx, fas, her, mws, true);
+    RunElements(elements, axes, xTicks, yTicks, overlayGrid, framed, cropped, true);
     ClearUsed();
   } // DrawBarChart
 
