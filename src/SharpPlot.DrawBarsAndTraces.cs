@@ -1090,22 +1090,22 @@ public partial class SharpPlot {
     if (!CH_CHK(data)) {
       return;
     }
-    bool fls = has(ch_histogramstyle, 256);
-    bool her = has(ch_histogramstyle, 64);
-    bool mws = has(ch_histogramstyle, 128);
-    bool oxs = has(ch_histogramstyle, 1);
-    bool fas = has(ch_histogramstyle, 2);
+    bool exploded = has(ch_histogramstyle, (int)HistogramStyles.ExplodeAxes);
+    bool framed = has(ch_histogramstyle, (int)HistogramStyles.FrameAxes);
+    bool cropped = has(ch_histogramstyle, (int)HistogramStyles.CroppedAxes);
+    bool gridLines = has(ch_histogramstyle, (int)HistogramStyles.GridLines);
+    bool overlayGrid = has(ch_histogramstyle, (int)HistogramStyles.OverlayGrid);
     bool bell;
     int cnt;
     double mean, sd;
     double[] vals, edges, tops;
     int[] counts;
-    double[,] lds, curve;
+    double[,] table, curve;
     int[] effects;
-    psb fdx = new psb();
-    psb fex = new psb();
-    psb fmx = new psb();
-    psb[] dhy;
+    psb axes = new psb();
+    psb xTicks = new psb();
+    psb yTicks = new psb();
+    psb[] elements;
     vals = SharpArrays.Without(SharpArrays.Ravel(CH_FIX(-1, new double[][] {data}, false, false, false, false, false)), ch_missingvalue);
     cnt = vals.Length;
     edges = new double[0];
@@ -1115,7 +1115,7 @@ public partial class SharpPlot {
     }
     // Row k is the lower edge of class k and its count; the last row holds the upper edge of the
     // last class, with a count of 0, to close the last step.
-    lds = SharpArrays.Laminate(1.5, edges, SharpArrays.Promote(counts));
+    table = SharpArrays.Laminate(1.5, edges, SharpArrays.Promote(counts));
     mean = 0 < cnt ? SharpArrays.PlusReduce(vals) / cnt : 0;
     sd = 1 < cnt ? Math.Sqrt(SharpArrays.PlusReduce(SharpArrays.Power(SharpArrays.Minus(vals, mean), 2)) / (cnt - 1)) : 0;
     bell = has(ch_histogramstyle, 32) && 0 < sd;
@@ -1133,30 +1133,30 @@ public partial class SharpPlot {
       tops = SharpArrays.Join(0, SharpArrays.Join(SharpArrays.Promote(counts), SharpArrays.Index(curve, null, 2)));
       CH_AUTO(2, tops);
       CH_HEAD();
-      CH_REGION(her);
-      CH_XLAB(1, fls);
-      CH_XCAP(fls);
-      fex = CH_XTIC(her, fls, oxs);
-      CH_YLAB(fls);
-      CH_YCAP(fls);
-      fmx = CH_YTIC(her, fls, oxs);
-      fdx = CH_AXES(her, fls, false, false);
+      CH_REGION(framed);
+      CH_XLAB(1, exploded);
+      CH_XCAP(exploded);
+      xTicks = CH_XTIC(framed, exploded, gridLines);
+      CH_YLAB(exploded);
+      CH_YCAP(exploded);
+      yTicks = CH_YTIC(framed, exploded, gridLines);
+      axes = CH_AXES(framed, exploded, false, false);
       ch_State = 2.0;
     }
-    if (1 < SharpArrays.Rows(lds)) {
-      dhy = CH_STEP(lds, SharpArrays.Reshape(SharpArrays.Rows(lds), true), has(ch_histogramstyle, 4), has(ch_histogramstyle, 8), false, has(ch_histogramstyle, 16), true);
+    if (1 < SharpArrays.Rows(table)) {
+      elements = CH_STEP(table, SharpArrays.Reshape(SharpArrays.Rows(table), true), has(ch_histogramstyle, 4), has(ch_histogramstyle, 8), false, has(ch_histogramstyle, 16), true);
     } else {
-      dhy = new psb[] {new psb(), new psb()};
+      elements = new psb[] {new psb(), new psb()};
     }
     if (bell) {
       // The curve is scaled to the plot like the steps: from the first ticks, in points.
       curve = SharpArrays.Minus(curve, SharpArrays.Reshape(SharpArrays.Shape(curve), SharpArrays.Join(ch_xtickcalc[0], ch_ytickcalc[0])));
       curve = SharpArrays.Times(curve, SharpArrays.Reshape(SharpArrays.Shape(curve), SharpArrays.Join(ch_Xscl, ch_Yscl)));
       effects = SharpArrays.IsEmpty(ch_Effects) ? new int[0] : SharpArrays.Take(1, ch_Effects);
-      dhy[0].note("Normal curve");
-      dhy[0].newpath();
-      dhy[0].pL(curve, ch_Colours[0], ch_Lines[0], ch_Nibs[0], effects, false);
-      dhy[0].stroke();
+      elements[0].note("Normal curve");
+      elements[0].newpath();
+      elements[0].pL(curve, ch_Colours[0], ch_Lines[0], ch_Nibs[0], effects, false);
+      elements[0].stroke();
       ch_Kdef = inlineJoin(ch_Kdef, new KeyDefinition(1, ch_Colours[0], 0, ch_Lines[0], ch_Nibs[0], 0, false, effects));
       ch_Colours = (Color[])SharpArrays.Rotate(1, ch_Colours);
       ch_Patterns = SharpArrays.Rotate(1, ch_Patterns);
@@ -1164,7 +1164,7 @@ public partial class SharpPlot {
       ch_Nibs = SharpArrays.Rotate(1, ch_Nibs);
       ch_Effects = SharpArrays.Rotate(1, ch_Effects);
     }
-    RunElements(dhy, fdx, fex, fmx, fas, her, mws, true);
+    RunElements(elements, axes, xTicks, yTicks, overlayGrid, framed, cropped, true);
     ClearUsed();
   } // DrawHistogram
 // ENDSECTION
