@@ -112,7 +112,7 @@ public partial class SharpPlot {
     double[, ] xyzs;
     psb axes = new psb();
     if (SharpArrays.IsEmpty(xValues)) {
-      // Without x values, the first series serves as x only when style bit 8 is clear.
+      // Without x values, the first series serves as x only when style bit 8 (XYPlot) is set.
       isi = SharpArrays.Minus(1, xyPlot);
     } else {
       isi = 0;
