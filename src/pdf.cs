@@ -196,7 +196,6 @@ class pdf
   fontres     = new int[0];
   rootnode    = 0;
   pageroot    = 0;
-  pagect      = 0;
   currpg      = 0;
 
   defbbx       = new double[4]{0,0,612,792} ;
@@ -1286,7 +1285,7 @@ SharpArrays.GradeUp(cols));
 
   string    txt;
   s=new string[0,2];r=new string[0,2];
-  currpg++;pagect++;
+  currpg++;
   if(_deflate)
   {
    txt=Compression.GetAscii85Encoding(Compression.Deflate(m));
@@ -1505,7 +1504,7 @@ SharpArrays.GradeUp(cols));
    case 100:
    case 200:
    // Anchor (internal link)
-   anchorpage = SharpArrays.Join(anchorpage,pagect);
+   anchorpage = SharpArrays.Join(anchorpage,currpg);
    anchorname = SharpArrays.Join(anchorname,new string[]{'#'+key});
    anchorxy   = SharpArrays.JoinFirst(anchorxy,SharpArrays.Floor(bbox));
    return;
@@ -3588,7 +3587,7 @@ int []         anchorpage;
 string []      anchorname;
 int [,]        anchorxy;
 
-int            pageroot,rootnode,pagect,currpg;
+int            pageroot,rootnode,currpg;
 double []      currfd;
 Color          defclr ;
 int []         fontres;double [] defbbx,pagebbx;
