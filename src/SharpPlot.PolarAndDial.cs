@@ -406,12 +406,12 @@ namespace Garvirel
                 // Flips the values so that the top y tick is at the centre. This happens after the
                 // y axis is drawn, so only the data is reversed.
                 double topValue = First(Reverse(ch_ytickcalc)) - ch_ytickcalc[0];
-                double[,] keep = Times(1.0d, Not(MemberOf(DATA, ch_missingvalue)));
+                bool[,] missing = MemberOf(DATA, ch_missingvalue);
                 for (int r = 0; r < DATA.GetLength(0); r++)
                 {
                     for (int c = 0; c < DATA.GetLength(1); c++)
                     {
-                        if (keep[r, c] != 0.0d) { DATA[r, c] = topValue - DATA[r, c]; }
+                        if (!missing[r, c]) { DATA[r, c] = topValue - DATA[r, c]; }
                     }
                 }
             }
