@@ -966,7 +966,7 @@ namespace Garvirel
 			extraspace = SharpArrays.IndexOf(FILE,' ');
 			textspace = SharpArrays.Floor(SharpArrays.First(SharpArrays.FixInput(SharpArrays.Take(extraspace - 1, FILE))));
 
-			FILE = SharpArrays.Drop(-1 + (extraspace + selector.Length), FILE);
+			FILE = SharpArrays.Drop(extraspace, FILE);
 			selector = "stream";
 			extraspace = SharpArrays.IndexOf(SharpArrays.Find(selector,FILE),1);
 			FILE = SharpArrays.Take(textspace, SharpArrays.Drop(extraspace + selector.Length, FILE));

@@ -39,10 +39,11 @@ namespace Garvirel
 			int N = SharpArrays.Rows(XY); if(0 == N) {
 				return ret;
 			}
-			// Vbase and nz are reshaped to one entry per point, so the loops below can index them
-			// by point.
+			// Vbase, nz and inside are reshaped to one entry per point, so the loops below can index
+			// them by point.
 			Vbase = SharpArrays.Reshape(N,Vbase);
 			nz = SharpArrays.Reshape(N,nz);
+			inside = SharpArrays.Reshape(N,inside);
 			bool ph = true;   // pole high
 			// Only one placement shift applies. Touching wins over column nesting, and column
 			// nesting wins over the alignment-based nudges.
@@ -112,12 +113,13 @@ namespace Garvirel
 			// case no text is drawn here.
 			if(!SharpArrays.IsEmpty(lbnow) && 0 == CH_VHINT(lbnow)) {  // not making hints or tips
 				if(!SharpArrays.AndReduce(nz)) {
-					// Labels, points and bases are compressed together so they stay aligned. N
-					// must then follow the new count.
+					// Labels, points, bases and inside values are compressed together so they stay
+					// aligned. N must then follow the new count.
 					lbnow = SharpArrays.Compress(nz, lbnow);
 					XY = SharpArrays.CompressFirst(nz, XY);
 					N = lbnow.Length;
 					Vbase = SharpArrays.CompressFirst(nz, Vbase);
+					inside = SharpArrays.Compress(nz, inside);
 				}
 				if(!SharpArrays.IsEmpty(lbnow)) {
 					double[,] ba = SharpArrays.Reshape(new int[]{0, 4}, 0.0);

@@ -124,6 +124,13 @@ public class BarTests
         chart.BarChartStyle = BarChartStyles.ValueTags;
         chart.DrawBarChart(new[] { 3, double.NaN, 2, 8 });
         Assert.Equal(new[] { "3", "2", "8" }, AllTextsAfter(chart.RenderChartLog(false), "Data value labels"));
+        // Past a missing value, tags inside the bars still fit their own bars: the short 0.5 bar's
+        // tag alone hops out, so it is drawn apart from the two inside theirs.
+        chart = new SharpPlot();
+        chart.BarChartStyle = BarChartStyles.ValueTags;
+        chart.ValueTagStyle = ValueTagStyles.Inside;
+        chart.DrawBarChart(new[] { 8, double.NaN, -3, 0.5 });
+        Assert.Equal(new[] { "8", "-3" }, TextsAfter(chart.RenderChartLog(false), "Data value labels"));
     }
 
     [Fact]

@@ -27,6 +27,9 @@ public class PdfTests
         string page = SharpPlot.ReadPdfStream(file, 1, true);
         Assert.Contains("(Sales) Tj", page);
         Assert.True(3 <= page.Split(new[] { " re" }, StringSplitOptions.None).Length - 1);
+        // Saved without deflation, the stream keyword follows its length closely.
+        chart.SavePdf(file, false);
+        Assert.Contains("(Sales) Tj", SharpPlot.ReadPdfStream(file, 1));
     }
 
     [Fact]
